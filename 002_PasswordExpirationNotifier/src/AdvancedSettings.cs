@@ -8,7 +8,7 @@
  */
 using System.Collections.Generic;
 using System.DirectoryServices;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 using System.Runtime.CompilerServices;
 
 namespace PasswordExpirationNotifier

@@ -14,7 +14,7 @@ namespace PasswordExpirationNotifier
 
 	using System.Xml.Linq;
 
-	using JiJi.Utilities;
+	using ElreVan.Utilities;
 
 	public class FilterWithAttributesToLoad
 	{

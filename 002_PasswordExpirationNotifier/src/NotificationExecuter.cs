@@ -779,11 +779,11 @@ namespace PasswordExpirationNotifier
             // non-user targets.
             List<String> licensedscopeGuidList = LicensedScope.GetLicensedScopeGuid(out licensedObjectType);
 
-            // Both bounds are written as Windows file-time numbers in invariant culture, so the
-            // filter text does not depend on the machine's number format.
+            // Both bounds are written as UTC generalized time in invariant culture, the syntax of
+            // createTimeStamp, so the filter text does not depend on the machine's formats.
             string commonFilter = string.Format("(&(createTimeStamp>={0})(createTimeStamp<={1}))",
-                                                    notificDetails.FromDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture),
-                                                    toDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
+                                                    notificDetails.FromDate.ToUniversalTime().ToString("yyyyMMddHHmmss.0Z", CultureInfo.InvariantCulture),
+                                                    toDate.ToUniversalTime().ToString("yyyyMMddHHmmss.0Z", CultureInfo.InvariantCulture));
 
             // For a user target, each GUID is searched on its own with a filter for user objects
             // that have a mailbox GUID, and only the first match is taken.
@@ -791,7 +791,7 @@ namespace PasswordExpirationNotifier
             {
                 foreach (string guid in targetGuidList)
                 {
-                    DirectoryEntry de = new DirectoryEntry("LDAP://" + guid + "/RootDse");
+                    DirectoryEntry de = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                     DirectorySearcher ds = new DirectorySearcher(de);
                     string filter = string.Format("(&(objectcategory=user)(msExchMailboxGuid=*){0})", commonFilter);
                     ds.Filter = filter;
@@ -821,7 +821,7 @@ namespace PasswordExpirationNotifier
                 foreach (string guid in targetGuidList)
                 {
 
-                    DirectoryEntry de = new DirectoryEntry("LDAP://" + guid + "/RootDse");
+                    DirectoryEntry de = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                     DirectorySearcher ds = new DirectorySearcher(de, filter);
                     ds.PropertiesToLoad.AddRange(AttributesToLoad);
                     ds.PageSize = 1000;
@@ -1886,12 +1886,12 @@ namespace PasswordExpirationNotifier
         {
             // AddMonths clamps to the last day of the target month, so day 31 plus one month lands
             // on the last day of a shorter month.
-            if (notificationDetails.IntervelSpan == IntervelSpan.Month)
+            if (notificationDetails.IntervelSpan == IntervelType.Month)
                 notificationDetails.NextCycleDate = notificationDetails.NextCycleDate.AddMonths(notificationDetails.NoOfSpan);
             else
                 notificationDetails.NextCycleDate = notificationDetails.NextCycleDate.AddDays(notificationDetails.NoOfSpan);
 
-            JiPENSettings JiPEN = JiPENSettings.Load();
+            PrivoFenSettings JiPEN = PrivoFenSettings.Load();
             JiPEN.GetThisNotificationDetail(notificationDetails.ID);
             var JiPENPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "JiPENSettings.xml");
             JiPEN.Save(JiPENPath);
@@ -1910,7 +1910,7 @@ namespace PasswordExpirationNotifier
             // field.
             DateTime toDate = new DateTime();
 
-                if (notificationDetails.IntervelSpan == IntervelSpan.Month)
+                if (notificationDetails.IntervelSpan == IntervelType.Month)
                     toDate = notificationDetails.NextCycleDate.AddMonths(notificationDetails.NoOfSpan);
                 else
                     toDate = notificationDetails.NextCycleDate.AddDays(notificationDetails.NoOfSpan);

@@ -21,5 +21,14 @@ namespace PasswordExpirationNotifier
 		/// Indicates that the AD object is a user.
 		/// </summary>
 		User,
+		/// <summary>
+		/// Indicates that the AD object may be of any type.
+		/// </summary>
+		AnyObject,
+		/// <summary>
+		/// The name the report screen's scope list uses for an organizational unit
+		/// (Enum.Parse of "OU").
+		/// </summary>
+		OU = OrganizationalUnit,
     }
 }

@@ -13,9 +13,9 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
 
-using JiJi.DirectoryServices;
-using JiJi.Utilities;
-using JiJiSystem = JiJi.JiJiSystem;
+using ElreVan.DirectoryServices;
+using ElreVan.Utilities;
+using JiJiSystem = ElreVan.ElreVanSystem;
 
 namespace PasswordExpirationNotifier
 {

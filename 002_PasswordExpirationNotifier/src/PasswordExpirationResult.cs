@@ -9,7 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 using System.Runtime.CompilerServices;
 
 namespace PasswordExpirationNotifier

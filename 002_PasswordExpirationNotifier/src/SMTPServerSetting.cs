@@ -22,7 +22,7 @@ using System.Net.Mime;
 using System.DirectoryServices.ActiveDirectory;
 using System.DirectoryServices.AccountManagement;
 using System.Reflection;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 
 namespace PasswordExpirationNotifier
@@ -274,7 +274,7 @@ namespace PasswordExpirationNotifier
                 // Bind to the Services node  
                 DirectoryEntry entry = new DirectoryEntry("LDAP://CN=Services," + configurationNamingContext);
                 // Set up the search for child objects  
-                string filter = string.Format("(&(objectClass=msExchExchangeServer)(serialnumber=15*))");
+                string filter = string.Format("(&(objectClass=msExchExchangeServer)(serialnumber=Version 15*))");
                 DirectorySearcher searcher = new DirectorySearcher(entry, filter);
                 // A nonzero page size makes FindAll fetch results page by page instead of stopping
                 // at a single server response.

@@ -10,7 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 namespace PasswordExpirationNotifier
 {

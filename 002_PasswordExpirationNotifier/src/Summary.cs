@@ -15,8 +15,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 
-using JiJi.Utilities;
-using JiJi.Reports;
+using ElreVan.Utilities;
+using ElreVan.Reports;
 #endregion Namespaces
 
 namespace PasswordExpirationNotifier

@@ -266,7 +266,7 @@ namespace PasswordExpirationNotifier
             List<DirectoryEntry> resultList = new List<DirectoryEntry>();
             foreach (String guid in guidList)
             {
-                DirectoryEntry entry = new DirectoryEntry("LDAP://" + guid + @"/");
+                DirectoryEntry entry = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                 resultList.Add(entry);
             }
 

@@ -9,12 +9,16 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using System.IO;
 using System.Reflection;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 namespace PasswordExpirationNotifier
 {
     public class UserAttributesSetting
     {
+        /// <summary>
+        /// Name of the check-box column that ReportDataProcesser puts first in the report grid.
+        /// </summary>
+        public const string SelectColTitle = "select";
         /// <summary>
         /// Resolved once on first access and reused for every later read and write.
         /// </summary>
