@@ -12,7 +12,7 @@ using System.ComponentModel;
 using System.DirectoryServices;
 using System.Drawing;
 using System.Windows.Forms;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 namespace PasswordExpirationNotifierGUI
 {

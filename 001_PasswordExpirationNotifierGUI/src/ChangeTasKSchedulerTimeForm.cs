@@ -49,7 +49,7 @@ namespace PasswordExpirationNotifierGUI
         public string ScheduleTime
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return taskRunTimepicker.Text; }
+            get { return taskRunTimepicker.Value.ToString(taskRunTimepicker.CustomFormat, CultureInfo.InvariantCulture); }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

@@ -10,7 +10,7 @@ using System.Reflection;
 
 namespace PasswordExpirationNotifierGUI
 {
-    public class Debug
+    public partial class Debug
     {
         #region Debug.xml path - DebugFilePath
         private static string debugFilePath = null;
@@ -31,7 +31,7 @@ namespace PasswordExpirationNotifierGUI
         #endregion
 
         #region Verify the Debug mode by Debug.xml
-        public static bool IsDebug()
+        public static bool IsDebugByFile()
         {
             bool debug = false;
             try

@@ -16,6 +16,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ElreVan.Resources;
 using ElreVan.Utilities;
+using PasswordExpirationNotifier;
 using Telerik.WinControls;
 using Telerik.WinControls.RichTextBox.FileFormats.Html;
 using Telerik.WinControls.RichTextBox.FormatProviders.Txt;

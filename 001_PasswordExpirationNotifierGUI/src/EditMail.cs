@@ -18,7 +18,7 @@ namespace PasswordExpirationNotifierGUI
     using System.Linq;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
-    using JiJi.Utilities;
+    using ElreVan.Utilities;
     using PasswordExpirationNotifier;
     using Telerik.WinControls;
     using Telerik.WinControls.RichTextBox;

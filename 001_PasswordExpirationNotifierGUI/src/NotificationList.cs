@@ -245,6 +245,7 @@ namespace PasswordExpirationNotifierGUI
             this.btNew.ImageAlign = ContentAlignment.MiddleLeft;
             this.btNew.Location = new Point(3, 3);
             this.btNew.Size = new Size(162, 23);
+            this.btNew.Text = "Create New Notification";
             this.btNew.TabIndex = 1;
             this.btNew.UseVisualStyleBackColor = true;
             this.btNew.Click += new EventHandler(this.btNew_Click);
@@ -275,6 +276,7 @@ namespace PasswordExpirationNotifierGUI
             this.btTaskTimeChange.ImageAlign = ContentAlignment.BottomLeft;
             this.btTaskTimeChange.Location = new Point(1008, 3);
             this.btTaskTimeChange.Size = new Size(75, 23);
+            this.btTaskTimeChange.Text = "Change";
             this.btTaskTimeChange.TabIndex = 6;
             this.btTaskTimeChange.UseVisualStyleBackColor = true;
             this.btTaskTimeChange.Click += new EventHandler(this.btTaskTimeChange_Click);
@@ -396,11 +398,13 @@ namespace PasswordExpirationNotifierGUI
             this.toolStripSeparator5,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Size = new Size(35, 20);
+            this.fileToolStripMenuItem.Text = "&File";
             // 
             // CreateNewNotificationTSMItem
             // 
             this.CreateNewNotificationTSMItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.add;
             this.CreateNewNotificationTSMItem.Size = new Size(191, 22);
+            this.CreateNewNotificationTSMItem.Text = "Create New Notification";
             this.CreateNewNotificationTSMItem.Click += new EventHandler(this.CreateNewNotificationTSMItem_Click);
             // 
             // toolStripSeparator4
@@ -411,12 +415,14 @@ namespace PasswordExpirationNotifierGUI
             // 
             this.viewExpirationReportTSMItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.chart_pie;
             this.viewExpirationReportTSMItem.Size = new Size(191, 22);
+            this.viewExpirationReportTSMItem.Text = "View Expiration Report";
             this.viewExpirationReportTSMItem.Click += new EventHandler(this.viewExpirationReportTSMItem_Click);
             // 
             // backupApplicationDataTSMItem
             // 
             this.backupApplicationDataTSMItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.backup;
             this.backupApplicationDataTSMItem.Size = new Size(191, 22);
+            this.backupApplicationDataTSMItem.Text = "Backup Application Data";
             this.backupApplicationDataTSMItem.Click += new EventHandler(this.backupApplicationDataTSMItem_Click);
             // 
             // toolStripSeparator5
@@ -426,6 +432,7 @@ namespace PasswordExpirationNotifierGUI
             // exitToolStripMenuItem
             // 
             this.exitToolStripMenuItem.Size = new Size(191, 22);
+            this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // settingsToolStripMenuItem
@@ -436,17 +443,20 @@ namespace PasswordExpirationNotifierGUI
             this.toolStripSeparator6,
             this.runSToolStripMenuItem});
             this.settingsToolStripMenuItem.Size = new Size(58, 20);
+            this.settingsToolStripMenuItem.Text = "&Settings";
             // 
             // productSettingsToolStripMenuItem
             // 
             this.productSettingsToolStripMenuItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.gear;
             this.productSettingsToolStripMenuItem.Size = new Size(169, 22);
+            this.productSettingsToolStripMenuItem.Text = "Product Settings";
             this.productSettingsToolStripMenuItem.Click += new EventHandler(this.productSettingsToolStripMenuItem_Click);
             // 
             // mailServerSettingsToolStripMenuItem
             // 
             this.mailServerSettingsToolStripMenuItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.mail_server;
             this.mailServerSettingsToolStripMenuItem.Size = new Size(169, 22);
+            this.mailServerSettingsToolStripMenuItem.Text = "Mail Server Settings";
             this.mailServerSettingsToolStripMenuItem.Click += new EventHandler(this.mailServerSettingsToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
@@ -457,6 +467,7 @@ namespace PasswordExpirationNotifierGUI
             // 
             this.runSToolStripMenuItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.RunAsKeys;
             this.runSToolStripMenuItem.Size = new Size(169, 22);
+            this.runSToolStripMenuItem.Text = "Run As";
             this.runSToolStripMenuItem.Click += new EventHandler(this.runSToolStripMenuItem_Click);
             // 
             // helToolStripMenuItem
@@ -473,17 +484,20 @@ namespace PasswordExpirationNotifierGUI
             this.toolStripSeparator9,
             this.aboutToolStripMenuItem1});
             this.helToolStripMenuItem.Size = new Size(40, 20);
+            this.helToolStripMenuItem.Text = "&Help";
             // 
             // videoDemoToolStripMenuItem1
             // 
             this.videoDemoToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.video1;
             this.videoDemoToolStripMenuItem1.Size = new Size(169, 22);
+            this.videoDemoToolStripMenuItem1.Text = "Video Demo";
             this.videoDemoToolStripMenuItem1.Click += new EventHandler(this.videoDemoToolStripMenuItem1_Click);
             // 
             // userManualToolStripMenuItem1
             // 
             this.userManualToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.book_blue_open2;
             this.userManualToolStripMenuItem1.Size = new Size(169, 22);
+            this.userManualToolStripMenuItem1.Text = "User Manual";
             this.userManualToolStripMenuItem1.Click += new EventHandler(this.userManualToolStripMenuItem1_Click);
             // 
             // toolStripSeparator7
@@ -494,12 +508,14 @@ namespace PasswordExpirationNotifierGUI
             // 
             this.registerToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.key_information;
             this.registerToolStripMenuItem1.Size = new Size(169, 22);
+            this.registerToolStripMenuItem1.Text = "Register";
             this.registerToolStripMenuItem1.Click += new EventHandler(this.registerToolStripMenuItem1_Click);
             // 
             // purchaseToolStripMenuItem1
             // 
             this.purchaseToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.purchase;
             this.purchaseToolStripMenuItem1.Size = new Size(169, 22);
+            this.purchaseToolStripMenuItem1.Text = "Purchase";
             this.purchaseToolStripMenuItem1.Click += new EventHandler(this.purchaseToolStripMenuItem1_Click);
             // 
             // toolStripSeparator8
@@ -510,12 +526,14 @@ namespace PasswordExpirationNotifierGUI
             // 
             this.customerFeedbackToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.customer_feedback;
             this.customerFeedbackToolStripMenuItem1.Size = new Size(169, 22);
+            this.customerFeedbackToolStripMenuItem1.Text = "Customer Feedback";
             this.customerFeedbackToolStripMenuItem1.Click += new EventHandler(this.customerFeedbackToolStripMenuItem1_Click);
             // 
             // productWebsiteToolStripMenuItem
             // 
             this.productWebsiteToolStripMenuItem.Image = PasswordExpirationNotifierGUI.Properties.Resources.ElreVan_16x16;
             this.productWebsiteToolStripMenuItem.Size = new Size(169, 22);
+            this.productWebsiteToolStripMenuItem.Text = "Product Website";
             this.productWebsiteToolStripMenuItem.Click += new EventHandler(this.productWebsiteToolStripMenuItem_Click);
             // 
             // toolStripSeparator9
@@ -526,6 +544,7 @@ namespace PasswordExpirationNotifierGUI
             // 
             this.aboutToolStripMenuItem1.Image = PasswordExpirationNotifierGUI.Properties.Resources.about;
             this.aboutToolStripMenuItem1.Size = new Size(169, 22);
+            this.aboutToolStripMenuItem1.Text = "About";
             this.aboutToolStripMenuItem1.Click += new EventHandler(this.aboutToolStripMenuItem1_Click);
             // 
             // dgvNotification
@@ -815,7 +834,7 @@ namespace PasswordExpirationNotifierGUI
                 // Reads by column name, so the hidden column must keep the name "ID". Every
                 // handler looks up the rule by this value.
                 string id = (string)dgvNotification.Rows[e.RowIndex].Cells["ID"].FormattedValue;
-                string scheduleName = (string)dgvNotification.Rows[e.RowIndex].Cells["ScheduleName"].Value;
+                string scheduleName = (string)dgvNotification.Rows[e.RowIndex].Cells["ID"].Value;
                 // The checks are independent ifs, but a click belongs to one column only, so at
                 // most one handler runs.
                 if (e.ColumnIndex == 0)//enable or disable
@@ -1069,7 +1088,7 @@ namespace PasswordExpirationNotifierGUI
             dgvNotification.Columns.Insert(15, isnotificationTotarget);
 
             // Clicking this column routes to HandleViewSummary, which opens the newest saved
-            // summary spreadsheet for the rule.
+            // summary file for the rule.
             DataGridViewImageColumn imgColListofAdmin = new DataGridViewImageColumn();
             imgColListofAdmin.Image = PasswordExpirationNotifierGUI.Properties.Resources.document_zoom_in;
             imgColListofAdmin.Name = "ListOfAdmins";
@@ -1278,7 +1297,7 @@ namespace PasswordExpirationNotifierGUI
 
         /// <summary>
         /// Takes the last summary entry whose policyID matches, meaning the latest one in list
-        /// order, and opens its fileName plus ".xls" from Constants.SummaryFile through the shell.
+        /// order, and opens its fileName plus ".html" from Constants.SummaryFile through the shell.
         /// If no entry matches, Last throws InvalidOperationException, which is logged, and nothing
         /// opens.
         /// </summary>
@@ -1290,8 +1309,8 @@ namespace PasswordExpirationNotifierGUI
                 List<PasswordExpirationNotifier.PolicyDetail> policyDetailList = PasswordExpirationNotifier.SummaryViewer.Load().policyDetail_List;
                 PasswordExpirationNotifier.PolicyDetail policyDetail = policyDetailList.Where(nd => nd.policyID == id).Last();
                 string summaryViewerFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), Path.Combine(
-                 Constants.SummaryFile, policyDetail.fileName + ".xls"));
-                // A missing spreadsheet is skipped without any message.
+                 Constants.SummaryFile, policyDetail.fileName + ".html"));
+                // A missing summary file is skipped without any message.
                 if (File.Exists(summaryViewerFile))
                     Process.Start(summaryViewerFile);
             }

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 namespace PasswordExpirationNotifierGUI
 {

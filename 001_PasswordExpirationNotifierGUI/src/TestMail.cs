@@ -6,7 +6,6 @@
  * and body. It then sends through an SMTP client or the Exchange path. Cancel and closing the form
  * ask the worker to stop, and the completion handler reports the outcome and closes the dialog.
  */
-using Microsoft.Win32.TaskScheduler;
 using ObjectPicker;
 using PasswordExpirationNotifier;
 using System;
@@ -15,7 +14,7 @@ using System.ComponentModel;
 using System.DirectoryServices;
 using System.Linq;
 using System.Windows.Forms;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 
 namespace PasswordExpirationNotifierGUI
@@ -208,7 +207,7 @@ namespace PasswordExpirationNotifierGUI
                 SMTPServerSetting serverSetting = SMTPServerSetting.Load();
                 if (!serverSetting.IsOpenRelay)
                 {
-                    JiJi.Utilities.SMTPMailClient mc = new JiJi.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
+                    ElreVan.Utilities.SMTPMailClient mc = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
 
                     if (!string.IsNullOrEmpty(fileNameToAttach))
                     {

@@ -451,13 +451,24 @@ namespace PasswordExpirationNotifierGUI
         private void HandleViewSummary(string fileName)
         {
             Tracer.LogEntrace();
-            // Reports are looked up in a Report folder beside the running assembly, named after
+            // Reports are looked up in the summary folder beside the running assembly, named after
             // the FileName cell plus .html. If the file is missing nothing happens; otherwise
             // Process.Start opens it with the program registered for .html.
             string directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string path = Path.Combine(directory, Path.Combine("Report", fileName + ".html"));
+            string path = Path.Combine(directory, Path.Combine(Constants.SummaryFile, fileName + ".html"));
             if (File.Exists(path))
-                Process.Start(path);
+            {
+                // Without a program for .html files the shell cannot open it; say where it is.
+                try
+                {
+                    Process.Start(path);
+                }
+                catch (Exception ex)
+                {
+                    Tracer.LogException(ex);
+                    MessageBox.Show(this, "The summary could not be opened (" + ex.Message + "):" + Environment.NewLine + path, "View Summary", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+            }
             Tracer.LogExit();
         }
 

@@ -5,7 +5,7 @@ namespace PasswordExpirationNotifierGUI
     /// <summary>
     /// Инкапсулирует методы, необходимые для корректно сборки Debug и Release версий.
     /// </summary>
-    public class Debug
+    public partial class Debug
     {
         /// <summary>
         /// Метод возвращает значение, соответствующее версии сборки.

@@ -246,7 +246,7 @@ namespace PasswordExpirationNotifier
             List<string> accountExpiredGuid = new List<string>();
             // The current time is written as a UTC file time in the invariant culture, so the
             // number compares directly with accountExpires values in the filter.
-            string accountExpiredFilter = string.Format("(&(objectClass=user)(objectCategory=Person)(accountexpires=0)(accountexpires>={0})(accountexpires<=9223372036854775806))", DateTime.Now.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
+            string accountExpiredFilter = string.Format("(&(objectClass=user)(objectCategory=Person)(!(accountexpires=0))(accountexpires<={0})(accountexpires<=9223372036854775806))", DateTime.Now.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
 
 
             // The search covers the whole current domain, not the selected scope.
@@ -501,9 +501,9 @@ namespace PasswordExpirationNotifier
                     // accountExpires, optional mail=* and non-computer clauses are appended before
                     // it is closed again.
                     if (this.advancedSettings.IgnoreUserWithoutMailID)
-                        filter2 =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0)(!(accountExpires=9223372036854775807))))(mail=*)(!(objectCategory=computer)))");
+                        filter2 =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(mail=*)(!(objectCategory=computer)))");
                     else
-                        filter2 = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0)(!(accountExpires=9223372036854775807))))(!(objectCategory=computer)))");
+                        filter2 = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(!(objectCategory=computer)))");
             }
             else
                 filter2 = filter;

@@ -144,7 +144,7 @@ namespace PasswordExpirationNotifier
         {
             string basePath = Path.GetFullPath(folder + "\\");
             // The trailing separator stops "C:\Out" from matching "C:\Output\x".
-            if (!basePath.EndsWith("\\"))
+            if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 basePath = basePath + "\\";
             string targetPath = Path.GetFullPath(path);
             return targetPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);

@@ -3,10 +3,12 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Telerik.WinControls.RichTextBox.FormatProviders.Txt;
 using Telerik.WinControls.RichTextBox.Model;
 
 namespace Telerik.WinControls.RichTextBox.FormatProviders.Txt
@@ -16,19 +18,19 @@ namespace Telerik.WinControls.RichTextBox.FormatProviders.Txt
     {
         public RadDocument Import(string text)
         {
-            using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox())
+            List<Paragraph> paragraphs = new List<Paragraph>();
+            foreach (string line in Regex.Split(text ?? string.Empty, "\r?\n"))
             {
-                box.Text = (text ?? string.Empty).Replace("\r\n", "\n");
-                return RadDocument.FromCopy(box);
+                Paragraph paragraph = new Paragraph(HorizontalAlignment.Left, false, 0);
+                paragraph.Runs.Add(new TextRun(line, FontStyle.Regular));
+                paragraphs.Add(paragraph);
             }
+            return new RadDocument(paragraphs);
         }
 
         public string Export(RadDocument document)
         {
-            using (System.Windows.Forms.RichTextBox box = document.CreateCopy())
-            {
-                return Regex.Replace(box.Text, "\r?\n", "\r\n");
-            }
+            return Regex.Replace(document.Text, "\r?\n", "\r\n");
         }
     }
 }
@@ -48,35 +50,16 @@ namespace Telerik.WinControls.RichTextBox.FileFormats.Html
         public string Export(RadDocument document)
         {
             StringBuilder html = new StringBuilder("<html><head><meta charset=\"utf-8\" /></head><body>");
-            using (System.Windows.Forms.RichTextBox box = document.CreateCopy())
+            foreach (Paragraph paragraph in document.Paragraphs)
             {
-                string[] lines = box.Text.Split('\n');
-                int start = 0;
-                foreach (string line in lines)
+                html.Append(paragraph.Alignment == HorizontalAlignment.Left ? "<p>"
+                    : "<p style=\"text-align:" + paragraph.Alignment.ToString().ToLowerInvariant() + "\">");
+                foreach (TextRun run in paragraph.Runs)
                 {
-                    box.Select(start, 0);
-                    HorizontalAlignment alignment = box.SelectionAlignment;
-                    html.Append(alignment == HorizontalAlignment.Left ? "<p>"
-                        : "<p style=\"text-align:" + alignment.ToString().ToLowerInvariant() + "\">");
-                    FontStyle open = FontStyle.Regular;
-                    StringBuilder run = new StringBuilder();
-                    for (int i = 0; i < line.Length; i++)
-                    {
-                        box.Select(start + i, 1);
-                        Font font = box.SelectionFont;
-                        FontStyle style = font == null ? FontStyle.Regular : font.Style;
-                        if (style != open)
-                        {
-                            html.Append(WebUtility.HtmlEncode(run.ToString())).Append(CloseTags(open)).Append(OpenTags(style));
-                            run.Clear();
-                            open = style;
-                        }
-                        run.Append(line[i]);
-                    }
-                    html.Append(WebUtility.HtmlEncode(run.ToString())).Append(CloseTags(open));
-                    html.Append(line.Length == 0 ? "&nbsp;</p>" : "</p>");
-                    start += line.Length + 1;
+                    FontStyle style = run.Font != null ? run.Font.Style : run.Style;
+                    html.Append(OpenTags(style)).Append(Encode(run.Text)).Append(CloseTags(style));
                 }
+                html.Append(paragraph.Text.Length == 0 ? "&nbsp;</p>" : "</p>");
             }
             html.Append("</body></html>");
             return html.ToString();
@@ -89,54 +72,17 @@ namespace Telerik.WinControls.RichTextBox.FileFormats.Html
         public RadDocument Import(string html)
         {
             html = html ?? string.Empty;
-            List<List<KeyValuePair<string, FontStyle>>> paragraphs = new List<List<KeyValuePair<string, FontStyle>>>();
-            List<HorizontalAlignment> alignments = new List<HorizontalAlignment>();
             if (html.IndexOf('<') < 0)
-            {
-                foreach (string line in html.Replace("\r\n", "\n").Split('\n'))
-                {
-                    paragraphs.Add(new List<KeyValuePair<string, FontStyle>> { new KeyValuePair<string, FontStyle>(line, FontStyle.Regular) });
-                    alignments.Add(HorizontalAlignment.Left);
-                }
-            }
-            else
-            {
-                Parse(html, paragraphs, alignments);
-            }
-
-            using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox())
-            {
-                Font baseFont = box.Font;
-                for (int p = 0; p < paragraphs.Count; p++)
-                {
-                    if (p > 0)
-                        box.AppendText("\n");
-                    int paragraphStart = box.TextLength;
-                    foreach (KeyValuePair<string, FontStyle> run in paragraphs[p])
-                    {
-                        int runStart = box.TextLength;
-                        box.AppendText(run.Key);
-                        if (run.Value != FontStyle.Regular)
-                        {
-                            box.Select(runStart, run.Key.Length);
-                            box.SelectionFont = new Font(baseFont, run.Value);
-                        }
-                    }
-                    if (alignments[p] != HorizontalAlignment.Left)
-                    {
-                        box.Select(paragraphStart, box.TextLength - paragraphStart);
-                        box.SelectionAlignment = alignments[p];
-                    }
-                }
-                return RadDocument.FromCopy(box);
-            }
+                return new TxtFormatProvider().Import(html);
+            return new RadDocument(Parse(html));
         }
 
-        private static void Parse(string html, List<List<KeyValuePair<string, FontStyle>>> paragraphs, List<HorizontalAlignment> alignments)
+        private static List<Paragraph> Parse(string html)
         {
             html = Regex.Replace(html, @"<!--.*?-->|<(head|style|script|title)\b[^>]*>.*?</\1\s*>", string.Empty,
                 RegexOptions.Singleline | RegexOptions.IgnoreCase);
-            List<KeyValuePair<string, FontStyle>> current = null;
+            List<Paragraph> paragraphs = new List<Paragraph>();
+            Paragraph current = null;
             HorizontalAlignment alignment = HorizontalAlignment.Left;
             FontStyle style = FontStyle.Regular;
             foreach (Match token in Regex.Matches(html, @"<(/?)([a-zA-Z0-9]+)([^>]*)>|[^<]+|<"))
@@ -150,15 +96,14 @@ namespace Telerik.WinControls.RichTextBox.FileFormats.Html
                         continue;
                     if (current == null)
                     {
-                        current = new List<KeyValuePair<string, FontStyle>>();
+                        current = new Paragraph(alignment, false, 0);
                         paragraphs.Add(current);
-                        alignments.Add(alignment);
                     }
                     text = WebUtility.HtmlDecode(text);
                     // A paragraph holding only a no-break space is an empty paragraph.
-                    if (current.Count == 0 && text.Trim('\u00a0').Length == 0)
+                    if (current.Runs.Count == 0 && text.Trim('\u00a0').Length == 0)
                         text = string.Empty;
-                    current.Add(new KeyValuePair<string, FontStyle>(text, style));
+                    current.Runs.Add(new TextRun(text, style));
                     continue;
                 }
 
@@ -172,10 +117,7 @@ namespace Telerik.WinControls.RichTextBox.FileFormats.Html
                 else if (tag == "br")
                 {
                     if (current == null)
-                    {
-                        paragraphs.Add(new List<KeyValuePair<string, FontStyle>>());
-                        alignments.Add(alignment);
-                    }
+                        paragraphs.Add(new Paragraph(alignment, false, 0));
                     current = null;
                 }
                 else if (tag == "p" || tag == "div" || tag == "li" || (tag.Length == 2 && tag[0] == 'h' && char.IsDigit(tag[1])))
@@ -187,6 +129,15 @@ namespace Telerik.WinControls.RichTextBox.FileFormats.Html
                         alignment = align.Groups[1].Value.ToLowerInvariant() == "center" ? HorizontalAlignment.Center : HorizontalAlignment.Right;
                 }
             }
+            if (paragraphs.Count == 0)
+                paragraphs.Add(new Paragraph(HorizontalAlignment.Left, false, 0));
+            return paragraphs;
+        }
+
+        /// <summary>Escapes the characters markup gives a meaning to; other text stays as it is.</summary>
+        private static string Encode(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         private static string OpenTags(FontStyle style)

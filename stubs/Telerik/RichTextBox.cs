@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Telerik.WinControls.RichTextBox.Layout;
 using Telerik.WinControls.RichTextBox.Lists;
@@ -16,7 +17,8 @@ namespace Telerik.WinControls.RichTextBox
 {
     /// <summary>
     /// A rich text editor; hands on to a RichTextBox. Its Document is the content shown; a
-    /// document taken out of the editor keeps a copy of the content it had.
+    /// document taken out of the editor keeps a copy of the content it had (text, fonts, colours,
+    /// alignment, bullets and indents of its paragraphs).
     /// </summary>
     public class RadRichTextBox : System.Windows.Forms.RichTextBox, ISupportInitialize
     {
@@ -24,11 +26,15 @@ namespace Telerik.WinControls.RichTextBox
         private const int IndentStep = 24;
 
         private RadDocument document;
+        private bool readingContent;
+
+        /// <summary>Content written before the control had a handle, written again once it has one.</summary>
+        private List<Paragraph> pendingContent;
 
         public RadRichTextBox()
         {
             RootElement = new RadElement();
-            Document = new RadDocument(null);
+            Document = new RadDocument(new List<Paragraph>());
         }
 
         /// <summary>Raised when the caret or selection moves, so its style may have changed.</summary>
@@ -215,8 +221,94 @@ namespace Telerik.WinControls.RichTextBox
         {
             base.OnSelectionChanged(e);
             EventHandler handler = CurrentEditingStyleChanged;
-            if (handler != null)
+            if (handler != null && !readingContent)
                 handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>Reads the shown content, paragraph by paragraph and run by run.</summary>
+        internal List<Paragraph> ReadContent()
+        {
+            int selectionStart = SelectionStart;
+            int selectionLength = SelectionLength;
+            readingContent = true;
+            try
+            {
+                List<Paragraph> paragraphs = new List<Paragraph>();
+                int start = 0;
+                foreach (string line in Text.Split('\n'))
+                {
+                    Select(start, 0);
+                    Paragraph paragraph = new Paragraph(SelectionAlignment, SelectionBullet, SelectionIndent);
+                    TextRun run = null;
+                    for (int i = 0; i < line.Length; i++)
+                    {
+                        Select(start + i, 1);
+                        Font font = SelectionFont ?? Font;
+                        Color foreColor = SelectionColor;
+                        Color backColor = SelectionBackColor;
+                        if (run == null || !font.Equals(run.Font) || foreColor != run.ForeColor || backColor != run.BackColor)
+                        {
+                            run = new TextRun(string.Empty, font.Style) { Font = font, ForeColor = foreColor, BackColor = backColor };
+                            paragraph.Runs.Add(run);
+                        }
+                        run.Text += line[i];
+                    }
+                    paragraphs.Add(paragraph);
+                    start += line.Length + 1;
+                }
+                return paragraphs;
+            }
+            finally
+            {
+                Select(selectionStart, selectionLength);
+                readingContent = false;
+            }
+        }
+
+        /// <summary>Replaces the shown content and puts the caret at the start.</summary>
+        internal void WriteContent(List<Paragraph> paragraphs)
+        {
+            pendingContent = IsHandleCreated ? null : paragraphs;
+            readingContent = true;
+            try
+            {
+                // The whole text goes in first and is formatted afterwards, range by range.
+                Text = string.Join("\n", paragraphs.Select(p => p.Text));
+                int start = 0;
+                foreach (Paragraph paragraph in paragraphs)
+                {
+                    int runStart = start;
+                    foreach (TextRun run in paragraph.Runs)
+                    {
+                        Select(runStart, run.Text.Length);
+                        SelectionFont = run.Font ?? new Font(Font, run.Style);
+                        SelectionColor = run.ForeColor.IsEmpty ? ForeColor : run.ForeColor;
+                        if (!run.BackColor.IsEmpty)
+                            SelectionBackColor = run.BackColor;
+                        runStart += run.Text.Length;
+                    }
+                    Select(start, runStart - start);
+                    SelectionAlignment = paragraph.Alignment;
+                    if (paragraph.IsInList)
+                        SelectionBullet = true;
+                    if (paragraph.Indent > 0)
+                        SelectionIndent = paragraph.Indent;
+                    start = runStart + 1;
+                }
+                Select(0, 0);
+            }
+            finally
+            {
+                readingContent = false;
+            }
+            OnSelectionChanged(EventArgs.Empty);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (pendingContent != null)
+                WriteContent(pendingContent);
         }
 
         private void ToggleFontStyle(FontStyle style)
@@ -243,17 +335,17 @@ namespace Telerik.WinControls.RichTextBox.Model
     }
 
     /// <summary>
-    /// A document. While it is an editor's Document its content is the editor's; otherwise it
-    /// holds its content as RTF.
+    /// A document: paragraphs of text runs. While it is an editor's Document its content is the
+    /// editor's; otherwise it keeps its own.
     /// </summary>
     public class RadDocument
     {
         private RadRichTextBox owner;
-        private string rtf;
+        private List<Paragraph> paragraphs;
 
-        internal RadDocument(string rtf)
+        internal RadDocument(List<Paragraph> paragraphs)
         {
-            this.rtf = rtf;
+            this.paragraphs = paragraphs;
             CaretPosition = new DocumentPosition(this);
         }
 
@@ -267,38 +359,48 @@ namespace Telerik.WinControls.RichTextBox.Model
             get { return owner; }
         }
 
-        /// <summary>
-        /// Gives a RichTextBox holding a copy of the content, for reading or building it; the
-        /// caller disposes it.
-        /// </summary>
-        internal System.Windows.Forms.RichTextBox CreateCopy()
+        /// <summary>The content, read from the editor while the document is shown.</summary>
+        internal List<Paragraph> Paragraphs
         {
-            System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox();
-            string content = owner != null ? owner.Rtf : rtf;
-            if (content != null)
-                box.Rtf = content;
-            return box;
+            get { return owner != null ? owner.ReadContent() : paragraphs; }
         }
 
-        internal static RadDocument FromCopy(System.Windows.Forms.RichTextBox box)
+        /// <summary>The text, one line per paragraph, lines ended by "\n".</summary>
+        internal string Text
         {
-            return new RadDocument(box.Rtf);
+            get { return owner != null ? owner.Text : string.Join("\n", paragraphs.Select(p => p.Text)); }
         }
 
         internal void Attach(RadRichTextBox box)
         {
             owner = box;
-            if (rtf != null)
-                box.Rtf = rtf;
-            else
-                box.Clear();
+            box.WriteContent(paragraphs);
         }
 
         internal void Detach()
         {
-            rtf = owner.Rtf;
+            paragraphs = owner.ReadContent();
             owner = null;
         }
+    }
+
+    /// <summary>A piece of a paragraph in one font and colour.</summary>
+    internal sealed class TextRun
+    {
+        internal TextRun(string text, FontStyle style)
+        {
+            Text = text;
+            Style = style;
+        }
+
+        internal string Text;
+
+        /// <summary>The style, used with the editor's font when Font is null.</summary>
+        internal FontStyle Style;
+
+        internal Font Font;
+        internal Color ForeColor;
+        internal Color BackColor;
     }
 
     /// <summary>The caret of a document.</summary>
@@ -322,26 +424,44 @@ namespace Telerik.WinControls.RichTextBox.Model
         {
             RadRichTextBox box = document.Owner;
             if (box == null)
-                return new ParagraphLayoutBox(new Paragraph(RadTextAlignment.Left, false));
-            RadTextAlignment alignment = box.SelectionAlignment == HorizontalAlignment.Center ? RadTextAlignment.Center
-                : box.SelectionAlignment == HorizontalAlignment.Right ? RadTextAlignment.Right
-                : RadTextAlignment.Left;
-            return new ParagraphLayoutBox(new Paragraph(alignment, box.SelectionBullet));
+                return new ParagraphLayoutBox(new Paragraph(HorizontalAlignment.Left, false, 0));
+            return new ParagraphLayoutBox(new Paragraph(box.SelectionAlignment, box.SelectionBullet, box.SelectionIndent));
         }
     }
 
-    /// <summary>A paragraph as read at the caret.</summary>
+    /// <summary>A paragraph: its layout, and its runs of text.</summary>
     public class Paragraph
     {
-        internal Paragraph(RadTextAlignment textAlignment, bool isInList)
+        internal Paragraph(HorizontalAlignment alignment, bool isInList, int indent)
         {
-            TextAlignment = textAlignment;
+            Alignment = alignment;
             IsInList = isInList;
+            Indent = indent;
+            Runs = new List<TextRun>();
             if (isInList)
                 ListItemInfo = new ListItemInfo(DefaultListStyles.Bulleted);
         }
 
-        public RadTextAlignment TextAlignment { get; private set; }
+        internal HorizontalAlignment Alignment { get; private set; }
+
+        internal int Indent { get; private set; }
+
+        internal List<TextRun> Runs { get; private set; }
+
+        internal string Text
+        {
+            get { return string.Concat(Runs.Select(r => r.Text)); }
+        }
+
+        public RadTextAlignment TextAlignment
+        {
+            get
+            {
+                return Alignment == HorizontalAlignment.Center ? RadTextAlignment.Center
+                    : Alignment == HorizontalAlignment.Right ? RadTextAlignment.Right
+                    : RadTextAlignment.Left;
+            }
+        }
 
         public bool IsInList { get; private set; }
 

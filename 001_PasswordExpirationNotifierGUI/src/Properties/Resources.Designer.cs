@@ -911,5 +911,29 @@ namespace PasswordExpirationNotifierGUI.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string EXPORT_TEXT {
+            get {
+                return ResourceManager.GetString("EXPORT_TEXT", resourceCulture);
+            }
+        }
+        
+        internal static string FOR_ALL_USERS {
+            get {
+                return ResourceManager.GetString("FOR_ALL_USERS", resourceCulture);
+            }
+        }
+        
+        internal static string PRINT_REPORT_DESCRIPTION {
+            get {
+                return ResourceManager.GetString("PRINT_REPORT_DESCRIPTION", resourceCulture);
+            }
+        }
+        
+        internal static string PRINT_REPORT_NAME {
+            get {
+                return ResourceManager.GetString("PRINT_REPORT_NAME", resourceCulture);
+            }
+        }
     }
 }

@@ -11,10 +11,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using JiJi.Reports;
+using ElreVan.Reports;
 using System.IO;
 using PasswordExpirationNotifierGUI.Properties;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 namespace PasswordExpirationNotifierGUI.ReportComponents
 {
@@ -113,7 +113,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             {
                 // Errors from the dialog or from the CSVClick handler, including the save it
                 // performs, are reported here instead of reaching the menu.
-                JiJi.CustomDialog.ExceptionDialog dlg = new JiJi.CustomDialog.ExceptionDialog();
+                ElreVan.CustomDialog.ExceptionDialog dlg = new ElreVan.CustomDialog.ExceptionDialog();
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
@@ -134,7 +134,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             }
             catch (Exception ex)
             {
-                JiJi.CustomDialog.ExceptionDialog dlg = new JiJi.CustomDialog.ExceptionDialog();
+                ElreVan.CustomDialog.ExceptionDialog dlg = new ElreVan.CustomDialog.ExceptionDialog();
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
@@ -155,7 +155,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             }
             catch (Exception ex)
             {
-                JiJi.CustomDialog.ExceptionDialog dlg = new JiJi.CustomDialog.ExceptionDialog();
+                ElreVan.CustomDialog.ExceptionDialog dlg = new ElreVan.CustomDialog.ExceptionDialog();
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
@@ -176,7 +176,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             }
             catch (Exception ex)
             {
-                JiJi.CustomDialog.ExceptionDialog dlg = new JiJi.CustomDialog.ExceptionDialog();
+                ElreVan.CustomDialog.ExceptionDialog dlg = new ElreVan.CustomDialog.ExceptionDialog();
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();

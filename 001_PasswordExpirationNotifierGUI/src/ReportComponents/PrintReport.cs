@@ -14,9 +14,9 @@ using System.Linq;
 using System.Threading;
 using Telerik.WinControls.UI;
 using System.Collections.ObjectModel;
-using JiJi.Reports;
+using ElreVan.Reports;
 using System.IO;
-using JiJi.Utilities;
+using ElreVan.Utilities;
 
 
 
