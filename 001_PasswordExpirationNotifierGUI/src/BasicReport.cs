@@ -1,6 +1,7 @@
 /*
  * The expiration report window opened from the rule list: hosts the report screen
- * (ReportComponents.BasicReportControl) over its whole client area.
+ * (ReportComponents.BasicReportControl) over its whole client area, and stops the report's
+ * threads when it closes.
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -15,6 +16,15 @@ namespace PasswordExpirationNotifierGUI
         public BasicReport()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Stops a search or cell filling still running, so none of it outlives the window.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            basicReportControl1.KillThreads();
+            base.OnFormClosing(e);
         }
 
         private void InitializeComponent()

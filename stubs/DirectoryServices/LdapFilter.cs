@@ -57,6 +57,16 @@ namespace DirectoryServices.Stub
                 node.kind = c;
                 pos++;
                 SkipSpaces(text, ref pos);
+                // Active Directory also takes a negated item without its own parentheses: (!a=b)
+                if (c == '!' && pos < text.Length && text[pos] != '(')
+                {
+                    int close = text.IndexOf(')', pos);
+                    LdapFilter item = new LdapFilter();
+                    if (close < 0 || !item.ParseItem(text.Substring(pos, close - pos)))
+                        throw Invalid(text);
+                    node.children.Add(item);
+                    pos = close;
+                }
                 while (pos < text.Length && text[pos] == '(')
                 {
                     node.children.Add(ParseOne(text, ref pos));

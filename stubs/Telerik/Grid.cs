@@ -344,10 +344,16 @@ namespace Telerik.WinControls.UI
             set { Column.Name = value; }
         }
 
+        /// <summary>Header text; a change is repainted at once (Mono's DataGridView waits for the next repaint).</summary>
         public string HeaderText
         {
             get { return Column.HeaderText; }
-            set { Column.HeaderText = value; }
+            set
+            {
+                Column.HeaderText = value;
+                if (Column.DataGridView != null)
+                    Column.DataGridView.Invalidate();
+            }
         }
 
         /// <summary>Width in pixels; a DataGridView column is at least 2 pixels wide.</summary>

@@ -1978,7 +1978,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tableLayoutPanel1.Controls.Add(this.statusStrip1, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.splitContainer2, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.splitContainer2, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.dataGridView2, 0, 2);
             this.tableLayoutPanel1.Controls.Add(this.lbInformation, 0, 1);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
