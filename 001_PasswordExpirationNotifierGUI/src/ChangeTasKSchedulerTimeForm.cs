@@ -280,10 +280,10 @@ namespace PasswordExpirationNotifierGUI
 
 
         /// <summary>
-        /// Created daily schedule.
+        /// Created daily schedule. The rule editor also calls it when the first rule is saved.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CreateDailySchedule()
+        internal void CreateDailySchedule()
         {
             Tracer.LogEntrace();
             try

@@ -88,6 +88,7 @@ namespace PasswordExpirationNotifierGUI
             this.rbbgMacros = new Telerik.WinControls.UI.RadRibbonBarGroup();
             this.rbbgMacrosGroupBox = new Telerik.WinControls.UI.RadRibbonBarButtonGroup();
             this.radMacrosMenu = new Telerik.WinControls.UI.RadDropDownButtonElement();
+            this.radBtnTestMail = new Telerik.WinControls.UI.RadButtonElement();
             this.tlpSubject = new System.Windows.Forms.TableLayoutPanel();
             this.tbSubject = new Telerik.WinControls.UI.RadTextBox();
             this.radLabel1 = new Telerik.WinControls.UI.RadLabel();
@@ -1232,7 +1233,8 @@ namespace PasswordExpirationNotifierGUI
             this.rbbgMacros.BackColor = global::System.Drawing.Color.White;
             this.rbbgMacros.Bounds = new System.Drawing.Rectangle(0, 0, 120, 99);
             this.rbbgMacros.Items.AddRange(new Telerik.WinControls.RadItem[] {
-            this.rbbgMacrosGroupBox});
+            this.rbbgMacrosGroupBox,
+            this.radBtnTestMail});
             this.rbbgMacros.Name = "rbbgMacros";
             this.rbbgMacros.Orientation = System.Windows.Forms.Orientation.Vertical;
             this.rbbgMacros.Text = "Macros";
@@ -1271,6 +1273,13 @@ namespace PasswordExpirationNotifierGUI
             this.radMacrosMenu.TextOrientation = System.Windows.Forms.Orientation.Horizontal;
             this.radMacrosMenu.ToolTipText = "Select Macros";
             this.radMacrosMenu.Visibility = Telerik.WinControls.ElementVisibility.Visible;
+            // 
+            // radBtnTestMail
+            // 
+            this.radBtnTestMail.Name = "radBtnTestMail";
+            this.radBtnTestMail.Text = "Test Mail";
+            this.radBtnTestMail.ToolTipText = "Send this mail to a chosen user, macros applied";
+            this.radBtnTestMail.Click += new System.EventHandler(this.radBtnTestMail_Click);
             // 
             // tlpSubject
             // 

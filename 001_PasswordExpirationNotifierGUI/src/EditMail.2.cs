@@ -469,6 +469,20 @@ namespace PasswordExpirationNotifierGUI
 			Tracer.LogExit();
 			Close();
 		}
+		/// <summary>
+		/// Opens TestMail with the mail as Ok would store it: the typed markup in Rich Text mode,
+		/// otherwise the document's HTML export.
+		/// </summary>
+		private void radBtnTestMail_Click(object sender, EventArgs e)
+		{
+			Tracer.LogEntrace();
+			string body = new TxtFormatProvider().Export(radRichTextBox1.Document);
+			if (rbIsHtmlText.ToggleState != Telerik.WinControls.Enumerations.ToggleState.On || !body.Contains("<"))
+				body = new HtmlFormatProvider().Export(radRichTextBox1.Document);
+			using (TestMail testMail = new TestMail(tbSubject.Text, body, GetAttchements()))
+				testMail.ShowDialog(this);
+			Tracer.LogExit();
+		}
 		#endregion ---------------------------------------------------------------------------------------
 
 		#region ------------------------------------- Public Methods -------------------------------------
@@ -483,7 +497,7 @@ namespace PasswordExpirationNotifierGUI
 			Tracer.LogEntrace();
 			string ret = string.Empty;
 			var attachments = new List<string>();
-			Control[] localBrowsefiles = flpAttachment.Controls.Find(CallbackResource.CONST_TBFILENAME, true);
+			Control[] localBrowsefiles = flpAttachment.Controls.Find(CallbackResource.CONST_TBFILELINKNAME, true);
 			if (localBrowsefiles != null)
 			{
 				LinkLabel localtxtFileName = null;

@@ -204,6 +204,7 @@ namespace PasswordExpirationNotifierGUI
         private RadLabel radLabel1;
         private RadRibbonBarGroup rbbgMacros;
         private RadDropDownButtonElement radMacrosMenu;
+        private RadButtonElement radBtnTestMail;
         private RadButtonElement radBtnSpellChecker;
         private RadRibbonBarButtonGroup rbbgMacrosGroupBox;
         private RadRibbonBarGroup rbbgInsert;
@@ -253,8 +254,8 @@ namespace PasswordExpirationNotifierGUI
             InitializeUI();
 
             // The menu is cleared first so each load rebuilds it from GetMacros. Each item's Text
-            // is the bare name and its Tag holds the token actually inserted, so 名前 is inserted as
-            // #{名前}.
+            // is the bare name and its Tag holds the token actually inserted, so firstname is
+            // inserted as #{firstname}.
             radMacrosMenu.Items.Clear();
             foreach (string subject in GetMacros(this.expType))
             {
@@ -395,43 +396,17 @@ namespace PasswordExpirationNotifierGUI
         }
 
         /// <summary>
-        /// 使用可能なマクロを取得する
+        /// 使用可能なマクロを取得する: the names NotificationExecuter.ApplyMacros expands, with the
+        /// password or account expiry ones for the rule's type (Both gets both).
         /// </summary>
-        /// <param name="expType"></param>
-        /// <returns></returns>
-        public List<string> GetMacros(ExpirationType expType)
+        public static List<string> GetMacros(ExpirationType expType)
         {
-            // Every type gets the eight common macros. PreExpired and PassExpired each add the
-            // same three expiry names, giving 11 entries, while any other value returns 8. This
-            // order is the order of the menu OnLoad builds.
             Tracer.LogEntrace(expType.ToString());
-            List<string> macros = new List<string>();
-            macros.Add("メールアドレス");
-            macros.Add("名前");
-            macros.Add("姓");
-            macros.Add("メールサーバ");
-            macros.Add("メール送信元");
-            macros.Add("SMTP認証ID");
-            macros.Add("現在日付");
-            macros.Add("現在時刻");
-            switch (expType)
-            {
-                // パスワード期限切れ前
-                case ExpirationType.PreExpired:
-                    macros.Add("パスワード期限切れ日");
-                    macros.Add("パスワード期限切れまで残り日数");
-                    macros.Add("パスワードが期限切れになっている日数");
-                    break;
-                // パスワード期限切れ後
-                case ExpirationType.PassExpired:
-                    macros.Add("パスワード期限切れ日");
-                    macros.Add("パスワード期限切れまで残り日数");
-                    macros.Add("パスワードが期限切れになっている日数");
-                    break;
-                default:
-                    break;
-            }
-
+            List<string> macros = new List<string> { "firstname", "lastname", "emailid", "manager", "managerfirstname", "managerlastname" };
+            if (expType != ExpirationType.Account)
+                macros.AddRange(new[] { "expdate", "expdatetime", "expperiod" });
+            if (expType != ExpirationType.Password)
+                macros.AddRange(new[] { "accexpdate", "accexpdatetime", "accexpperiod" });
             Tracer.LogExit(macros.Count);
             return macros;
         }

@@ -217,7 +217,7 @@ namespace PasswordExpirationNotifierGUI
 			this.cbconsolidated.UseVisualStyleBackColor = true;
 			this.cbconsolidated.CheckedChanged += new EventHandler(this.cbconsolidated_CheckedChanged);
 			this.label3.AutoSize = true;
-			this.label3.Location = new Point(360, 12);
+			this.label3.Location = new Point(435, 12);
 			this.label3.Name = "label3";
 			this.label3.Size = new Size(0x20, 13);
 			this.label3.TabIndex = 0x31;
@@ -225,7 +225,7 @@ namespace PasswordExpirationNotifierGUI
 			NumericUpDown nupManager = this.nupManager;
 			int[] bits = new int[] { 1, 0, 0, 0 };
 			nupManager.Minimum = new decimal(bits);
-			this.nupManager.Location = new Point(0x13d, 10);
+			this.nupManager.Location = new Point(392, 10);
 			this.nupManager.Name = "nupManager";
 			this.nupManager.ReadOnly = true;
 			this.nupManager.Size = new Size(0x25, 0x14);

@@ -43,7 +43,7 @@ namespace PasswordExpirationNotifierGUI
             this.lbUserInfo.Name = "lbUserInfo";
             this.lbUserInfo.Size = new System.Drawing.Size(124, 13);
             this.lbUserInfo.TabIndex = 0;
-            this.lbUserInfo.Text = "";
+            this.lbUserInfo.Text = "User for the macros:";
             // 
             // lbMailId
             // 
@@ -52,7 +52,7 @@ namespace PasswordExpirationNotifierGUI
             this.lbMailId.Name = "lbMailId";
             this.lbMailId.Size = new System.Drawing.Size(132, 13);
             this.lbMailId.TabIndex = 1;
-            this.lbMailId.Text = "";
+            this.lbMailId.Text = "Send the test mail to:";
             // 
             // tbUserName
             // 
@@ -70,7 +70,7 @@ namespace PasswordExpirationNotifierGUI
             this.btBrowse.Name = "btBrowse";
             this.btBrowse.Size = new System.Drawing.Size(75, 23);
             this.btBrowse.TabIndex = 3;
-            this.btBrowse.Text = "";
+            this.btBrowse.Text = "Browse";
             this.btBrowse.UseVisualStyleBackColor = true;
             this.btBrowse.Click += new System.EventHandler(this.btBrowse_Click);
             // 
@@ -89,7 +89,7 @@ namespace PasswordExpirationNotifierGUI
             this.btSendMail.Name = "btSendMail";
             this.btSendMail.Size = new System.Drawing.Size(90, 23);
             this.btSendMail.TabIndex = 5;
-            this.btSendMail.Text = "";
+            this.btSendMail.Text = "Send Mail";
             this.btSendMail.UseVisualStyleBackColor = true;
             this.btSendMail.Click += new System.EventHandler(this.btSendMail_Click);
             // 
@@ -101,7 +101,7 @@ namespace PasswordExpirationNotifierGUI
             this.btCancel.Name = "btCancel";
             this.btCancel.Size = new System.Drawing.Size(75, 23);
             this.btCancel.TabIndex = 6;
-            this.btCancel.Text = "";
+            this.btCancel.Text = "Cancel";
             this.btCancel.UseVisualStyleBackColor = true;
             this.btCancel.Click += new System.EventHandler(this.btCancel_Click);
             // 
@@ -188,7 +188,7 @@ namespace PasswordExpirationNotifierGUI
             this.MinimizeBox = false;
             this.Name = "TestMail";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "";
+            this.Text = "Send Test Mail";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.TestMail_FormClosed);
             this.flowLayoutPanel1.ResumeLayout(false);
             this.pnlUserDetail.ResumeLayout(false);

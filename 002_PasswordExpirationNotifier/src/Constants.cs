@@ -32,21 +32,5 @@ namespace PasswordExpirationNotifier
         public static string ScheduleFile { get { return "SummaryReportsHistory"; } }
 
         #endregion Application wide paths
-
-        #region Macro names listed by InsertMacros
-
-        public static string StrUserName { get { return "User Name"; } }
-        public static string StrUserLogin { get { return "User Login"; } }
-        public static string StrPasswordDaysLeft { get { return "Password Days Left"; } }
-        public static string StrPasswordExpirationDateTime { get { return "Password Expiration Date Time"; } }
-        public static string StrWhenPasswordWillExpire { get { return "When Password Will Expire"; } }
-        public static string StrWhenPasswordHasExpired { get { return "When Password Has Expired"; } }
-        public static string StrMaxPasswordAge { get { return "Max Password Age"; } }
-        public static string StrMinPasswordAge { get { return "Min Password Age"; } }
-        public static string StrMinPasswordLength { get { return "Min Password Length"; } }
-        public static string StrAccountLockout { get { return "Account Lockout"; } }
-        public static string StrAccountLockoutDuration { get { return "Account Lockout Duration"; } }
-
-        #endregion Macro names listed by InsertMacros
     }
 }

@@ -16,15 +16,6 @@ namespace PasswordExpirationNotifier
 		/// <summary>
 		/// Indicates that password expiration and account expiration details will be fetched.
 		/// </summary>
-		Both,
-		/// <summary>
-		/// Macro-list selectors used only as switch labels by InsertMacros (password, account)
-		/// and EditMail.GetMacros (PreExpired, PassExpired). They have values of their own: an
-		/// alias of Password or Account would change how stored rules print (Enum.ToString).
-		/// </summary>
-		password,
-		account,
-		PreExpired,
-		PassExpired
+		Both
     }
 }

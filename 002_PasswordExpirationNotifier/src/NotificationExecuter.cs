@@ -1478,8 +1478,10 @@ namespace PasswordExpirationNotifier
           
             string replacedText = mailText;
             // \w+ allows only letters, digits and underscores, so a tag like <br/> never matches,
-            // while <p> does match and falls through to the attribute lookup.
-            string pattern = @"<\w+>";
+            // while <p> does match and falls through to the attribute lookup. The mail editors
+            // insert a macro as #{name} (their HTML export would escape a typed <name>), which is
+            // read as <name>.
+            string pattern = @"<\w+>|#\{\w+\}";
 
             Regex macroRegex = new Regex(pattern, RegexOptions.IgnoreCase);
             MatchCollection matches = macroRegex.Matches(mailText);
@@ -1488,7 +1490,7 @@ namespace PasswordExpirationNotifier
             {
                 // Lowercased for the switch, so <FirstName> and <firstname> both match; the
                 // original spelling is what gets replaced.
-                string key = match.Value.ToLower().Trim();
+                string key = Regex.Replace(match.Value.ToLower().Trim(), @"^#\{(\w+)\}$", "<$1>");
                 string toReplace = string.Empty;
                 Tracer.Log("Key = {0}", key);
 
