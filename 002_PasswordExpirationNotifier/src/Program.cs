@@ -16,6 +16,8 @@ namespace PasswordExpirationNotifier
             string path = args.Length > 0 ? args[0] : PrivoFenSettings.XMLPath;
             PrivoFenSettings settings = PrivoFenSettings.Load(path);
             AdvancedSettings advancedSettings = settings.advanceSettings ?? AdvancedSettings.DefaultSettings;
+            // Without mail settings, looks for an Exchange server to relay through and saves it.
+            SMTPServerSetting.LoadMailServer();
             NotificationExecuter executer = new NotificationExecuter();
             bool anyRun = false;
 

@@ -185,7 +185,7 @@ namespace PasswordExpirationNotifier.Tests
         [Fact]
         public void WithoutMailSettingsTheExchangeServerFromTheDirectoryIsSavedAndRelaysTheMail()
         {
-            using (var run = new NotifierRun(25))
+            using (var run = new NotifierRun(openRelay: true))
             {
                 run.User("Ann Archer", "OU=Sales", 3.5);
                 run.WriteDirectory();
@@ -197,7 +197,10 @@ namespace PasswordExpirationNotifier.Tests
                 Assert.Equal(25, saved.Port);
                 Assert.Equal("adam@example.local", saved.UserName);
 
-                MimeMessage mail = run.Execute(NotifierRun.Rule("relay", ObjectType.OrganizationalUnit, NotifierRun.Sales), new AdvancedSettings()).Single();
+                // Bounded, so a delivery that never completes fails the test instead of holding the run.
+                var send = System.Threading.Tasks.Task.Run(() => run.Execute(NotifierRun.Rule("relay", ObjectType.OrganizationalUnit, NotifierRun.Sales), new AdvancedSettings()));
+                Assert.True(send.Wait(TimeSpan.FromSeconds(60)), "the mail was not delivered within a minute");
+                MimeMessage mail = send.Result.Single();
                 Assert.Equal("ann@example.local", To(mail));
                 Assert.Equal("adam@example.local", mail.From.Mailboxes.Single().Address);
             }

@@ -67,13 +67,14 @@ serialNumber: Version 15.1 (Build 1234.5)
         private readonly List<string> written = new List<string>();
         private int users;
 
-        public NotifierRun(int port = 0)
+        /// <param name="openRelay">The server listens on port 25, as an Exchange server, and no MailServerInfo.xml is written.</param>
+        public NotifierRun(bool openRelay = false)
         {
-            Smtp = new SmtpSink(port);
+            Smtp = new SmtpSink(openRelay ? 25 : 0);
             written.AddRange(new[] { SMTPServerSetting.XMLPath, SummaryViewer.XMLPath, PrivoFenSettings.XMLPath, Beside("SummaryReportsHistory") });
             foreach (string path in written)
                 Delete(path);
-            if (port != 25)
+            if (!openRelay)
                 File.WriteAllText(SMTPServerSetting.XMLPath, "<SMTPServerSetting><UserName>notifier@example.local</UserName><ServerName>127.0.0.1</ServerName><Port>" +
                                   Smtp.Port + "</Port><TimeOut>30</TimeOut></SMTPServerSetting>");
             Environment.SetEnvironmentVariable("PEN_DIRECTORY_USER", "adam");
