@@ -161,9 +161,15 @@ namespace PasswordExpirationNotifierGUI
                             TaskChange();//Reschedule Task
                         TaskScheduler.ScheduledTasks tasks = new TaskScheduler.ScheduledTasks();//Установка учетных данных
                         TaskScheduler.Task task = tasks.OpenTask(Constants.ScheduleName);
-                        task.SetAccountInformation(auf.UserName, auf.Password);
-                        task.Save();
-                        task.Close();
+                        try
+                        {
+                            task.SetAccountInformation(auf.UserName, auf.Password);
+                            task.Save();
+                        }
+                        finally
+                        {
+                            task.Close();
+                        }
                         accessGranted = false;
                         if (isTaskRunTimeChanged)
                         {
@@ -188,6 +194,7 @@ namespace PasswordExpirationNotifierGUI
                         accessGranted = true;
                     }
 
+                    auf.Dispose();
                 }
                 else if (isTaskRunTimeChanged)//Учетные данные не были введены при изменении таймера
                 {
@@ -223,12 +230,14 @@ namespace PasswordExpirationNotifierGUI
                         Tracer.LogException(ex);
                     }                    
                     // Leaves the loop whether or not the rollback succeeded.
+                    auf.Dispose();
                     break;
                 }
                 else//Учетные данные не были введены
                 {
                     // Dismissing the dialog during a credentials-only run leaves
                     // IsAuthendicationSaved unchanged.
+                    auf.Dispose();
                     break;
                 }
             }
@@ -269,9 +278,10 @@ namespace PasswordExpirationNotifierGUI
                 }
                 catch (Exception ex)
                 {
-                    // Failures are only logged; RunAs then goes on to open the task and set the
-                    // account.
+                    // Failures are logged and passed on, so RunAs shows the error and prompts again
+                    // instead of storing the account and reporting the schedule saved.
                     Tracer.LogException(ex);
+                    throw;
                 }
             }
             Tracer.LogExit();

@@ -727,6 +727,8 @@ namespace PasswordExpirationNotifierGUI
             {
                 TaskScheduler.ScheduledTasks taskSchedular = new TaskScheduler.ScheduledTasks();
                 TaskScheduler.Task task = taskSchedular.OpenTask(Constants.ScheduleName);
+                // Opened only to see that the task exists; the dialog opens it again itself.
+                if (task != null) task.Close();
                 if (dgvNotification.Rows.Count != 0)
                 {
                     if (task != null)
@@ -1459,6 +1461,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 TaskScheduler.ScheduledTasks taskSchedular = new TaskScheduler.ScheduledTasks();
                 TaskScheduler.Task task = taskSchedular.OpenTask(Constants.ScheduleName);
+                if (task != null) task.Close();
                 if (dgvNotification.Rows.Count != 0)
                 {
                     if (task != null)
@@ -1569,6 +1572,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 TaskScheduler.ScheduledTasks taskSchedular = new TaskScheduler.ScheduledTasks();
                 TaskScheduler.Task task = taskSchedular.OpenTask(Constants.ScheduleName);
+                if (task != null) task.Close();
                 if (dgvNotification.Rows.Count != 0)
                 {
                     if (task != null)
@@ -1601,6 +1605,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 TaskScheduler.ScheduledTasks taskSchedular = new TaskScheduler.ScheduledTasks();
                 TaskScheduler.Task task = taskSchedular.OpenTask(Constants.ScheduleName);
+                if (task != null) task.Close();
                 if (dgvNotification.Rows.Count != 0)
                 {
                     if (task != null)
