@@ -140,13 +140,14 @@ namespace PasswordExpirationNotifierGUI
                     if (hasOU)
                         node.Nodes.Add(" ");
                     rootNode.Nodes.Add(node);
-                    #region Tracer
-
-                    Tracer.LogExit();
-                    #endregion
                 }
+                deChild.Dispose();
             }
-            
+            de.Dispose();
+            #region Tracer
+
+            Tracer.LogExit();
+            #endregion
         }
 
         #region Is Has Any child Ous
@@ -166,6 +167,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 if (deChild.SchemaClassName.Equals("organizationalUnit", StringComparison.InvariantCultureIgnoreCase))
                     isContainOU = true;
+                deChild.Dispose();
             }
 
             #region Tracer
@@ -220,15 +222,15 @@ namespace PasswordExpirationNotifierGUI
                         if (IsContainChild(deChild))
                             childTag.Nodes.Add(" ");
                         node.Nodes.Add(childTag);
-                        #region Tracer
-
-                        Tracer.LogExit();
-                        #endregion
-
-                        
                     }
+                    deChild.Dispose();
                 }
+                rootentry.Dispose();
             }
+            #region Tracer
+
+            Tracer.LogExit();
+            #endregion
         } 
         #endregion
 
@@ -301,7 +303,7 @@ namespace PasswordExpirationNotifierGUI
             // but with A unticked and B ticked, B is returned.
             foreach (TreeNode node1 in node.Nodes)
             {
-                if (node1.Checked)
+                if (node1.Checked && node1.Tag != null)
                     checkedNodes.Add(node1);
                 else
                     checkedNodes.AddRange(Getnode(node1));

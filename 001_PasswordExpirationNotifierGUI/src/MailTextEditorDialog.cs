@@ -211,9 +211,10 @@ namespace PasswordExpirationNotifierGUI
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // Rows are cleared and the attach link shown again, while the cached fields keep their
-            // old values. A later InitializeAttachments rebuilds the rows from Attachments.
+            // Rows are disposed and cleared and the attach link shown again, while the cached fields
+            // keep their old values. A later InitializeAttachments rebuilds the rows from Attachments.
             Tracer.LogEntrace();
+            foreach (Control row in flpAttachment.Controls.Cast<Control>().ToArray()) row.Dispose();
             flpAttachment.Controls.Clear();
             lnkAtttachment.Visible = true;
             this.Close();
@@ -252,6 +253,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 if (!string.IsNullOrEmpty(Attachments))
                 {
+                    foreach (Control row in flpAttachment.Controls.Cast<Control>().ToArray()) row.Dispose();
                     flpAttachment.Controls.Clear();
                     // An empty piece, as from a trailing semicolon, still makes a row; its empty
                     // Tag is skipped by GetAttchements.
@@ -293,6 +295,7 @@ namespace PasswordExpirationNotifierGUI
                     catch (Exception ex)
                     {
                         this.flpAttachment.Controls.Remove(linkLabel.Parent);
+                        linkLabel.Parent.Dispose();
                         Tracer.LogException(ex);
                     }
                 }
@@ -437,6 +440,7 @@ namespace PasswordExpirationNotifierGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Information);
             }
+            dialogBox.Dispose();
             Tracer.LogExit();
         }
 
@@ -465,8 +469,10 @@ namespace PasswordExpirationNotifierGUI
             Tracer.LogEntrace();
             var linkLabel = sender as LinkLabel;
             // The Remove link's Parent is the whole row panel, so the browse button, textbox and
-            // file link go with it.
+            // file link go with it. The row is disposed once this click has been handled, since
+            // the link still handles its mouse-up after this.
             flpAttachment.Controls.Remove(linkLabel.Parent);
+            BeginInvoke(new Action(linkLabel.Parent.Dispose));
             if (flpAttachment.Controls.Count < 10) this.lnkAtttachment.Visible = true;
             // With no rows left, the link text goes back to the designer's "Attach File".
             if (flpAttachment.Controls.Count == 0) lnkAtttachment.Text = "Attach File";

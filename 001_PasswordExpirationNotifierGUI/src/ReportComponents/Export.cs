@@ -23,7 +23,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         public Export()
         {
             InitializeComponent();
-            ToolTip tt = new ToolTip();
+            ToolTip tt = new ToolTip(this.components);
             tt.SetToolTip(this.btnExport, Resources.EXPORT_TEXT);
         }
 
@@ -117,7 +117,6 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
-                Tracer.LogExit();
             }
             Tracer.LogExit();
         }
@@ -138,7 +137,6 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
-                Tracer.LogExit();
             }            
             Tracer.LogExit();
         }
@@ -159,7 +157,6 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
-                Tracer.LogExit();
             }
             Tracer.LogExit();
         }
@@ -180,7 +177,6 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 dlg.SetExceptionMessage(ex.Message);
                 dlg.SetExceptionTraceStack(ex.StackTrace);
                 dlg.ShowDialog();
-                Tracer.LogExit();
             }
             Tracer.LogExit();
         }
