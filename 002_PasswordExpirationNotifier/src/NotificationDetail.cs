@@ -12,6 +12,7 @@ namespace PasswordExpirationNotifier
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Text.RegularExpressions;
     
     /// <summary>
     /// Class to hold the mail notification details to each user.
@@ -310,6 +311,11 @@ namespace PasswordExpirationNotifier
         public bool IsNotificationToAdmin { get; set; }
 
         /// <summary>
+        /// A language code and its separator at the start of an entry, such as "en-US:" or "de:".
+        /// </summary>
+        private const string LanguagePrefix = @"^[a-z]{2,3}(-[A-Za-z0-9]{2,8})*:";
+
+        /// <summary>
         /// Gets the target account subject.
         /// </summary>
         /// <param name="language">The language.</param>
@@ -341,14 +347,16 @@ namespace PasswordExpirationNotifier
             // Reached both when language was null or empty and when no entry began with it.
             if (subject == null)
             {
-                // The first entry is returned exactly as stored, prefix included, because the
-                // removal above only runs on a match; an empty list makes FirstOrDefault return
-                // null.
+                // The first entry loses its language code and separator, as a match does above;
+                // an entry stored without a code is returned as it is, and an empty list makes
+                // FirstOrDefault return null.
                 subject = this.TargetAccountSubject.FirstOrDefault();
+                if (subject != null)
+                    subject = Regex.Replace(subject, LanguagePrefix, string.Empty);
             }
 
-            // The result is the stripped text for a match, the unstripped first entry otherwise,
-            // or null for an empty list.
+            // The result is the stripped text for a match, the first entry without its language
+            // code otherwise, or null for an empty list.
             return subject;
         }
 
@@ -384,8 +392,10 @@ namespace PasswordExpirationNotifier
             if (htmlText == null)
             {
                 // With entries "en:<p>...</p>" then "de:<p>...</p>", a request for "fr" returns
-                // "en:<p>...</p>" with its prefix still attached; an empty list returns null.
+                // "<p>...</p>" without its language code; an empty list returns null.
                 htmlText = this.TargetAccountHtmlText.FirstOrDefault();
+                if (htmlText != null)
+                    htmlText = Regex.Replace(htmlText, LanguagePrefix, string.Empty);
             }
 
             return htmlText;

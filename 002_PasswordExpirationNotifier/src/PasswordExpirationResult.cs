@@ -159,13 +159,14 @@ namespace PasswordExpirationNotifier
                         int? maxPwdAge = null;
                         detail.GivenMaxPasswordAge = this.maximumPasswordAge;
                         // The constructor's age wins over the account's own MaxPasswordAge, and
-                        // when neither has a value the account is skipped.
+                        // when neither has a value, or the password has no set date, the account
+                        // is skipped.
                         if (this.maximumPasswordAge.HasValue)
                             maxPwdAge = this.maximumPasswordAge.Value;
                         else
                             maxPwdAge = detail.MaxPasswordAge;
 
-                        if (maxPwdAge.HasValue)
+                        if (maxPwdAge.HasValue && detail.PasswordLastSet.HasValue)
                             if (detail.PasswordLastSet.Value.AddDays((double)maxPwdAge.Value) >= fromdate)
                                 if (detail.PasswordLastSet.Value.AddDays((double)maxPwdAge.Value) <= todate)
                                 {

@@ -158,6 +158,47 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void IntervalReportKeepsTheUsersListedAfterOneWithoutAPasswordSetDate()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.User("Mo Mustchange", "OU=Sales", null);
+                run.User("Ann Archer", "OU=Sales", 5.5);
+                NotificationDetail rule = NotifierRun.Rule("int", ObjectType.OrganizationalUnit, NotifierRun.Sales);
+                rule.IsSendNotificationTarget = false;
+                rule.IsIntervelReport = true;
+                rule.NextCycleDate = DateTime.Today.AddDays(3);
+                rule.NoOfSpan = 7;
+                rule.IntervelSpan = IntervelType.Day;
+                rule.ManagerIntervelSpecificDays = new[] { 3 };
+                rule.IntervelReportSubject = "Expiring for <manager>";
+                rule.IntervelReportHtmlText = "See the report.";
+
+                MimeMessage mail = run.Execute(rule, new AdvancedSettings()).Single();
+
+                Assert.Equal("frank@example.local", To(mail));
+                Assert.Equal("Expiring for Frank Fischer", mail.Subject);
+            }
+        }
+
+        [Fact]
+        public void UserWithoutATextInTheirLanguageGetsTheFirstWithoutItsLanguageCode()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.User("Ann Archer", "OU=Sales", 3.5);
+                NotificationDetail rule = NotifierRun.Rule("lang", ObjectType.OrganizationalUnit, NotifierRun.Sales);
+                rule.TargetAccountSubject = new List<string> { "de-DE:Ihr Kennwort läuft ab, <firstname>", "fr-FR:Votre mot de passe expire" };
+                rule.TargetAccountHtmlText = new List<string> { "de-DE:Hallo <firstname>" };
+
+                MimeMessage mail = run.Execute(rule, new AdvancedSettings()).Single();
+
+                Assert.Equal("Ihr Kennwort läuft ab, Ann", mail.Subject);
+                Assert.Equal("Hallo Ann", mail.HtmlBody);
+            }
+        }
+
+        [Fact]
         public void RunSummaryIsRecordedKeptAsHistoryAndMailedToTheAdministrators()
         {
             using (var run = new NotifierRun())
