@@ -25,7 +25,7 @@ namespace PasswordExpirationNotifier
         /// </summary>
         String attributeValue;
         Object searchResultOrDirEntry;
-        static System.Threading.ReaderWriterLock rwthreadlocker;
+        static System.Threading.ReaderWriterLock rwthreadlocker = new System.Threading.ReaderWriterLock();
         /// <summary>
         /// Chooses the branch in ReadDataBySearchResult: IsCustomdefined first, then
         /// SchemaAttribute compared without regard to case.
@@ -44,9 +44,6 @@ namespace PasswordExpirationNotifier
             this.searchResultOrDirEntry = searchResultOrDirEntry;
             this.attributeInfo = attributeInfo;
             this.wrapperObject = wrapperObject;
-            // The field is static, so this assignment replaces the lock object that every instance
-            // uses.
-            rwthreadlocker = new System.Threading.ReaderWriterLock();
             Tracer.LogExit();            
         }
 
@@ -141,10 +138,16 @@ namespace PasswordExpirationNotifier
             }
             else if (attributeInfo.SchemaAttribute.Equals("primaryGroupID", StringComparison.InvariantCultureIgnoreCase))
             {
-                // Reads the attribute as a string, treats it as a distinguished name, binds to
-                // that entry through its LDAP path and shows the entry's sAMAccountName.
+                // The attribute holds the relative id of the primary group: the group's SID is
+                // the user's domain SID followed by it. Binds to that group by SID and shows the
+                // group's sAMAccountName.
                 if (searchResult.Properties.Contains(attributeInfo.SchemaAttribute))
-                    returnValue = new DirectoryEntry(ActiveDirectoryUtility.GetLDAPPathFromDN(DirectoryEntryUtility.GetString(searchResult, attributeInfo.SchemaAttribute))).Properties["sAMAccountName"].Value.ToString();
+                    using (DirectoryEntry user = searchResult.GetDirectoryEntry())
+                    {
+                        string userSid = DirectoryEntryUtility.GetSID(user, "objectSid").Value;
+                        using (DirectoryEntry group = new DirectoryEntry("LDAP://<SID=" + userSid.Substring(0, userSid.LastIndexOf('-') + 1) + DirectoryEntryUtility.GetString(searchResult, attributeInfo.SchemaAttribute) + ">"))
+                            returnValue = group.Properties["sAMAccountName"].Value.ToString();
+                    }
             }
             else if (attributeInfo.SchemaAttribute.Equals("lastlogon", StringComparison.InvariantCultureIgnoreCase))
             {

@@ -111,7 +111,7 @@ namespace PasswordExpirationNotifier
 			XElement content = new XElement("FilterCols", new object[]
 			{
 				new XAttribute("filter", filter),
-				new XAttribute("selectedCols", string.Join("|", selectedCols.ToArray()))
+				new XAttribute("selectedCols", string.Join(",", selectedCols.ToArray()))
 			});
 			settingXElement.Add(content);
 			xElement.Save(SettingsXMLPath);

@@ -223,9 +223,9 @@ namespace PasswordExpirationNotifier
                 foreach (string otherSetting in otherTasopSettings)
                 {
                     if (otherSetting.ToLower().Contains("false"))
-                        return true;
-                    if (otherSetting.ToLower().Contains("true"))
                         return false;
+                    if (otherSetting.ToLower().Contains("true"))
+                        return true;
                 }
 
                 return true;
@@ -241,9 +241,9 @@ namespace PasswordExpirationNotifier
                 foreach (string otherSetting in otherTasopSettings)
                 {
                     if (otherSetting.ToLower().Contains("false"))
-                        return true;
-                    if (otherSetting.ToLower().Contains("true"))
                         return false;
+                    if (otherSetting.ToLower().Contains("true"))
+                        return true;
                 }
 
                 return true;
@@ -259,9 +259,9 @@ namespace PasswordExpirationNotifier
                 foreach (string otherSetting in otherTasopSettings)
                 {
                     if (otherSetting.ToLower().Contains("false"))
-                        return true;
-                    if (otherSetting.ToLower().Contains("true"))
                         return false;
+                    if (otherSetting.ToLower().Contains("true"))
+                        return true;
                 }
 
                 return true;
@@ -278,14 +278,14 @@ namespace PasswordExpirationNotifier
                 bool enabled = true;
 
                 foreach (string otherSetting in otherTasopSettings)
-                    if (otherSetting.ToLower().Contains("uDisabled".ToLower()))
-                        disabled = true;
-                    else if (otherSetting.ToLower().Contains("uDisabled=0".ToLower()))
+                    if (otherSetting.ToLower().Contains("uDisabled=0".ToLower()))
                         disabled = false;
-                    else if (otherSetting.ToLower().Contains("uEnabled".ToLower()))
-                        enabled = true;
+                    else if (otherSetting.ToLower().Contains("uDisabled".ToLower()))
+                        disabled = true;
                     else if (otherSetting.ToLower().Contains("uEnabled=0".ToLower()))
                         enabled = false;
+                    else if (otherSetting.ToLower().Contains("uEnabled".ToLower()))
+                        enabled = true;
 
                 // return false explicitly
                 if (disabled == false || enabled == false)
@@ -470,7 +470,7 @@ namespace PasswordExpirationNotifier
                 // A fine-grained policy, when present, fully replaces the domain value; the domain
                 // is consulted only when no policy object is bound.
                 if (passwordSettingEntry != null)
-                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("minPwdAge");
+                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("msDS-MinimumPasswordAge");
                 else
                     timeSpan = GetDomainEntry().GetTimeSpanFromInteger8("minPwdAge");
 
@@ -496,7 +496,7 @@ namespace PasswordExpirationNotifier
                 TimeSpan? timeSpan = null;
 
                 if (passwordSettingEntry != null)
-                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("lockoutDuration");
+                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("msDS-LockoutDuration");
                 else
                     timeSpan = GetDomainEntry().GetTimeSpanFromInteger8("lockoutDuration");
 
@@ -523,7 +523,7 @@ namespace PasswordExpirationNotifier
                 TimeSpan? timeSpan = null;
 
                 if (passwordSettingEntry != null)
-                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("lockObservationWindow");
+                    timeSpan = passwordSettingEntry.GetTimeSpanFromInteger8("msDS-LockoutObservationWindow");
                 else
                     timeSpan = GetDomainEntry().GetTimeSpanFromInteger8("lockOutObservationWindow");
 
@@ -559,7 +559,7 @@ namespace PasswordExpirationNotifier
 
                 // Get attribute
                 if (passwordSettingEntry != null)
-                    intValue = passwordSettingEntry.GetInteger("lockoutThreshold");
+                    intValue = passwordSettingEntry.GetInteger("msDS-LockoutThreshold");
                 else
                     intValue = GetDomainEntry().GetInteger("lockoutThreshold");
 
@@ -657,7 +657,7 @@ namespace PasswordExpirationNotifier
                     {
                         PasswordProperties pp = (PasswordProperties)intValue.Value;
 
-                        if (pp == PasswordProperties.DOMAIN_PASSWORD_COMPLEX)
+                        if ((pp & PasswordProperties.DOMAIN_PASSWORD_COMPLEX) == PasswordProperties.DOMAIN_PASSWORD_COMPLEX)
                             stringValue = "TRUE";
                         else
                             stringValue = "FALSE";

@@ -308,7 +308,7 @@ namespace DirectoryServices.Stub
             return dn != null && byDn.TryGetValue(Dn.Key(dn), out entry) ? entry : null;
         }
 
-        /// <summary>Binds an ADSI path: LDAP://[server/](RootDSE | &lt;GUID=g&gt; | DN), or LDAP://schema/className.</summary>
+        /// <summary>Binds an ADSI path: LDAP://[server/](RootDSE | &lt;GUID=g&gt; | &lt;SID=s&gt; | DN), or LDAP://schema/className.</summary>
         public LdifEntry Resolve(string path)
         {
             if (string.IsNullOrEmpty(path) || !path.StartsWith("LDAP://", StringComparison.OrdinalIgnoreCase))
@@ -330,6 +330,8 @@ namespace DirectoryServices.Stub
                 LdifEntry entry;
                 return Guid.TryParse(rest.Substring(6, rest.Length - 7), out guid) && byGuid.TryGetValue(guid, out entry) ? entry : null;
             }
+            if (rest.StartsWith("<SID=", StringComparison.OrdinalIgnoreCase) && rest.EndsWith(">"))
+                return Entries.FirstOrDefault(e => Sid(e) != null && Sid(e).Value.Equals(rest.Substring(5, rest.Length - 6), StringComparison.OrdinalIgnoreCase));
             return rest.Length == 0 ? null : Find(rest.Replace("\\/", "/"));
         }
 

@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.DirectoryServices;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using ElreVan.Reports;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -14,7 +17,8 @@ namespace PasswordExpirationNotifier.Tests
 {
     /// <summary>
     /// The report files a notification run attaches, written as NotificationExecuter.GenerateReportsAsFile
-    /// writes them (it needs private fields set by a directory run, so the writers are called directly).
+    /// writes them (it needs private fields set by a directory run, so the writers are called directly),
+    /// and the columns they are made of: grid cells and the user properties custom columns read.
     /// </summary>
     public class ReportWriterTests
     {
@@ -80,6 +84,96 @@ namespace PasswordExpirationNotifier.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>A custom column's value that is read only once the test lets it.</summary>
+        public class SlowValue
+        {
+            public readonly ManualResetEventSlim Reading = new ManualResetEventSlim(), Go = new ManualResetEventSlim();
+
+            public string Value { get { Reading.Set(); Go.Wait(); return "read"; } }
+        }
+
+        /// <summary>Writes the run's directory with text put in after the first occurrence of after.</summary>
+        private static void WriteDirectory(NotifierRun run, string after, string text)
+        {
+            run.WriteDirectory();
+            string path = Environment.GetEnvironmentVariable("PEN_DIRECTORY_LDIF");
+            string ldif = File.ReadAllText(path);
+            int at = ldif.IndexOf(after, StringComparison.Ordinal) + after.Length;
+            File.WriteAllText(path, ldif.Substring(0, at) + text + ldif.Substring(at));
+        }
+
+        private static SearchResult Find(string dn)
+        {
+            using (var searcher = new DirectorySearcher(new DirectoryEntry("LDAP://" + dn)) { SearchScope = SearchScope.Base })
+                return searcher.FindOne();
+        }
+
+        [Fact]
+        public void SavedColumnsReadBackAndCellsShowThePrimaryGroupAndKeepTheirLockWhileOthersAreMade()
+        {
+            try
+            {
+                FilterWithAttributesToLoad.SetSelectedFilterColumns("(objectClass=user)", new List<string> { "Name", "Mail" });
+                Assert.Equal(new[] { "Name", "Mail" }, FilterWithAttributesToLoad.GetSelectedFilterColumns("(objectClass=user)"));
+            }
+            finally
+            {
+                File.Delete(FilterWithAttributesToLoad.SettingsXMLPath);
+            }
+
+            using (var run = new NotifierRun())
+            {
+                WriteDirectory(run, "version: 1\n", "\ndn: CN=Domain Users,CN=Users,DC=example,DC=local\nobjectClass: group\n" +
+                                                    "sAMAccountName: Domain Users\nobjectSid: S-1-5-21-1-2-3-513\n");
+                Assert.Equal("Domain Users", new DataGridViewCellWrapper(Find(NotifierRun.FrankDn), new AttributeInformation("primaryGroupID"), null).ToString());
+            }
+
+            var slow = new SlowValue();
+            var info = new AttributeInformation(string.Empty, "Value", true);
+            Task<string> reading = Task.Run(() => new DataGridViewCellWrapper(null, info, slow).ToString());
+            Assert.True(slow.Reading.Wait(TimeSpan.FromSeconds(30)));
+            new DataGridViewCellWrapper(null, info, slow);
+            slow.Go.Set();
+            Assert.Equal("read", reading.Result);
+        }
+
+        [Fact]
+        public void ProtocolPropertiesReadTheirSettingsTheRightWayRound()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.User("Pat Proto", "CN=Users", 30, extra: "msExchPop3Enabled: FALSE\nmsExchImap4Enabled: TRUE\n" +
+                                                              "msExchMailboxAllowProtocols: false\nmsExchProtocolSettingsFlags: uEnabled=0\n");
+                run.WriteDirectory();
+
+                var pat = new TopWrapper(Find("CN=Pat Proto,CN=Users,DC=example,DC=local"));
+                Assert.False(pat.POP3Enabled);
+                Assert.True(pat.IMPA4Enabled);
+                Assert.False(pat.MAPIEnabled);
+                Assert.False(pat.OWAEnabled);
+            }
+        }
+
+        [Fact]
+        public void PolicyPropertiesReadTheFineGrainedPolicyAndTheDomainsComplexityBit()
+        {
+            using (var run = new NotifierRun())
+            {
+                const string pso = "CN=Pso,CN=Users,DC=example,DC=local";
+                run.User("Pat Policy", "CN=Users", 30, extra: "msDS-ResultantPSO: " + pso + "\n");
+                WriteDirectory(run, "msDS-Behavior-Version: 7\n", "pwdProperties: 17\n\ndn: " + pso + "\nobjectClass: msDS-PasswordSettings\n" +
+                               "msDS-MinimumPasswordAge: -864000000000\nmsDS-LockoutDuration: -18000000000\n" +
+                               "msDS-LockoutObservationWindow: -12000000000\nmsDS-LockoutThreshold: 5\n");
+
+                var pat = new TopWrapper(Find("CN=Pat Policy,CN=Users,DC=example,DC=local"));
+                Assert.Equal(1, pat.MinPasswordAge);
+                Assert.Equal(30, pat.LockoutDuration);
+                Assert.Equal(20, pat.LockoutObservationWindow);
+                Assert.Equal(5, pat.LockoutThreshold);
+                Assert.Equal("TRUE", new TopWrapper(Find(NotifierRun.FrankDn)).PasswordComplexity);
             }
         }
     }
