@@ -412,7 +412,7 @@ namespace PasswordExpirationNotifier
         {
             get
             {
-                return DirectoryEntryUtility.GetLocalTime(this.searchResult.GetDateTimeFromInterger8("accountLockoutTime", true));
+                return DirectoryEntryUtility.GetLocalTime(this.searchResult.GetDateTimeFromInterger8("lockoutTime", true));
             }
         }
 

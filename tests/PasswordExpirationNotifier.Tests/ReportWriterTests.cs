@@ -141,12 +141,14 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
-        public void ProtocolPropertiesReadTheirSettingsTheRightWayRound()
+        public void ProtocolAndLockoutPropertiesReadTheUsersSettings()
         {
             using (var run = new NotifierRun())
             {
+                DateTime lockedOut = new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc);
                 run.User("Pat Proto", "CN=Users", 30, extra: "msExchPop3Enabled: FALSE\nmsExchImap4Enabled: TRUE\n" +
-                                                              "msExchMailboxAllowProtocols: false\nmsExchProtocolSettingsFlags: uEnabled=0\n");
+                                                              "msExchMailboxAllowProtocols: false\nmsExchProtocolSettingsFlags: uEnabled=0\n" +
+                                                              "lockoutTime: " + lockedOut.ToFileTimeUtc() + "\n");
                 run.WriteDirectory();
 
                 var pat = new TopWrapper(Find("CN=Pat Proto,CN=Users,DC=example,DC=local"));
@@ -154,6 +156,7 @@ namespace PasswordExpirationNotifier.Tests
                 Assert.True(pat.IMPA4Enabled);
                 Assert.False(pat.MAPIEnabled);
                 Assert.False(pat.OWAEnabled);
+                Assert.Equal(lockedOut.ToLocalTime(), pat.AccountLockoutTime);
             }
         }
 
