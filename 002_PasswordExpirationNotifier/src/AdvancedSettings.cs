@@ -197,11 +197,13 @@ namespace PasswordExpirationNotifier
             {
                 // The user name is appended directly after the LDAP scheme, so it must be in a
                 // form the directory accepts as an object path.
-                DirectoryEntry currentUserDe = new DirectoryEntry("LDAP://" + currentUserLoginName);
-                // Value is null when the entry has no mail attribute, and eMail then stays empty.
-                object oEmailProp = currentUserDe.Properties["mail"].Value;
-                if (oEmailProp != null)
-                    eMail = oEmailProp.ToString();
+                using (DirectoryEntry currentUserDe = new DirectoryEntry("LDAP://" + currentUserLoginName))
+                {
+                    // Value is null when the entry has no mail attribute, and eMail then stays empty.
+                    object oEmailProp = currentUserDe.Properties["mail"].Value;
+                    if (oEmailProp != null)
+                        eMail = oEmailProp.ToString();
+                }
             }
             return eMail;
         } 

@@ -56,26 +56,28 @@ namespace PasswordExpirationNotifier
                 // the returned list changes it for everyone.
                 if (usersSchemaAttributes == null)
                 {
-                    usersSchemaAttributes = new List<string>();
                     // The path passed here must bind to a schema class object. Otherwise the cast
-                    // of NativeObject to IADsClass on the next line throws InvalidCastException,
-                    // and the cache field stays an empty list rather than null.
-                    DirectoryEntry dse = new DirectoryEntry(TF5ifVHxM4C7QaT6nI.N0Mc7o8KMxkA8qxE8i.IBW85uNwv(280));
-                    // NativeObject exposes the underlying ADSI COM object. Its MandatoryProperties
-                    // and OptionalProperties give the attribute names that the class requires and
-                    // allows.
-                    ActiveDs.IADsClass iads = (ActiveDs.IADsClass)dse.NativeObject;
-                    // Names are lowercased as they are added. List.Contains compares
-                    // case-sensitively, so later lookups only match lowercase strings.
-                    foreach (object oc in (object[])iads.MandatoryProperties)
+                    // of NativeObject to IADsClass on the next line throws InvalidCastException
+                    // before the cache field is set, so the next read tries again.
+                    using (DirectoryEntry dse = new DirectoryEntry(TF5ifVHxM4C7QaT6nI.N0Mc7o8KMxkA8qxE8i.IBW85uNwv(280)))
                     {
-                        usersSchemaAttributes.Add(oc.ToString().ToLower());
-                    }
-                    // Optional names are appended after the mandatory ones. A name that appears in
-                    // both arrays would be listed twice.
-                    foreach (object oo in (object[])iads.OptionalProperties)
-                    {
-                        usersSchemaAttributes.Add(oo.ToString().ToLower());
+                        // NativeObject exposes the underlying ADSI COM object. Its
+                        // MandatoryProperties and OptionalProperties give the attribute names that
+                        // the class requires and allows.
+                        ActiveDs.IADsClass iads = (ActiveDs.IADsClass)dse.NativeObject;
+                        usersSchemaAttributes = new List<string>();
+                        // Names are lowercased as they are added. List.Contains compares
+                        // case-sensitively, so later lookups only match lowercase strings.
+                        foreach (object oc in (object[])iads.MandatoryProperties)
+                        {
+                            usersSchemaAttributes.Add(oc.ToString().ToLower());
+                        }
+                        // Optional names are appended after the mandatory ones. A name that appears
+                        // in both arrays would be listed twice.
+                        foreach (object oo in (object[])iads.OptionalProperties)
+                        {
+                            usersSchemaAttributes.Add(oo.ToString().ToLower());
+                        }
                     }
                     // Each of these four checks tests the list for one looked-up name and then
                     // removes a looked-up name, so the names removed never show up as schema

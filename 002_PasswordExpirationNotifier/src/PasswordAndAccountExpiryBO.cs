@@ -82,6 +82,10 @@ namespace PasswordExpirationNotifier
                 // read.
                 en_Directory.RefreshCache(new string[] { "msDS-ResultantPSO" });
                 string policyName = DirectoryEntryUtility.GetString(en_Directory, "msDS-ResultantPSO");
+                // An entry bound here for a search result is released; an entry given to the
+                // constructor stays open for its owner.
+                if (!ReferenceEquals(en_Directory, SearchResult))
+                    en_Directory.Dispose();
                 // No resultant policy name means no fine-grained policy applies to the user, so
                 // the domain-wide maximum for the user's DN is used instead.
                 int? age = string.IsNullOrEmpty(policyName)
@@ -222,10 +226,10 @@ namespace PasswordExpirationNotifier
                 string managerString = DirectoryEntryUtility.GetString(SearchResult, "manager");
                 if (!string.IsNullOrEmpty(managerString))
                 {
-                    DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString);
                     // There is no try here: a manager entry without cn makes Value null and
                     // ToString throws, and a bind failure also reaches the caller.
-                    retVal = entry.Properties["cn"].Value.ToString();
+                    using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString))
+                        retVal = entry.Properties["cn"].Value.ToString();
                 }
 
                 Tracer.LogExit(retVal);
@@ -246,9 +250,9 @@ namespace PasswordExpirationNotifier
                 string managerString = DirectoryEntryUtility.GetString(SearchResult, "manager");
                 if (!string.IsNullOrEmpty(managerString))
                 {
-                    DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString);
                     // As in Manager, a missing givenName throws instead of returning empty.
-                    retVal = entry.Properties["givenName"].Value.ToString();
+                    using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString))
+                        retVal = entry.Properties["givenName"].Value.ToString();
                 }
 
                 Tracer.LogExit(retVal);
@@ -269,9 +273,9 @@ namespace PasswordExpirationNotifier
                 string managerString = DirectoryEntryUtility.GetString(SearchResult, "manager");
                 if (!string.IsNullOrEmpty(managerString))
                 {
-                    DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString);
                     // As in Manager, a missing sn throws instead of returning empty.
-                    retVal = entry.Properties["sn"].Value.ToString();
+                    using (DirectoryEntry entry = new DirectoryEntry("LDAP://" + managerString))
+                        retVal = entry.Properties["sn"].Value.ToString();
                 }
 
                 Tracer.LogExit(retVal);
@@ -291,8 +295,8 @@ namespace PasswordExpirationNotifier
                 {
                     string userDN = DirectoryEntryUtility.GetString(SearchResult, "manager");
 
-                    DirectoryEntry entry = new DirectoryEntry(ActiveDirectoryUtility.GetLDAPPathFromDN(userDN));
-                    retVal = DirectoryEntryUtility.GetString(entry, "mail");
+                    using (DirectoryEntry entry = new DirectoryEntry(ActiveDirectoryUtility.GetLDAPPathFromDN(userDN)))
+                        retVal = DirectoryEntryUtility.GetString(entry, "mail");
                 }
                 catch (Exception exception)
                 {

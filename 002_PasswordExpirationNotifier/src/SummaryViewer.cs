@@ -106,10 +106,12 @@ namespace PasswordExpirationNotifier
             // gets a usable object. Errors from reading or deserializing reach the caller.
             if (File.Exists(XMLPath))
             {
-                StreamReader streamReader = new StreamReader(XMLPath);
-                XmlSerializer deserializer = new XmlSerializer(typeof(SummaryViewer));
-                summaryViewer = (SummaryViewer)(deserializer.Deserialize(streamReader));
-                streamReader.Close();
+                using (StreamReader streamReader = new StreamReader(XMLPath))
+                {
+                    XmlSerializer deserializer = new XmlSerializer(typeof(SummaryViewer));
+                    summaryViewer = (SummaryViewer)(deserializer.Deserialize(streamReader));
+                    streamReader.Close();
+                }
             }
             else
                 summaryViewer = new SummaryViewer(new List<PolicyDetail>());

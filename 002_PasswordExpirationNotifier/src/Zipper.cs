@@ -36,25 +36,33 @@ namespace PasswordExpirationNotifier
             FileStream fileStreamIn;
             byte[] contentBytes;
 
-            ZipOutputStream zipOutputStream = new ZipOutputStream(System.IO.File.Create(filePath));
-            // Uses SharpZipLib's highest compression level, 9.
-            zipOutputStream.SetLevel(9);
-
-            foreach (string fileName in fileListToZip)
+            using (ZipOutputStream zipOutputStream = new ZipOutputStream(System.IO.File.Create(filePath)))
             {
-                ZipEntry zipEntry = new ZipEntry(fileName.Remove(0, folderOffset));
-                zipOutputStream.PutNextEntry(zipEntry);
-                if (!fileName.EndsWith("\\"))
+                // Uses SharpZipLib's highest compression level, 9.
+                zipOutputStream.SetLevel(9);
+
+                foreach (string fileName in fileListToZip)
                 {
-                    fileStreamIn = System.IO.File.OpenRead(fileName);
-                    contentBytes = new byte[fileStreamIn.Length];
-                    fileStreamIn.Read(contentBytes, 0, contentBytes.Length);
-                    zipOutputStream.Write(contentBytes, 0, contentBytes.Length);
-                    fileStreamIn.Close();
+                    ZipEntry zipEntry = new ZipEntry(fileName.Remove(0, folderOffset));
+                    zipOutputStream.PutNextEntry(zipEntry);
+                    if (!fileName.EndsWith("\\"))
+                    {
+                        using (fileStreamIn = System.IO.File.OpenRead(fileName))
+                        {
+                            contentBytes = new byte[fileStreamIn.Length];
+                            // Read may return fewer bytes than asked for, so it is called until
+                            // the file ends, and only the bytes read are written.
+                            int read = 0, count;
+                            while (read < contentBytes.Length && (count = fileStreamIn.Read(contentBytes, read, contentBytes.Length - read)) > 0)
+                                read += count;
+                            zipOutputStream.Write(contentBytes, 0, read);
+                            fileStreamIn.Close();
+                        }
+                    }
                 }
+                zipOutputStream.Finish();
+                zipOutputStream.Close();
             }
-            zipOutputStream.Finish();
-            zipOutputStream.Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -77,61 +85,63 @@ namespace PasswordExpirationNotifier
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UnZipFiles(string zipPathAndFile, string outputFolder, bool deleteZipFile)
         {
-            ZipInputStream s = new ZipInputStream(System.IO.File.OpenRead(zipPathAndFile));
-
-            string directoryName = string.Empty;
-            ZipEntry theEntry;
-
-            while ((theEntry = s.GetNextEntry()) != null)
+            using (ZipInputStream s = new ZipInputStream(System.IO.File.OpenRead(zipPathAndFile)))
             {
+                string directoryName = string.Empty;
+                ZipEntry theEntry;
 
-                directoryName = outputFolder;
-                string fileName = Path.GetFileName(theEntry.Name);
-
-                // create directory 
-                if (directoryName != "")
-                {
-                    Directory.CreateDirectory(directoryName);
-                }
-
-                // Directory entries, which have an empty file name, and any entry whose name
-                // contains ".ini" are not written.
-                if (fileName != String.Empty && theEntry.Name.IndexOf(".ini") < 0)
+                while ((theEntry = s.GetNextEntry()) != null)
                 {
 
-                    string fullPath = directoryName + "\\" + theEntry.Name;
-                    // Removes a space that directly follows a path separator.
-                    fullPath = fullPath.Replace("\\ ", "\\");
-                    // Entries that would resolve outside outputFolder, for example through ".."
-                    // segments, are skipped without error.
-                    if (!IsInsideFolder(directoryName, fullPath))
-                        continue;
-                    string fullDirPath = Path.GetDirectoryName(fullPath);
-                    if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
+                    directoryName = outputFolder;
+                    string fileName = Path.GetFileName(theEntry.Name);
 
-                    FileStream streamWriter = System.IO.File.Create(fullPath);
-
-                    int size = 2048;
-                    byte[] data = new byte[2048];
-                    // Copies the current entry in 2048-byte chunks until Read returns 0, which
-                    // marks the end of that entry.
-                    while (true)
+                    // create directory 
+                    if (directoryName != "")
                     {
-                        size = s.Read(data, 0, data.Length);
-                        if (size > 0)
-                        {
-                            streamWriter.Write(data, 0, size);
-                        }
-                        else
-                        {
-                            break;
-                        }
+                        Directory.CreateDirectory(directoryName);
                     }
 
-                    streamWriter.Close();
+                    // Directory entries, which have an empty file name, and any entry whose name
+                    // contains ".ini" are not written.
+                    if (fileName != String.Empty && theEntry.Name.IndexOf(".ini") < 0)
+                    {
+
+                        string fullPath = directoryName + "\\" + theEntry.Name;
+                        // Removes a space that directly follows a path separator.
+                        fullPath = fullPath.Replace("\\ ", "\\");
+                        // Entries that would resolve outside outputFolder, for example through ".."
+                        // segments, are skipped without error.
+                        if (!IsInsideFolder(directoryName, fullPath))
+                            continue;
+                        string fullDirPath = Path.GetDirectoryName(fullPath);
+                        if (!Directory.Exists(fullDirPath)) Directory.CreateDirectory(fullDirPath);
+
+                        using (FileStream streamWriter = System.IO.File.Create(fullPath))
+                        {
+                            int size = 2048;
+                            byte[] data = new byte[2048];
+                            // Copies the current entry in 2048-byte chunks until Read returns 0,
+                            // which marks the end of that entry.
+                            while (true)
+                            {
+                                size = s.Read(data, 0, data.Length);
+                                if (size > 0)
+                                {
+                                    streamWriter.Write(data, 0, size);
+                                }
+                                else
+                                {
+                                    break;
+                                }
+                            }
+
+                            streamWriter.Close();
+                        }
+                    }
                 }
+                s.Close();
             }
-            s.Close();
 
             if (deleteZipFile)
                 System.IO.File.Delete(zipPathAndFile);
