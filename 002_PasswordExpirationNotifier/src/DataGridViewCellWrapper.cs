@@ -145,7 +145,8 @@ namespace PasswordExpirationNotifier
                     using (DirectoryEntry user = searchResult.GetDirectoryEntry())
                     {
                         string userSid = DirectoryEntryUtility.GetSID(user, "objectSid").Value;
-                        using (DirectoryEntry group = new DirectoryEntry("LDAP://<SID=" + userSid.Substring(0, userSid.LastIndexOf('-') + 1) + DirectoryEntryUtility.GetString(searchResult, attributeInfo.SchemaAttribute) + ">"))
+                        string groupSid = userSid.Substring(0, userSid.LastIndexOf('-') + 1) + DirectoryEntryUtility.GetString(searchResult, attributeInfo.SchemaAttribute);
+                        using (DirectoryEntry group = new DirectoryEntry("LDAP://<SID=" + groupSid + ">"))
                             returnValue = group.Properties["sAMAccountName"].Value.ToString();
                     }
             }
