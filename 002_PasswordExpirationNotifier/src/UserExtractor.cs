@@ -178,8 +178,8 @@ namespace PasswordExpirationNotifier
                             else
                             {
                                 // Without advanced settings, the expired-GUID list is the only
-                                // test when account-expiry exclusion is on; otherwise the full
-                                // advanced-settings test is still applied.
+                                // test when account-expiry exclusion is on; otherwise only the
+                                // mail setting is applied, as for groups and OUs.
                                 if (this.isIgnoreAccountExpiredUsers && this.advancedSettings.IgnoreAccountExpired)
                                 {
 
@@ -195,7 +195,7 @@ namespace PasswordExpirationNotifier
                                 }
                                 else
                                 {
-                                    if (this.IsAdvancedSettingsSatisfied(objectEntry))
+                                    if (this.IsAccountUsersWithoutMailId(objectEntry))
                                         result.Add(new PwdNAccExpDetail(searchResult));
                                 }
                             }
@@ -304,7 +304,9 @@ namespace PasswordExpirationNotifier
                     // is looked for; otherwise the domain maxPwdAge is used.
                     if (ohValue > 2)
                     {
-                        objectEntry.RefreshCache(new string[] { "msDS-UserPasswordExpiryTimeComputed" });
+                        // msDS-ResultantPSO is constructed, so the directory returns it only when
+                        // it is asked for by name.
+                        objectEntry.RefreshCache(new string[] { "msDS-ResultantPSO" });
                         // If the entry carries msDS-ResultantPSO, that object's
                         // msDS-MaximumPasswordAge decides the maximum age; otherwise the domain
                         // policy does.
@@ -529,8 +531,7 @@ namespace PasswordExpirationNotifier
                             {
 
                                 // The per-user tests follow the same order as the user branch of
-                                // GetAllUsers, except that the last fallback checks only the mail
-                                // setting.
+                                // GetAllUsers; the last fallback checks only the mail setting.
                                 if (this.useAdvancedSettings)
                                 {
                                     if (this.IsAdvancedSettingsSatisfied(user.GetDirectoryEntry()))

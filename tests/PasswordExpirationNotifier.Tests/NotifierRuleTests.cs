@@ -38,6 +38,33 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void FineGrainedPolicyDecidesWhetherAPasswordHasExpired()
+        {
+            using (var run = new NotifierRun())
+            {
+                // Set 52 days ago: past the domain's 42 days, 8 days left under its policy's 60.
+                run.User("Pam Policy", "OU=Sales", -10, extra: "\ndn: CN=Long,CN=Password Settings Container,CN=System,DC=example,DC=local\n" +
+                         "objectClass: msDS-PasswordSettings\nmsDS-PasswordSettingsPrecedence: 1\nmsDS-MaximumPasswordAge: -51840000000000\n" +
+                         "msDS-PSOAppliesTo: CN=Pam Policy,OU=Sales,DC=example,DC=local\n");
+
+                Assert.Equal(new[] { "pam" }, Recipients(run.Execute(NotifierRun.Rule("pso", ObjectType.OrganizationalUnit, NotifierRun.Sales), new AdvancedSettings { IgnorePasswordExpired = true })));
+            }
+        }
+
+        [Fact]
+        public void AccountRuleOnSingleUsersAppliesNoPasswordExclusion()
+        {
+            using (var run = new NotifierRun())
+            {
+                string nev = run.User("Nev Never", "OU=Sales", 30, uac: 66048, accDays: 3.5);
+                NotificationDetail rule = NotifierRun.Rule("accuser", ObjectType.User, nev);
+                rule.ItsExpiationType = ExpirationType.Account;
+
+                Assert.Equal(new[] { "nev" }, Recipients(run.Execute(rule, NotifierRun.Exclusions(true))));
+            }
+        }
+
+        [Fact]
         public void SpecificDaysMailOnlyTheUsersOnThoseDays()
         {
             using (var run = new NotifierRun())
