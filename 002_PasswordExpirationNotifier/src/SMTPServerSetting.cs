@@ -230,13 +230,23 @@ namespace PasswordExpirationNotifier
                 if (ips.Count > 0)
                 {
                     // The first address whose port 25 accepts a TCP connection is saved and ends
-                    // the search. A refused or timed-out connect throws into the catch below,
-                    // which leaves the result false without trying later addresses.
+                    // the search. A refused or timed-out connect is logged and the next address is
+                    // tried; the probe socket is closed either way.
                     foreach (string ip in ips)
                     {
                         IPEndPoint ipEnd = new IPEndPoint(IPAddress.Parse(ip), 25);
-                        Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                        sock.Connect(ipEnd);
+                        using (Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                        {
+                            try
+                            {
+                                sock.Connect(ipEnd);
+                            }
+                            catch (SocketException ex)
+                            {
+                                Tracer.LogException(ex);
+                                continue;
+                            }
+                        }
                         SaveExchangeServerSettings(ip);
                         Tracer.Log("Connection succeeded for IP Address and Port is:{0}", ipEnd);
                         return true;
@@ -265,7 +275,9 @@ namespace PasswordExpirationNotifier
             try
             {
                 System.DirectoryServices.ActiveDirectory.ActiveDirectorySite site = ActiveDirectorySite.GetComputerSite();
-                site.GetDirectoryEntry().Properties["location"][0].ToString();
+                // A site without a location attribute is common; Value then gives null and the
+                // search goes on.
+                Convert.ToString(site.GetDirectoryEntry().Properties["location"].Value);
                 // Get the forest root DSE  
                 string domainController = Domain.GetCurrentDomain().DomainControllers[0].Name;
                 DirectoryEntry rootDSE = new DirectoryEntry("LDAP://" + domainController + "/RootDSE");
@@ -369,8 +381,15 @@ namespace PasswordExpirationNotifier
             message.IsBodyHtml = true;
             // Port is already an int; the round trip through text yields the same number.
             SmtpClient smtp = new SmtpClient(ss.ServerName, int.Parse(ss.Port.ToString()));
-            smtp.Send(message);
-            message.Dispose();
+            try
+            {
+                smtp.Send(message);
+            }
+            finally
+            {
+                // Closes the attached files also when the server rejects the mail.
+                message.Dispose();
+            }
             Tracer.LogExit();
         }
 
@@ -394,20 +413,21 @@ namespace PasswordExpirationNotifier
             {
                 url = m.Groups[1].Value;
                 url = url.Replace("file:///", "");
-                if (File.Exists(url))
+                if (File.Exists(url) && !inlineFiles.Contains(url))
                 {
                     inlineFiles.Add(url);
                     // Replace changes every occurrence of the path in the body. The matches come
-                    // from the body as it was before this loop, so a repeated path is met again
-                    // and added again to the list; Distinct removes the duplicate later.
+                    // from the body as it was before this loop, so a repeated path is met again;
+                    // it is skipped above, and each distinct path takes the next number.
                     mailBody = mailBody.Replace(url, "cid:image" + imageCounter.ToString());
                     imageCounter++;
                 }
             }
 
             // A second pass over src attributes that open with either quote and close with a
-            // double quote, including those in tags the first pattern skipped. Sources starting
-            // with http are left as they are, but the counter still moves on for every match.
+            // double quote, including those in tags the first pattern skipped. Only existing files
+            // not yet collected are taken; web sources, the cid references written by the first
+            // pass and missing files are left as they are, and the counter does not move for them.
             string pattern = @"src=['""][^'""]*""";
             Regex myRegex = new Regex(pattern, RegexOptions.IgnoreCase);
             MatchCollection ss = myRegex.Matches(mailBody);
@@ -416,19 +436,19 @@ namespace PasswordExpirationNotifier
                 string filepath = ss[i].Value.Replace(@"""", "");
                 filepath = filepath.Replace("src=", "");
                 filepath = filepath.Replace("file:///", "");
-                if (!filepath.StartsWith("http"))
+                if (!filepath.StartsWith("http") && File.Exists(filepath) && !inlineFiles.Contains(filepath))
                 {
                     inlineFiles.Add(filepath);
                     mailBody = mailBody.Replace(filepath, "cid:image" + imageCounter.ToString());
+                    imageCounter++;
                 }
-                imageCounter++;
             }
 
            
             AlternateView plainView = AlternateView.CreateAlternateViewFromString(mailBody, null, "text/html");
             imageCounter = 0;
             // Content IDs restart at zero and follow the order in which the distinct paths were
-            // first collected.
+            // first collected, the same numbers the two passes wrote into the body.
             foreach (string imagepath in inlineFiles.Distinct().ToList())
             {
                 LinkedResource inline = new LinkedResource(imagepath, GetContentTypeByExtension(Path.GetExtension(imagepath)));

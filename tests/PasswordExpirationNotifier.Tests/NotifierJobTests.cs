@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.DirectoryServices;
+using System.IO;
 using System.Linq;
 using MimeKit;
 using Xunit;
@@ -94,6 +96,27 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void ManagerReportWithoutBodyGreetsEachManagerByNameWithOneFooter()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.User("Ann Archer", "OU=Sales", 3.5);
+                run.User("Ivy Ito", "OU=Sales", 2.5, manager: NotifierRun.AdamDn);
+                run.WriteDirectory();
+                var users = new DirectorySearcher(new DirectoryEntry("LDAP://<GUID=" + NotifierRun.Sales + ">"), "(objectClass=user)").FindAll()
+                    .Cast<SearchResult>().Select(result => new PwdNAccExpDetail(result)).ToList();
+
+                // -1: the count an unlimited licence gives, so every manager is mailed.
+                new NotificationExecuter().PwdOrAccExpReport_ManagerAsReport(users, "Expiring for <manager>", "Passwords About to Expire", null, null, -1, "");
+
+                List<MimeMessage> mails = run.Mails();
+                Assert.Equal(new[] { "frank@example.local", "adam@example.local" }, mails.Select(To));
+                Assert.StartsWith("Adam Admin, <br/>", mails[1].HtmlBody.TrimStart('\uFEFF'));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(mails[1].HtmlBody, "auto generated").Cast<object>());
+            }
+        }
+
+        [Fact]
         public void SpecificAddressesGetTheReportInTheRulesFileType()
         {
             using (var run = new NotifierRun())
@@ -158,6 +181,32 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void AccountIntervalReportGoesToTheManagerOfTheAccountsExpiringInItsWindow()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.User("Ann Archer", "OU=Sales", 30, accDays: 5.5);
+                run.User("Ivy Ito", "OU=IT", 30, manager: NotifierRun.AdamDn, accDays: 30);
+                NotificationDetail rule = NotifierRun.Rule("accint", ObjectType.Domain, NotifierRun.Domain);
+                rule.ItsExpiationType = ExpirationType.Account;
+                rule.IsSendNotificationTarget = false;
+                rule.IsIntervelReport = true;
+                rule.FromDate = DateTime.Today;
+                rule.NextCycleDate = DateTime.Today.AddDays(3);
+                rule.NoOfSpan = 7;
+                rule.IntervelSpan = IntervelType.Day;
+                rule.ManagerIntervelSpecificDays = new[] { 3 };
+                rule.IntervelReportSubject = "Accounts expiring for <manager>";
+
+                MimeMessage mail = run.Execute(rule, new AdvancedSettings()).Single();
+
+                Assert.Equal("frank@example.local", To(mail));
+                Assert.Equal("Accounts expiring for Frank Fischer", mail.Subject);
+                Assert.Equal(1, NotifierRun.Rows(NotifierRun.History("accint")));
+            }
+        }
+
+        [Fact]
         public void RunSummaryIsRecordedKeptAsHistoryAndMailedToTheAdministrators()
         {
             using (var run = new NotifierRun())
@@ -203,6 +252,51 @@ namespace PasswordExpirationNotifier.Tests
                 MimeMessage mail = send.Result.Single();
                 Assert.Equal("ann@example.local", To(mail));
                 Assert.Equal("adam@example.local", mail.From.Mailboxes.Single().Address);
+            }
+        }
+
+        [Fact]
+        public void ExchangeServerIsFoundWhenTheSiteHasNoLocation()
+        {
+            using (var run = new NotifierRun())
+            {
+                run.WriteDirectory();
+                string ldif = Environment.GetEnvironmentVariable("PEN_DIRECTORY_LDIF");
+                File.WriteAllText(ldif, File.ReadAllText(ldif).Replace("location: Head Office\n", ""));
+
+                Assert.Equal(new[] { "127.0.0.1" }, SMTPServerSetting.GetExchangeServer());
+            }
+        }
+
+        [Fact]
+        public void RelayedMailCarriesEachLocalImageUnderTheContentIdItsBodyNames()
+        {
+            string first = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gif");
+            string second = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".gif");
+            File.WriteAllText(first, "GIF89a first");
+            File.WriteAllText(second, "GIF89a second");
+            try
+            {
+                using (var run = new NotifierRun(openRelay: true))
+                {
+                    run.User("Ann Archer", "OU=Sales", 3.5);
+                    run.WriteDirectory();
+                    Assert.True(SMTPServerSetting.LoadMailServer());
+                    NotificationDetail rule = NotifierRun.Rule("img", ObjectType.OrganizationalUnit, NotifierRun.Sales);
+                    rule.TargetAccountHtmlText = new List<string> { string.Format("en-US:<img src=\"{0}\" /><img src=\"{0}\" /><img src=\"http://example.com/logo.gif\"><img src=\"{1}\">", first, second) };
+
+                    MimeMessage mail = run.Execute(rule, new AdvancedSettings()).Single();
+
+                    Assert.Equal("<img src=\"cid:image0\" /><img src=\"cid:image0\" /><img src=\"http://example.com/logo.gif\"><img src=\"cid:image1\">", mail.HtmlBody);
+                    Func<string, string> image = id => new StreamReader(mail.BodyParts.OfType<MimePart>().Single(part => part.ContentId == id).Content.Open()).ReadToEnd();
+                    Assert.Equal("GIF89a first", image("image0"));
+                    Assert.Equal("GIF89a second", image("image1"));
+                }
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
             }
         }
     }
