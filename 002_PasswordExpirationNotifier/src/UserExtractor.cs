@@ -567,10 +567,10 @@ namespace PasswordExpirationNotifier
             }
             catch (Exception ex)
             {
-                // An exception stops the remaining roots; users collected so far are still
-                // returned.
+                // An exception stops the remaining roots and is passed on, so the caller records
+                // the failure instead of running the policy on an incomplete list.
                 Tracer.LogException(ex);
-
+                throw;
             }
             Tracer.LogExit(users.Count);
             return users;
