@@ -56,16 +56,22 @@ namespace PasswordExpirationNotifierGUI
             if (!System.IO.File.Exists(SMTPServerSetting.XMLPath))
             {
                 BeginInvoke(testMailNotification, new object[] { "Configure XML" });
-                // Answering No returns early with e.Cancel unset, so the completion handler still
-                // runs.
-                var result = MessageBox.Show("Mail Server Settings are missing" + Environment.NewLine + "Do you want to configure them now?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Hand);
+                // Asked and configured on the UI thread, which owns this form. Answering No cancels
+                // the send, so the completion handler reports it as cancelled.
+                var result = (DialogResult)Invoke(new Func<DialogResult>(() => MessageBox.Show("Mail Server Settings are missing" + Environment.NewLine + "Do you want to configure them now?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Hand)));
                 if (result == System.Windows.Forms.DialogResult.Yes)
                 {
-                    MailServerSettingsDlg mailSettings = new MailServerSettingsDlg();
-                    mailSettings.ShowDialog(this);
+                    Invoke(new MethodInvoker(delegate
+                    {
+                        MailServerSettingsDlg mailSettings = new MailServerSettingsDlg();
+                        mailSettings.ShowDialog(this);
+                    }));
                 }
                 else
+                {
+                    e.Cancel = true;
                     return;
+                }
             }
             BeginInvoke(testMailNotification, new object[] { "Please wait checking user details..." });
             PasswordExpirationNotifier.PwdNAccExpDetail userDetail = null;
@@ -90,12 +96,12 @@ namespace PasswordExpirationNotifierGUI
             if (backgroundWorker1.CancellationPending == true)
                 e.Cancel = true;
             else
-                SendMail();
+                e.Result = SendMail();
             Tracer.LogExit();
         }
         /// <summary>
-        /// Runs after DoWork ends, whether it completed, returned early or was cancelled, and
-        /// always closes the dialog.
+        /// Runs after DoWork ends, whether it completed, failed or was cancelled, shows SendMail's
+        /// outcome or the failure, and always closes the dialog.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -107,8 +113,10 @@ namespace PasswordExpirationNotifierGUI
             string message = string.Empty;
             // e.Cancelled is true only when DoWork set e.Cancel after seeing a pending
             // cancellation.
-            if (e.Cancelled != true)
-                message = "Test mail has been sent to " + tbMailID.Text;
+            if (e.Error != null)
+                message = e.Error.Message;
+            else if (e.Cancelled != true)
+                message = (string)e.Result;
             else
                 message = "Operation has been cancelled by user";
             MessageBox.Show(message, "Notification", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -167,9 +175,13 @@ namespace PasswordExpirationNotifierGUI
         {
             Tracer.LogEntrace();
             string message = string.Empty;
-            // The worker starts only after both boxes pass validation.
+            // The worker starts only after both boxes pass validation, and a Send while it runs
+            // is ignored.
             if (ValidateMailControl(out message))
-                backgroundWorker1.RunWorkerAsync();
+            {
+                if (!backgroundWorker1.IsBusy)
+                    backgroundWorker1.RunWorkerAsync();
+            }
             else
                 MessageBox.Show(message, "Notification", MessageBoxButtons.OK, MessageBoxIcon.Information);
             Tracer.LogExit();
@@ -222,7 +234,7 @@ namespace PasswordExpirationNotifierGUI
                 }
                 else
                     SMTPServerSetting.SendMailViaExchangeServer(subject, mailText, tbMailID.Text, fileNameToAttach);
-                info = "Test mail sent to " + tbMailID.Text;
+                info = "Test mail has been sent to " + tbMailID.Text;
             }
             catch (Exception e)
             {

@@ -234,6 +234,51 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void TestMailReportsADeclinedSetupAndAFailedSend()
+        {
+            Run(gui =>
+            {
+                TestMail test = OpenTestMail();
+                gui.WhenMessageBox("No");
+                gui.WhenMessageBox("OK");
+                Click(test, "btSendMail_Click");
+                Click(test, "btSendMail_Click");
+                Pump(() => test.IsDisposed);
+                Assert.Equal("Operation has been cancelled by user", LastMessage(gui));
+
+                // Set up now, with a server that refuses the connection.
+                System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                closed.Start();
+                int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                test = OpenTestMail();
+                gui.WhenMessageBox("Yes");
+                gui.When<MailServerSettingsDlg>(dialog =>
+                {
+                    Get<TextBox>(dialog, "tbServer").Text = "127.0.0.1";
+                    Get<NumericUpDown>(dialog, "nupPort").Value = port;
+                    Get<TextBox>(dialog, "tbUserName").Text = "notifier@example.local";
+                    Get<Button>(dialog, "btSave").PerformClick();
+                });
+                gui.WhenMessageBox("OK");
+                Click(test, "btSendMail_Click");
+                Pump(() => test.IsDisposed);
+                Assert.True(File.Exists(SMTPServerSetting.XMLPath));
+                Assert.Equal("Message could not be sent.", LastMessage(gui));
+            });
+        }
+
+        private static TestMail OpenTestMail()
+        {
+            TestMail test = new TestMail("Reminder", "Hello", null);
+            test.Show();
+            Get<TextBox>(test, "tbUserName").Text = "Bob Baker";
+            Get<TextBox>(test, "tbUserName").Tag = "0d0e0000-0000-4000-8000-000000001102";
+            Get<TextBox>(test, "tbMailID").Text = "bob@example.local";
+            return test;
+        }
+
+        [Fact]
         public void RefusesAnEmptyDescriptionAndAnInvalidAddress()
         {
             Run(gui =>
