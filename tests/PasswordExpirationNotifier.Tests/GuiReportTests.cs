@@ -65,6 +65,20 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void ASearchThatFailsSaysSoAndUnlocksTheScreen()
+        {
+            Run(gui => InReport(gui, report =>
+            {
+                // The domain can no longer be reached: the directory is gone.
+                Environment.SetEnvironmentVariable("PEN_DIRECTORY_LDIF", Path.Combine(gui.TaskFolder, "none.ldif"));
+                Click(report, "btnGenerate_Click");
+                Pump(() => Get<Button>(report, "btnAddRemoveCol").Enabled);
+                Assert.StartsWith("Current security context is not associated", Get<ToolStripStatusLabel>(report, "tsStatus").Text);
+                Assert.True(report.ParentForm.ControlBox);
+            }));
+        }
+
+        [Fact]
         public void SelectsRowsChoosesColumnsAndTogglesTheHeaderFormat()
         {
             Run(gui => InReport(gui, report =>

@@ -1108,9 +1108,13 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
 
                 // The counter and status text change after each row's Invoke returns, so the
                 // status reads e.g. "Retrieving...3 | 10 records" after the third of ten rows.
+                // The status label belongs to the UI thread, so its text is set through Invoke.
                 updatedRowsCount++;
-                tsStatus.Text = string.Format(@"Retrieving...{0} | {1} records",
-                    updatedRowsCount, records.Count);
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    tsStatus.Text = string.Format(@"Retrieving...{0} | {1} records",
+                        updatedRowsCount, records.Count);
+                }));
             }
             #endregion
 
@@ -1130,7 +1134,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         {
             // Runs on the filling thread after the row loop. It repeats until the shared counter
             // equals the record count, then does the final column setup, the licence rules and a
-            // grid refresh once.
+            // grid refresh once, on the UI thread through Invoke.
             Tracer.LogEntrace(new object[] { "Updated Rows Count:", updatedRowsCount });
             
             bool flag = false;
@@ -1140,13 +1144,16 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 try
                 {
                     // When this runs the counter already equals the record count, so normally a
-                    // single pass completes; an exception in the finishing steps is logged and the
-                    // loop runs those steps again.
+                    // single pass completes; an exception in the finishing steps is logged and
+                    // ends the loop, so Stop is left to unlock the controls.
                     if (updatedRowsCount.Equals(records.Count))
                     {
-                        UpdateStatusUsingMutex();
-                        LicenseValidation();
-                        dataGridView2.MasterTemplate.Refresh(null);
+                        this.Invoke(new MethodInvoker(delegate
+                        {
+                            UpdateStatusUsingMutex();
+                            LicenseValidation();
+                            dataGridView2.MasterTemplate.Refresh(null);
+                        }));
                         flag = true;
                         Tracer.Log(@"Update Done Through while Loop", new object[] { });
                     }
@@ -1154,7 +1161,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 catch (Exception e)
                 {
                     Tracer.LogException(e);
-                    
+                    flag = true;
                 }
             }
             Tracer.LogExit();
@@ -1172,8 +1179,10 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             Tracer.LogEntrace();
 
                 // Only one finishing pass runs at a time; the mutex is released after
-                // Initialize(true) re-enables the controls.
+                // Initialize(true) re-enables the controls, or when a step throws.
                 mutex.WaitOne();
+                try
+                {
                 #region set column properties
 
             // Sorting and filtering, held off while rows were being filled, are now turned on for
@@ -1199,9 +1208,11 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             // schema form before LicenseValidation maps them.
             Initialize(true);
                 #endregion
-
-
-                mutex.ReleaseMutex();
+                }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
 
             Tracer.LogExit();
         }
@@ -1253,8 +1264,19 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             Tracer.LogEntrace();
             
             // BackgroundWorker raises this event on the UI thread that started it, so the control
-            // is safe to touch here while the slow cell filling moves to its own thread.
-            ShowResultAsCellWrapper();   
+            // is safe to touch here while the slow cell filling moves to its own thread. A search
+            // that failed (for example an unreachable domain) leaves no records to show: the grid
+            // is emptied, the error shown in the status bar and the controls unlocked.
+            if (e.Error != null)
+            {
+                Tracer.LogException(e.Error);
+                dataGridView2.Rows.Clear();
+                tsStatus.Text = e.Error.Message;
+                this.ParentForm.ControlBox = true;
+                Initialize(true);
+            }
+            else
+                ShowResultAsCellWrapper();
 
             Tracer.LogExit();
         }
@@ -1609,11 +1631,9 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cbChangeFormat_MouseHover(object sender, EventArgs e)
         {
-            // A new ToolTip is made on every hover and shown for 1 millisecond.
-            ToolTip tip = new ToolTip();
-
-            tip.Show(@"Shows Mapped ADM Column Name Headers.", 
-                chkChangeFormat, 1);
+            // The control's one ToolTip shows the text for its usual pop-up time.
+            toolTip.Show(@"Shows Mapped ADM Column Name Headers.", 
+                chkChangeFormat, toolTip.AutoPopDelay);
         }
 
 
