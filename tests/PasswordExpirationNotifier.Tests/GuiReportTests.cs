@@ -186,6 +186,28 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void AnExportThatCannotBeSavedSaysSo()
+        {
+            Run(gui =>
+            {
+                using (RadGridView grid = new RadGridView())
+                using (Export export = new Export())
+                {
+                    foreach (GridViewColumn column in ReportDataProcesser.GetDataGridColumns(new List<string> { "Name" }))
+                        grid.Columns.Add((GridViewDataColumn)column);
+                    grid.Rows.AddNew().Cells["Name"].Value = "Alice Archer";
+                    // The folder chosen in the save dialog is gone when the file is written.
+                    Get<SaveFileDialog>(export, "csvFileDialog").FileName = Path.Combine(gui.TaskFolder, "gone", "report.csv");
+                    gui.WhenMessageBox("OK");
+                    ExportReport saving = new ExportReport(export, ExportOption.CSV, DataGridViewHelper.GetAllRows(grid), grid.Columns.ToArray(), DataGridViewHelper.GetColumnNames(grid).ToArray());
+                    saving.Show();
+                    Pump(() => saving.IsDisposed && MessageBoxes(gui) == 1);
+                    Assert.DoesNotContain("Export finished", Get<string>(gui.Answered.Last(), "msgbox_text"));
+                }
+            });
+        }
+
+        [Fact]
         public void PrintPreviewPagesALongReportAndPrintingAgainStartsFromTheFirstRow()
         {
             Run(gui =>

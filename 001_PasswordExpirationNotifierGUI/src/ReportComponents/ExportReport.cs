@@ -282,8 +282,13 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         {
             Tracer.LogEntrace();
              // Runs on the UI thread. For an uncancelled run, the dialog closes before the message
-             // box appears.
-             if (!e.Cancelled)
+             // box appears; a save that failed shows its error instead of the finished message.
+             if (e.Error != null)
+             {
+                 Close();
+                 MessageBox.Show(e.Error.Message, "NOTIFICATION", MessageBoxButtons.OK, MessageBoxIcon.Error);
+             }
+             else if (!e.Cancelled)
              {
                  Close();
                  MessageBox.Show("Export finished. \r\n\r\nPlease don't select anything else while exporting.\r\n\r\nThe notepad would be launched or the browser would be opened.", "NOTIFICATION", MessageBoxButtons.OK, MessageBoxIcon.Information);
