@@ -2,8 +2,8 @@
  * Shows a dialog listing the current domain's organizational units as a tree with check boxes, and
  * returns the ones the user ticks. The constructor builds the domain root and its first level of
  * units. Each unit that itself holds units gets a blank placeholder child, so the tree draws an
- * expand marker. Clicking a node reloads its children through AddChildNode, which finds the entry
- * by the GUID kept in the node's Tag. After OK, the caller reads GetCheckedNodes, which walks only
+ * expand marker. Clicking a node that still holds it loads its children through AddChildNode, which
+ * finds the entry by the GUID kept in the node's Tag. After OK, the caller reads GetCheckedNodes, which walks only
  * the nodes loaded so far.
  */
 using System;
@@ -119,8 +119,8 @@ namespace PasswordExpirationNotifierGUI
             #endregion
 
             InitializeComponent();
-            // The root node is tagged with the domain entry's GUID string, so a click on it
-            // reloads the first-level units the same way as for any other node.
+            // The root node is tagged with the domain entry's GUID string, as every unit node is;
+            // its first-level units are loaded here, so a click on it loads nothing more.
             DirectoryEntry de = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain().GetDirectoryEntry();
             TreeNode rootNode = new TreeNode(de.Name);
             rootNode.Tag = de.Guid.ToString();
@@ -184,10 +184,13 @@ namespace PasswordExpirationNotifierGUI
             Tracer.LogEntrace();
             #endregion
 
-            // Clearing first removes the placeholder and any earlier load, so repeated clicks
-            // rebuild the children instead of appending duplicates.
-            e.Node.Nodes.Clear();
-            AddChildNode(e.Node);
+            // Only a node still holding its blank placeholder loads its children, so later clicks
+            // neither append duplicates nor rebuild children and lose their ticks.
+            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag == null)
+            {
+                e.Node.Nodes.Clear();
+                AddChildNode(e.Node);
+            }
              
             #region Tracer
 

@@ -392,6 +392,22 @@ namespace PasswordExpirationNotifier.Tests
             });
         }
 
+        [Fact]
+        public void BrowseOuKeepsTheTicksWhenTheParentIsClicked()
+        {
+            Run(gui =>
+            {
+                using (BrowseOU dialog = new BrowseOU())
+                {
+                    TreeView tree = Get<TreeView>(dialog, "treeView1");
+                    TreeNode root = tree.Nodes[0];
+                    root.Nodes.Cast<TreeNode>().Single(node => node.Text == "OU=Sales").Checked = true;
+                    Call(dialog, "treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(root, MouseButtons.Left, 1, 0, 0));
+                    Assert.Equal(new[] { "OU=Sales" }, dialog.GetCheckedNodes().Select(node => node.Text));
+                }
+            });
+        }
+
         /// <summary>
         /// The interval report's mail is written in MailTextEditorDialog, its macro picked in
         /// InsertMacros; as plain text it is stored as HTML, its lines kept.
