@@ -88,12 +88,15 @@ namespace PasswordExpirationNotifierGUI
 		public void ChangeManagerControlState(bool state)
 		{
 			Tracer.LogEntrace(new object[0]);
-			this.btEditManagerMail.Enabled = state;
+			// The individual Edit button is enabled only while its box is ticked, as
+			// cbIndividual_CheckedChanged keeps it.
+			this.btEditManagerMail.Enabled = state && this.cbIndividual.Checked;
 			this.nupManager.Enabled = state;
 			this.btConsolidatedManagerMail.Enabled = state;
-			// Whatever the state, the picker's days are replaced by the single value 3, which is
-			// the up-down's initial Value; the up-down itself is left unchanged.
-			this.daysManager.Days = new int[] { 3 };
+			// Whatever the state, the picker's days are replaced by the up-down's count, as its
+			// ValueChanged does, and the picker follows the state like the other controls.
+			this.daysManager.Days = new int[] { (int)this.nupManager.Value };
+			this.daysManager.Enabled = state;
 			this.cbIndividual.Enabled = state;
 			this.cbconsolidated.Enabled = state;
 			// When enabling with neither mode ticked, individual mail is ticked so one mode is

@@ -408,6 +408,25 @@ namespace PasswordExpirationNotifier.Tests
             });
         }
 
+        [Fact]
+        public void ManagerDaysFollowTheCountWhenManagerMailIsTurnedOffAndOn()
+        {
+            Run(gui =>
+            {
+                using (PasswordorAccountExpiryNotificationSettings editor = new PasswordorAccountExpiryNotificationSettings())
+                {
+                    CheckBox notifyManager = Get<CheckBox>(editor, "cbNotifyManager");
+                    ManagerNotification manager = Get<ManagerNotification>(editor, "managerNotification1");
+                    notifyManager.Checked = true;
+                    manager.ManagerDaysBefore = 7;
+                    notifyManager.Checked = false;
+                    Assert.False(Get<DaysPicker>(manager, "daysManager").Enabled);
+                    notifyManager.Checked = true;
+                    Assert.Equal(new[] { 7 }, manager.ManagerSpecificDays);
+                }
+            });
+        }
+
         /// <summary>
         /// The interval report's mail is written in MailTextEditorDialog, its macro picked in
         /// InsertMacros; as plain text it is stored as HTML, its lines kept.
