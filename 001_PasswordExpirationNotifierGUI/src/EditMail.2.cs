@@ -74,11 +74,15 @@ namespace PasswordExpirationNotifierGUI
 				{
 					var extension = Path.GetExtension(dialog.SafeFileName);
 					// The file is opened once here only to read the image's width and height, and
-					// opened again on the next line to give ImageInline its data.
-					Image image = Image.FromStream(dialog.OpenFile());
-					var imageInline = new ImageInline(dialog.OpenFile(), new SizeF(image.Width, image.Height), extension);
+					// opened again to give ImageInline its data; both are closed after the insert.
+					using (Stream file = dialog.OpenFile())
+					using (Image image = Image.FromStream(file))
+					using (Stream data = dialog.OpenFile())
+					{
+						var imageInline = new ImageInline(data, new SizeF(image.Width, image.Height), extension);
 
-					radRichTextBox1.InsertInline(imageInline);
+						radRichTextBox1.InsertInline(imageInline);
+					}
 				}
 
 				radRichTextBox1.Focus();
@@ -129,9 +133,9 @@ namespace PasswordExpirationNotifierGUI
 		private void radHighlight_Click(object sender, EventArgs e)
 		{
 			Tracer.LogEntrace();
-			var colordlg = new RadColorDialog();
-			if (colordlg.ShowDialog(this) == DialogResult.OK)
-				radRichTextBox1.ChangeTextHighlightColor(colordlg.SelectedColor);
+			using (var colordlg = new RadColorDialog())
+				if (colordlg.ShowDialog(this) == DialogResult.OK)
+					radRichTextBox1.ChangeTextHighlightColor(colordlg.SelectedColor);
 			radRichTextBox1.Focus();
 			focusedControl = radRichTextBox1;
 			Tracer.LogExit();
@@ -144,9 +148,9 @@ namespace PasswordExpirationNotifierGUI
 		private void radBtnFontColor_Click(object sender, EventArgs e)
 		{
 			Tracer.LogEntrace();
-			RadColorDialog colordlg = new RadColorDialog();
-			if (colordlg.ShowDialog(this) == DialogResult.OK)
-				radRichTextBox1.ChangeTextForeColor(colordlg.SelectedColor);
+			using (RadColorDialog colordlg = new RadColorDialog())
+				if (colordlg.ShowDialog(this) == DialogResult.OK)
+					radRichTextBox1.ChangeTextForeColor(colordlg.SelectedColor);
 
 			radRichTextBox1.Focus();
 			focusedControl = radRichTextBox1;
@@ -665,8 +669,7 @@ namespace PasswordExpirationNotifierGUI
 				lnklFileName.Text = shortFilesFile;
 			lnklFileName.AutoSize = true;
 			lnklFileName.Tag = filePath;
-			var tt = new ToolTip();
-			tt.SetToolTip(lnklFileName, filePath);
+			attachmentToolTip.SetToolTip(lnklFileName, filePath);
 
 			lnklFileName.Visible = true;
 			browseFile.Visible = false;

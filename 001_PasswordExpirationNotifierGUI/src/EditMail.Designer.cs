@@ -242,7 +242,7 @@ namespace PasswordExpirationNotifierGUI
         private void radBtnBackColor_Click(object sender, EventArgs e)
         {
             ElreVan.Utilities.Tracer.LogEntrace();
-            RadColorDialog button = new RadColorDialog();
+            using (RadColorDialog button = new RadColorDialog())
             if (button.ShowDialog(this) == DialogResult.OK)
             {
                 this.radRichTextBox1.ChangeParagraphBackground(button.SelectedColor);
@@ -269,6 +269,7 @@ namespace PasswordExpirationNotifierGUI
             {
                 WebBrowser previewPanel = (WebBrowser)controls[0];
                 tlpMain.Controls.Remove(previewPanel);
+                previewPanel.Dispose();
             }
             this.EnableOrDisableRibbonBarButtons(true);
             if (this.rbIsHtmlText.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On)

@@ -141,6 +141,10 @@ namespace PasswordExpirationNotifierGUI
         public bool IsHTMLContent { get => isHtmlContent; set => isHtmlContent = value; }
         private string attachments = string.Empty;
         private bool isHtmlContent = true;
+        /// <summary>
+        /// The one tooltip that shows the full path of every attachment link.
+        /// </summary>
+        private ToolTip attachmentToolTip = new ToolTip();
 
         /// <summary>
         /// The constructor and OnLoad dereference these controls directly, so they must be non-null
