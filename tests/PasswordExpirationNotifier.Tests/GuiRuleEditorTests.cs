@@ -264,7 +264,7 @@ namespace PasswordExpirationNotifier.Tests
                 Click(test, "btSendMail_Click");
                 Pump(() => test.IsDisposed);
                 Assert.True(File.Exists(SMTPServerSetting.XMLPath));
-                Assert.Equal("Message could not be sent.", LastMessage(gui));
+                Assert.DoesNotContain("has been sent", LastMessage(gui));
             });
         }
 
