@@ -65,6 +65,20 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void ASearchThatFailsSaysSoAndUnlocksTheScreen()
+        {
+            Run(gui => InReport(gui, report =>
+            {
+                // The domain can no longer be reached: the directory is gone.
+                Environment.SetEnvironmentVariable("PEN_DIRECTORY_LDIF", Path.Combine(gui.TaskFolder, "none.ldif"));
+                Click(report, "btnGenerate_Click");
+                Pump(() => Get<Button>(report, "btnAddRemoveCol").Enabled);
+                Assert.StartsWith("Current security context is not associated", Get<ToolStripStatusLabel>(report, "tsStatus").Text);
+                Assert.True(report.ParentForm.ControlBox);
+            }));
+        }
+
+        [Fact]
         public void SelectsRowsChoosesColumnsAndTogglesTheHeaderFormat()
         {
             Run(gui => InReport(gui, report =>
@@ -167,6 +181,28 @@ namespace PasswordExpirationNotifier.Tests
                     chunk.GetStringCollectionData();
                     Assert.Equal(new[] { "Bob Baker|Not Available", "Carol Chen|Never" },
                                  chunk.Data.Select(row => string.Join("|", row.Keys.Select(key => row[key]))));
+                }
+            });
+        }
+
+        [Fact]
+        public void AnExportThatCannotBeSavedSaysSo()
+        {
+            Run(gui =>
+            {
+                using (RadGridView grid = new RadGridView())
+                using (Export export = new Export())
+                {
+                    foreach (GridViewColumn column in ReportDataProcesser.GetDataGridColumns(new List<string> { "Name" }))
+                        grid.Columns.Add((GridViewDataColumn)column);
+                    grid.Rows.AddNew().Cells["Name"].Value = "Alice Archer";
+                    // The folder chosen in the save dialog is gone when the file is written.
+                    Get<SaveFileDialog>(export, "csvFileDialog").FileName = Path.Combine(gui.TaskFolder, "gone", "report.csv");
+                    gui.WhenMessageBox("OK");
+                    ExportReport saving = new ExportReport(export, ExportOption.CSV, DataGridViewHelper.GetAllRows(grid), grid.Columns.ToArray(), DataGridViewHelper.GetColumnNames(grid).ToArray());
+                    saving.Show();
+                    Pump(() => saving.IsDisposed && MessageBoxes(gui) == 1);
+                    Assert.DoesNotContain("Export finished", Get<string>(gui.Answered.Last(), "msgbox_text"));
                 }
             });
         }

@@ -234,6 +234,51 @@ namespace PasswordExpirationNotifier.Tests
         }
 
         [Fact]
+        public void TestMailReportsADeclinedSetupAndAFailedSend()
+        {
+            Run(gui =>
+            {
+                TestMail test = OpenTestMail();
+                gui.WhenMessageBox("No");
+                gui.WhenMessageBox("OK");
+                Click(test, "btSendMail_Click");
+                Click(test, "btSendMail_Click");
+                Pump(() => test.IsDisposed);
+                Assert.Equal("Operation has been cancelled by user", LastMessage(gui));
+
+                // Set up now, with a server that refuses the connection.
+                System.Net.Sockets.TcpListener closed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                closed.Start();
+                int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
+                closed.Stop();
+                test = OpenTestMail();
+                gui.WhenMessageBox("Yes");
+                gui.When<MailServerSettingsDlg>(dialog =>
+                {
+                    Get<TextBox>(dialog, "tbServer").Text = "127.0.0.1";
+                    Get<NumericUpDown>(dialog, "nupPort").Value = port;
+                    Get<TextBox>(dialog, "tbUserName").Text = "notifier@example.local";
+                    Get<Button>(dialog, "btSave").PerformClick();
+                });
+                gui.WhenMessageBox("OK");
+                Click(test, "btSendMail_Click");
+                Pump(() => test.IsDisposed);
+                Assert.True(File.Exists(SMTPServerSetting.XMLPath));
+                Assert.DoesNotContain("has been sent", LastMessage(gui));
+            });
+        }
+
+        private static TestMail OpenTestMail()
+        {
+            TestMail test = new TestMail("Reminder", "Hello", null);
+            test.Show();
+            Get<TextBox>(test, "tbUserName").Text = "Bob Baker";
+            Get<TextBox>(test, "tbUserName").Tag = "0d0e0000-0000-4000-8000-000000001102";
+            Get<TextBox>(test, "tbMailID").Text = "bob@example.local";
+            return test;
+        }
+
+        [Fact]
         public void RefusesAnEmptyDescriptionAndAnInvalidAddress()
         {
             Run(gui =>
@@ -344,6 +389,41 @@ namespace PasswordExpirationNotifier.Tests
                 });
                 StartMainWindow();
                 Assert.False(File.Exists(PrivoFenSettings.XMLPath));
+            });
+        }
+
+        [Fact]
+        public void BrowseOuKeepsTheTicksWhenTheParentIsClicked()
+        {
+            Run(gui =>
+            {
+                using (BrowseOU dialog = new BrowseOU())
+                {
+                    TreeView tree = Get<TreeView>(dialog, "treeView1");
+                    TreeNode root = tree.Nodes[0];
+                    root.Nodes.Cast<TreeNode>().Single(node => node.Text == "OU=Sales").Checked = true;
+                    Call(dialog, "treeView1_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(root, MouseButtons.Left, 1, 0, 0));
+                    Assert.Equal(new[] { "OU=Sales" }, dialog.GetCheckedNodes().Select(node => node.Text));
+                }
+            });
+        }
+
+        [Fact]
+        public void ManagerDaysFollowTheCountWhenManagerMailIsTurnedOffAndOn()
+        {
+            Run(gui =>
+            {
+                using (PasswordorAccountExpiryNotificationSettings editor = new PasswordorAccountExpiryNotificationSettings())
+                {
+                    CheckBox notifyManager = Get<CheckBox>(editor, "cbNotifyManager");
+                    ManagerNotification manager = Get<ManagerNotification>(editor, "managerNotification1");
+                    notifyManager.Checked = true;
+                    manager.ManagerDaysBefore = 7;
+                    notifyManager.Checked = false;
+                    Assert.False(Get<DaysPicker>(manager, "daysManager").Enabled);
+                    notifyManager.Checked = true;
+                    Assert.Equal(new[] { 7 }, manager.ManagerSpecificDays);
+                }
             });
         }
 
