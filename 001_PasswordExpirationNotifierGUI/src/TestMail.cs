@@ -221,16 +221,23 @@ namespace PasswordExpirationNotifierGUI
                 {
                     ElreVan.Utilities.SMTPMailClient mc = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
 
-                    if (!string.IsNullOrEmpty(fileNameToAttach))
+                    try
                     {
-                        // For example, "a.txt;b.pdf" becomes two attachments, "a.txt" and "b.pdf".
-                        List<string> aa = fileNameToAttach.Split(';').ToList<string>();
-                        foreach (string fileName in aa)
-                            mc.AddAttachment(fileName);
-                    }
+                        if (!string.IsNullOrEmpty(fileNameToAttach))
+                        {
+                            // For example, "a.txt;b.pdf" becomes two attachments, "a.txt" and "b.pdf".
+                            List<string> aa = fileNameToAttach.Split(';').ToList<string>();
+                            foreach (string fileName in aa)
+                                mc.AddAttachment(fileName);
+                        }
 
-                    mc.SendMail(tbMailID.Text);
-                    mc.Dispose();
+                        mc.SendMail(tbMailID.Text);
+                    }
+                    finally
+                    {
+                        // Disposed also when the send fails, so the attached files are closed.
+                        mc.Dispose();
+                    }
                 }
                 else
                     SMTPServerSetting.SendMailViaExchangeServer(subject, mailText, tbMailID.Text, fileNameToAttach);

@@ -1073,12 +1073,12 @@ namespace PasswordExpirationNotifier
                         #region "Updating send Mail Status"
                         if (MailSendingUpdateForm != null && !MailSendingUpdateForm.IsDisposed)
                         {
-                            // Subjects over 60 characters are cut to 45 for the progress line, and
-                            // the mail sent below uses the shortened subject too.
-                            if (subject.Length > 60) subject = subject.Remove(45);
+                            // Subjects over 60 characters are cut to 45 for the progress line only;
+                            // the mail sent below keeps the whole subject.
+                            string shownSubject = subject.Length > 60 ? subject.Remove(45) : subject;
 
                             MailSendingUpdateForm.Invoke(
-                                MailSendingUpdate, @"Sending Mail : [" + (managerList.Keys.ToList().IndexOf(manager.Key) + 1) + "/" + managerList.Count + "] " + ApplyMacros(subject, manager.Value[0]).ToLower() + " . . . ");
+                                MailSendingUpdate, @"Sending Mail : [" + (managerList.Keys.ToList().IndexOf(manager.Key) + 1) + "/" + managerList.Count + "] " + ApplyMacros(shownSubject, manager.Value[0]).ToLower() + " . . . ");
                         }
                         #endregion
                         Tracer.Log(@"LisenseObjectCount = {0}", licenseObjectCount);

@@ -439,7 +439,8 @@ namespace PasswordExpirationNotifier
                 if (!filepath.StartsWith("http") && File.Exists(filepath) && !inlineFiles.Contains(filepath))
                 {
                     inlineFiles.Add(filepath);
-                    mailBody = mailBody.Replace(filepath, "cid:image" + imageCounter.ToString());
+                    // Every occurrence of the path is replaced, written with or without "file:///".
+                    mailBody = mailBody.Replace("file:///" + filepath, filepath).Replace(filepath, "cid:image" + imageCounter.ToString());
                     imageCounter++;
                 }
             }

@@ -106,11 +106,19 @@ namespace PasswordExpirationNotifier.Tests
                 var users = new DirectorySearcher(new DirectoryEntry("LDAP://<GUID=" + NotifierRun.Sales + ">"), "(objectClass=user)").FindAll()
                     .Cast<SearchResult>().Select(result => new PwdNAccExpDetail(result)).ToList();
 
-                // -1: the count an unlimited licence gives, so every manager is mailed.
-                new NotificationExecuter().PwdOrAccExpReport_ManagerAsReport(users, "Expiring for <manager>", "Passwords About to Expire", null, null, -1, "");
+                // -1: the count an unlimited licence gives, so every manager is mailed. Run from the
+                // configuration tool, a long subject is shortened on its progress line alone.
+                const string subject = "Expiring for <manager>: the passwords of all your direct reports";
+                using (var progress = new System.Windows.Forms.Form())
+                {
+                    IntPtr handle = progress.Handle;
+                    new NotificationExecuter { MailSendingUpdateForm = progress, MailSendingUpdate = text => { } }
+                        .PwdOrAccExpReport_ManagerAsReport(users, subject, "Passwords About to Expire", null, null, -1, "");
+                }
 
                 List<MimeMessage> mails = run.Mails();
                 Assert.Equal(new[] { "frank@example.local", "adam@example.local" }, mails.Select(To));
+                Assert.Equal("Expiring for Adam Admin: the passwords of all your direct reports", mails[1].Subject);
                 Assert.StartsWith("Adam Admin, <br/>", mails[1].HtmlBody.TrimStart('\uFEFF'));
                 Assert.Single(System.Text.RegularExpressions.Regex.Matches(mails[1].HtmlBody, "auto generated").Cast<object>());
             }
@@ -324,7 +332,7 @@ namespace PasswordExpirationNotifier.Tests
                     run.WriteDirectory();
                     Assert.True(SMTPServerSetting.LoadMailServer());
                     NotificationDetail rule = NotifierRun.Rule("img", ObjectType.OrganizationalUnit, NotifierRun.Sales);
-                    rule.TargetAccountHtmlText = new List<string> { string.Format("en-US:<img src=\"{0}\" /><img src=\"{0}\" /><img src=\"http://example.com/logo.gif\"><img src=\"{1}\">", first, second) };
+                    rule.TargetAccountHtmlText = new List<string> { string.Format("en-US:<img src=\"file:///{0}\" /><img src=\"{0}\" /><img src=\"http://example.com/logo.gif\"><img src=\"{1}\">", first, second) };
 
                     MimeMessage mail = run.Execute(rule, new AdvancedSettings()).Single();
 
