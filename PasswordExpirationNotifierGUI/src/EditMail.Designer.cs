@@ -86,7 +86,7 @@ namespace PasswordExpirationNotifierGUI
         private bool Validation(string filePath)
         {
             ElreVan.Utilities.Tracer.LogEntrace(new object[] { filePath });
-            bool flag = true;
+            bool isUnique = true;
             Control[] controlArray = tlpAttachment.Controls.Find("lnklFileName", true);
             if (controlArray != null)
             {
@@ -105,8 +105,8 @@ namespace PasswordExpirationNotifierGUI
                     }
                 }
             }
-            ElreVan.Utilities.Tracer.LogExit(new object[] { flag });
-            return flag;
+            ElreVan.Utilities.Tracer.LogExit(new object[] { isUnique });
+            return isUnique;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -285,17 +285,17 @@ namespace PasswordExpirationNotifierGUI
         {
             ElreVan.Utilities.Tracer.LogEntrace();
             RadDocument document = this.radRichTextBox1.Document;
-            var provider = new Telerik.WinControls.RichTextBox.FormatProviders.Txt.TxtFormatProvider();
-            string str = "<font face=\"Courier New\">";
-            str = str + provider.Export(document);
-            var provider1 = new Telerik.WinControls.RichTextBox.FileFormats.Html.HtmlFormatProvider();
-            string str2 = provider1.Export(document);
-            string str3 = provider.Export(document);
-            if (!str3.Contains('<') || (!str3.Contains("<body>") && !str3.Contains("</body>")))
+            var txtProvider = new Telerik.WinControls.RichTextBox.FormatProviders.Txt.TxtFormatProvider();
+            string previewHtml = "<font face=\"Courier New\">";
+            previewHtml = previewHtml + txtProvider.Export(document);
+            var htmlProvider = new Telerik.WinControls.RichTextBox.FileFormats.Html.HtmlFormatProvider();
+            string htmlBody = htmlProvider.Export(document);
+            string plainText = txtProvider.Export(document);
+            if (!plainText.Contains('<') || (!plainText.Contains("<body>") && !plainText.Contains("</body>")))
             {
-                str = string.Empty;
-                str = str + "<body>";
-                str = str + str2;
+                previewHtml = string.Empty;
+                previewHtml = previewHtml + "<body>";
+                previewHtml = previewHtml + htmlBody;
             }
             if (string.IsNullOrEmpty(MailBody))
             {
@@ -308,13 +308,13 @@ namespace PasswordExpirationNotifierGUI
                 {
                     try
                     {
-                        var provider2 = new Telerik.WinControls.RichTextBox.FileFormats.Html.HtmlFormatProvider(); 
-                        string exportedBody = provider2.Export(document);
+                        var bodyHtmlProvider = new Telerik.WinControls.RichTextBox.FileFormats.Html.HtmlFormatProvider(); 
+                        string exportedBody = bodyHtmlProvider.Export(document);
                         if (!string.IsNullOrEmpty(exportedBody))
                         {
-                            str = string.Empty;
-                            str = "<font face=\"Courier New\">";
-                            str = str + exportedBody;
+                            previewHtml = string.Empty;
+                            previewHtml = "<font face=\"Courier New\">";
+                            previewHtml = previewHtml + exportedBody;
                         }
                     }
                     catch
@@ -327,12 +327,12 @@ namespace PasswordExpirationNotifierGUI
                     WebBrowser previewPanel = (WebBrowser)controls[0];
                     previewPanel.Document.Title = "Email preview test";
                     previewPanel.DocumentText = string.Empty;
-                    previewPanel.DocumentText = str;
+                    previewPanel.DocumentText = previewHtml;
                 }
                 else
                 {
                     WebBrowser wbPreview = new WebBrowser();
-                    wbPreview.DocumentText = str;
+                    wbPreview.DocumentText = previewHtml;
                     wbPreview.Dock = DockStyle.Fill;
                     wbPreview.Name = "previewPanel";
                     tlpMain.Controls.Add(wbPreview, 0, 3);

@@ -414,16 +414,16 @@ namespace PasswordExpirationNotifierGUI
 		}
 
 		/// <summary>
-		/// The plain-text export is kept in temp for the IsHTMLContent test at the end, while
+		/// The plain-text export is kept in plainText for the IsHTMLContent test at the end, while
 		/// MailBody is replaced by whichever export each branch picks.
 		/// </summary>
 		private void btnOk_Click(object sender, EventArgs e)
 		{
 			Tracer.LogEntrace();
 			RadDocument radDocument = radRichTextBox1.Document;
-			var provider = new TxtFormatProvider();
-			string temp = provider.Export(radDocument);
-			MailBody = provider.Export(radDocument);
+			var txtProvider = new TxtFormatProvider();
+			string plainText = txtProvider.Export(radDocument);
+			MailBody = txtProvider.Export(radDocument);
 			// In plain-text mode, text that looks like markup (a "<" together with ">" or "&gt;")
 			// is rejected and the dialog stays open; anything else is stored as the HTML export of
 			// the document.
@@ -434,8 +434,8 @@ namespace PasswordExpirationNotifierGUI
 					MessageBox.Show(ColorResource.CONST_HTMLWARNING, AdminResource.CAPTION_MAIL, MessageBoxButtons.OK);
 					return;
 				}
-				var provider1 = new HtmlFormatProvider();
-				MailBody = provider1.Export(radDocument);
+				var htmlProvider = new HtmlFormatProvider();
+				MailBody = htmlProvider.Export(radDocument);
 			}
 			else
 			{
@@ -451,15 +451,15 @@ namespace PasswordExpirationNotifierGUI
 					                MessageBoxButtons.YesNo);
 					if (ret == DialogResult.No)
 						return;
-					var provider1 = new HtmlFormatProvider();
-					MailBody = provider1.Export(radDocument);
+					var htmlProvider = new HtmlFormatProvider();
+					MailBody = htmlProvider.Export(radDocument);
 				}
 			}
 
 			// IsHTMLContent is true only when HTML mode is on and the plain text itself contains
 			// markup-like characters; plain-text mode always stores false.
 			if (rbIsHtmlText.ToggleState == Telerik.WinControls.Enumerations.ToggleState.On)
-				if (temp.Contains(@"<") && (temp.Contains(@">") || temp.Contains(@"&gt;")))
+				if (plainText.Contains(@"<") && (plainText.Contains(@">") || plainText.Contains(@"&gt;")))
 					IsHTMLContent = true;
 				else
 					IsHTMLContent = false;
@@ -501,25 +501,25 @@ namespace PasswordExpirationNotifierGUI
 			Tracer.LogEntrace();
 			string ret = string.Empty;
 			var attachments = new List<string>();
-			Control[] localBrowsefiles = flpAttachment.Controls.Find(CallbackResource.CONST_TBFILELINKNAME, true);
-			if (localBrowsefiles != null)
+			Control[] fileLinks = flpAttachment.Controls.Find(CallbackResource.CONST_TBFILELINKNAME, true);
+			if (fileLinks != null)
 			{
-				LinkLabel localtxtFileName = null;
-				foreach (Control tbbrowsefile in localBrowsefiles)
+				LinkLabel fileLink = null;
+				foreach (Control found in fileLinks)
 				{
-					localtxtFileName = (LinkLabel)tbbrowsefile;
+					fileLink = (LinkLabel)found;
 					try
 					{
 						// If Tag is null, ToString throws; the catch then removes that control's
 						// whole panel and, when no panels are left, takes the 35 back from the
 						// attachment row.
-						if (!string.IsNullOrEmpty(localtxtFileName.Tag.ToString()))
-							attachments.Add(localtxtFileName.Tag.ToString());
+						if (!string.IsNullOrEmpty(fileLink.Tag.ToString()))
+							attachments.Add(fileLink.Tag.ToString());
 
 					}
 					catch (Exception ex)
 					{
-						flpAttachment.Controls.Remove(localtxtFileName.Parent);
+						flpAttachment.Controls.Remove(fileLink.Parent);
 						if (flpAttachment.Controls.Count == 0)
 							tlpMain.RowStyles[2].Height = tlpMain.RowStyles[2].Height - 35;
 						Tracer.LogException(ex);
@@ -662,11 +662,11 @@ namespace PasswordExpirationNotifierGUI
 		private void ResetCtrlAsAttachment(LinkLabel lnklFileName, RadButton browseFile, TextBox tbFileName, string filePath)
 		{
 			Tracer.LogEntrace(filePath);
-			string shortFilesFile = Path.GetFileName(filePath);
-			if (shortFilesFile.Length > 50)
-				lnklFileName.Text = shortFilesFile.Substring(0, 50);
+			string fileName = Path.GetFileName(filePath);
+			if (fileName.Length > 50)
+				lnklFileName.Text = fileName.Substring(0, 50);
 			else
-				lnklFileName.Text = shortFilesFile;
+				lnklFileName.Text = fileName;
 			lnklFileName.AutoSize = true;
 			lnklFileName.Tag = filePath;
 			attachmentToolTip.SetToolTip(lnklFileName, filePath);

@@ -261,11 +261,11 @@ namespace PasswordExpirationNotifierGUI
             // is the bare name and its Tag holds the token actually inserted, so firstname is
             // inserted as #{firstname}.
             radMacrosMenu.Items.Clear();
-            foreach (string subject in GetMacros(this.expType))
+            foreach (string macro in GetMacros(this.expType))
             {
                 RadMenuItem menuItem = new RadMenuItem();
-                menuItem.Text = subject;
-                menuItem.Tag = "#{" + subject + "}";
+                menuItem.Text = macro;
+                menuItem.Tag = "#{" + macro + "}";
 
                 // Every item shares one handler; the item itself arrives as sender and carries its
                 // token in Tag.

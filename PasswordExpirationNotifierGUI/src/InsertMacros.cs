@@ -45,11 +45,11 @@ namespace PasswordExpirationNotifierGUI
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string str = string.Empty;
+                string macro = string.Empty;
                 // With no selection the result stays an empty string; a selected item X gives #{X}.
                 if (lbMacros.SelectedItem != null)
-                    str = "#{" + lbMacros.SelectedItem + "}";
-                return str;
+                    macro = "#{" + lbMacros.SelectedItem + "}";
+                return macro;
             }
         }
     }

@@ -320,7 +320,7 @@ namespace PasswordExpirationNotifierGUI
             // attachment count, and ten is the cap.
             if (flpAttachment.Controls.Count < 10)
             {
-                var tableNewRule = new TableLayoutPanel();
+                var attachmentRow = new TableLayoutPanel();
                 Button buttonBrowseFile = new Button();
                 buttonBrowseFile.Dock = DockStyle.Top;
                 buttonBrowseFile.Click += new EventHandler(browseFile_Click);
@@ -342,8 +342,8 @@ namespace PasswordExpirationNotifierGUI
                 textBoxFileName.Name = "tbFileName";
                 textBoxFileName.ReadOnly = true;
 
-                tableNewRule.RowCount = 1;
-                tableNewRule.ColumnCount = 4;
+                attachmentRow.RowCount = 1;
+                attachmentRow.ColumnCount = 4;
 
                 LinkLabel linkLabelFileName = new LinkLabel();
                 linkLabelFileName.Click += new EventHandler(lnklFileName_Click);
@@ -360,13 +360,13 @@ namespace PasswordExpirationNotifierGUI
                 else
                     ResetCtrlAsAttachment(linkLabelFileName, buttonBrowseFile, textBoxFileName, filePath);
 
-                tableNewRule.Controls.Add(buttonBrowseFile, 0, 1);
-                tableNewRule.Controls.Add(textBoxFileName, 1, 1);
-                tableNewRule.Controls.Add(linkLabelFileName, 2, 1);
-                tableNewRule.Controls.Add(linkLabelRemove, 3, 1);
-                tableNewRule.AutoSize = true;
-                tableNewRule.Dock = DockStyle.Fill;
-                flpAttachment.Controls.Add(tableNewRule);
+                attachmentRow.Controls.Add(buttonBrowseFile, 0, 1);
+                attachmentRow.Controls.Add(textBoxFileName, 1, 1);
+                attachmentRow.Controls.Add(linkLabelFileName, 2, 1);
+                attachmentRow.Controls.Add(linkLabelRemove, 3, 1);
+                attachmentRow.AutoSize = true;
+                attachmentRow.Dock = DockStyle.Fill;
+                flpAttachment.Controls.Add(attachmentRow);
             }
             // The link text changes once any row exists, since the same link then also leads to
             // viewing the list.
@@ -494,13 +494,13 @@ namespace PasswordExpirationNotifierGUI
             Control[] links = this.flpAttachment.Controls.Find("lnklFileName", true);
             if (links != null)
             {
-                LinkLabel l;
+                LinkLabel linkLabel;
                 foreach (var link in links)
                 {
                     try
                     {
-                        l = (LinkLabel)link;
-                        if (filePath.Equals(l.Tag.ToString(), StringComparison.InvariantCultureIgnoreCase))
+                        linkLabel = (LinkLabel)link;
+                        if (filePath.Equals(linkLabel.Tag.ToString(), StringComparison.InvariantCultureIgnoreCase))
                             return false;
                     }
                     catch { }

@@ -30,11 +30,11 @@ namespace PasswordExpirationNotifierGUI
             // duplicates.
             this.cmbEmailAddress.Items.Clear();
 
-            List<string> s = PasswordExpirationNotifier.StoredEmailIDs.LoadEMailIDs();
+            List<string> emailIds = PasswordExpirationNotifier.StoredEmailIDs.LoadEMailIDs();
             // Reversed so the combo box lists the addresses in the opposite of the order
             // LoadEMailIDs returns them.
-            s.Reverse();
-            foreach (string email in s)
+            emailIds.Reverse();
+            foreach (string email in emailIds)
                 this.cmbEmailAddress.Items.Add(email.ToString());
 
             Tracer.LogExit(new object[0]); // Do not localize

@@ -219,24 +219,24 @@ namespace PasswordExpirationNotifierGUI
                 SMTPServerSetting serverSetting = SMTPServerSetting.Load();
                 if (!serverSetting.IsOpenRelay)
                 {
-                    ElreVan.Utilities.SMTPMailClient mc = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
+                    ElreVan.Utilities.SMTPMailClient mailClient = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
 
                     try
                     {
                         if (!string.IsNullOrEmpty(fileNameToAttach))
                         {
                             // For example, "a.txt;b.pdf" becomes two attachments, "a.txt" and "b.pdf".
-                            List<string> aa = fileNameToAttach.Split(';').ToList<string>();
-                            foreach (string fileName in aa)
-                                mc.AddAttachment(fileName);
+                            List<string> fileNames = fileNameToAttach.Split(';').ToList<string>();
+                            foreach (string fileName in fileNames)
+                                mailClient.AddAttachment(fileName);
                         }
 
-                        mc.SendMail(tbMailID.Text);
+                        mailClient.SendMail(tbMailID.Text);
                     }
                     finally
                     {
                         // Disposed also when the send fails, so the attached files are closed.
-                        mc.Dispose();
+                        mailClient.Dispose();
                     }
                 }
                 else
@@ -262,8 +262,8 @@ namespace PasswordExpirationNotifierGUI
             try
             {
                 //Retrieve data from account object
-                DirectoryEntry objUser = new DirectoryEntry(@"LDAP://<GUID=" + tbUserName.Tag + @">");
-                userDetail = new PwdNAccExpDetail(objUser);
+                DirectoryEntry userEntry = new DirectoryEntry(@"LDAP://<GUID=" + tbUserName.Tag + @">");
+                userDetail = new PwdNAccExpDetail(userEntry);
             }
             catch (Exception e)
             {
