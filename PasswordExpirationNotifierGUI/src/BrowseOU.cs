@@ -219,12 +219,12 @@ namespace PasswordExpirationNotifierGUI
                 {
                     if (deChild.SchemaClassName.Equals("organizationalUnit", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        TreeNode childTag = new TreeNode(deChild.Name);
-                        childTag.Tag = deChild.Guid.ToString();
+                        TreeNode childNode = new TreeNode(deChild.Name);
+                        childNode.Tag = deChild.Guid.ToString();
 
                         if (IsContainChild(deChild))
-                            childTag.Nodes.Add(" ");
-                        node.Nodes.Add(childTag);
+                            childNode.Nodes.Add(" ");
+                        node.Nodes.Add(childNode);
                     }
                     deChild.Dispose();
                 }
@@ -304,12 +304,12 @@ namespace PasswordExpirationNotifierGUI
             // A ticked node is returned without looking at its descendants, while an unticked one
             // is searched further; with OU A ticked and its child B ticked, only A is returned,
             // but with A unticked and B ticked, B is returned.
-            foreach (TreeNode node1 in node.Nodes)
+            foreach (TreeNode child in node.Nodes)
             {
-                if (node1.Checked && node1.Tag != null)
-                    checkedNodes.Add(node1);
+                if (child.Checked && child.Tag != null)
+                    checkedNodes.Add(child);
                 else
-                    checkedNodes.AddRange(Getnode(node1));
+                    checkedNodes.AddRange(Getnode(child));
             }
             #region Tracer
 

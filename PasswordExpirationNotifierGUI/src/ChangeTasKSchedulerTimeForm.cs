@@ -143,8 +143,8 @@ namespace PasswordExpirationNotifierGUI
             // Stays true while the dialog must be shown again: it becomes false only after the
             // account is saved and true again after a failure, so a wrong password or a failed
             // save prompts anew.
-            bool accessGranted = true;
-            while (accessGranted)
+            bool promptAgain = true;
+            while (promptAgain)
             {
                 // A fresh dialog on each pass, so earlier input is not carried over.
                 AuthenticationForm auf = new AuthenticationForm();
@@ -170,7 +170,7 @@ namespace PasswordExpirationNotifierGUI
                         {
                             task.Close();
                         }
-                        accessGranted = false;
+                        promptAgain = false;
                         if (isTaskRunTimeChanged)
                         {
                             System.Windows.Forms.MessageBox.Show(Resource1.MsgNotificationSaved, Resource1.MsgConfigurationSaved,
@@ -191,7 +191,7 @@ namespace PasswordExpirationNotifierGUI
                         // credentials.
                         MessageBox.Show(ex.Message, Resource1.MsgApplicationConfigurationCannotBeSaved, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Tracer.Log(ex.Message);
-                        accessGranted = true;
+                        promptAgain = true;
                     }
 
                     auf.Dispose();
@@ -335,11 +335,10 @@ namespace PasswordExpirationNotifierGUI
         {
             // Rewrites the picker text as HH:mm:ss in the invariant culture and keeps that text
             // for Cancel.
-            string runtime = taskRunTimepicker.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
-            taskRunTimepicker.Text = runtime;
-            // Assigns the static field, not the local of the same name, so that btCancel_Click
-            // sees this value.
-            ChangeTasKSchedulerTimeForm.runtime = runtime ;
+            string shownTime = taskRunTimepicker.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture);
+            taskRunTimepicker.Text = shownTime;
+            // Assigns the static field, so that btCancel_Click sees this value.
+            ChangeTasKSchedulerTimeForm.runtime = shownTime ;
         }
     }
 }

@@ -1111,14 +1111,14 @@ namespace PasswordExpirationNotifierGUI
 
             // Despite the name ViewSummary, clicks here route by index 18 to HandleRunNow,
             // matching the "Run Now" header.
-            DataGridViewImageColumn imgColSummaryReport = new DataGridViewImageColumn();
-            imgColSummaryReport.Image = PasswordExpirationNotifierGUI.Properties.Resources.media_play_green;
-            imgColSummaryReport.Name = "ViewSummary";
-            imgColSummaryReport.HeaderText = "Run Now";
-            imgColSummaryReport.Width = 60;
-            imgColSummaryReport.ToolTipText = AdminConstants.RunNowToolTip;
-            imgColSummaryReport.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            dgvNotification.Columns.Insert(18, imgColSummaryReport);
+            DataGridViewImageColumn imgColRunNow = new DataGridViewImageColumn();
+            imgColRunNow.Image = PasswordExpirationNotifierGUI.Properties.Resources.media_play_green;
+            imgColRunNow.Name = "ViewSummary";
+            imgColRunNow.HeaderText = "Run Now";
+            imgColRunNow.Width = 60;
+            imgColRunNow.ToolTipText = AdminConstants.RunNowToolTip;
+            imgColRunNow.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            dgvNotification.Columns.Insert(18, imgColRunNow);
 
             Tracer.LogExit();
         }
@@ -1136,13 +1136,13 @@ namespace PasswordExpirationNotifierGUI
             string isnotificationTotMail = string.Empty;
             string isNotificationManager = string.Empty;
             string specifyIntervelReport = string.Empty;
-            Image rule;
-            string list;
+            Image ruleImage;
+            string specificMailIDs;
             List<NotificationDetail> notificationList = PasswordExpirationNotifier.PrivoFenSettings.Load().notificationDetail_List;
             this.InitializeTaskRunTime(notificationList.Count);
             foreach (NotificationDetail nd in notificationList)
             {
-                rule = null;
+                ruleImage = null;
 
                 // Booleans are shown as "TRUE" or "FALSE" text in text columns, not as check
                 // boxes.
@@ -1171,19 +1171,19 @@ namespace PasswordExpirationNotifierGUI
                 // The row's first cell shows the enable or disable image, which is how the rule's
                 // state is displayed.
                 if (nd.Enabled)
-                    rule = PasswordExpirationNotifierGUI.Properties.Resources.enable;
+                    ruleImage = PasswordExpirationNotifierGUI.Properties.Resources.enable;
                 else
-                    rule = PasswordExpirationNotifierGUI.Properties.Resources.disable;
+                    ruleImage = PasswordExpirationNotifierGUI.Properties.Resources.disable;
 
                 // Joins the addresses with commas and no spaces; two addresses a and b become
                 // "a,b". A null list becomes an empty string instead of throwing.
-                list = nd.SpecificMailIDList == null ?
+                specificMailIDs = nd.SpecificMailIDList == null ?
                     string.Empty : string.Join(",", nd.SpecificMailIDList.ToArray());
 
                 // Values are positional: the k-th value fills column k. The 16 values fill columns
                 // 0 to 15, and columns 16 to 18 show their column images. The two nulls keep the
                 // delete and edit icons, and the final bool fills the column-15 check box.
-                dgvNotification.Rows.Add(rule, null, null, nd.ID, nd.Description,
+                dgvNotification.Rows.Add(ruleImage, null, null, nd.ID, nd.Description,
                     nd.ItsExpiationType.ToString(),
                     nd.ItsObjectType.ToString(),
                     nd.TargetAccountName,
@@ -1191,7 +1191,7 @@ namespace PasswordExpirationNotifierGUI
                     isNotificationManager,
                     specifyIntervelReport,
                     isnotificationTotMail,
-                    list,
+                    specificMailIDs,
                     nd.LastRunTime,
                     nd.Status,
                     nd.IsNotificationToAdmin);
@@ -1309,7 +1309,7 @@ namespace PasswordExpirationNotifierGUI
             try
             {
                 List<PasswordExpirationNotifier.PolicyDetail> policyDetailList = PasswordExpirationNotifier.SummaryViewer.Load().policyDetail_List;
-                PasswordExpirationNotifier.PolicyDetail policyDetail = policyDetailList.Where(nd => nd.policyID == id).Last();
+                PasswordExpirationNotifier.PolicyDetail policyDetail = policyDetailList.Where(entry => entry.policyID == id).Last();
                 string summaryViewerFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), Path.Combine(
                  Constants.SummaryFile, policyDetail.fileName + ".html"));
                 // A missing summary file is skipped without any message.
@@ -1437,8 +1437,8 @@ namespace PasswordExpirationNotifierGUI
         private void productSettingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Tracer.LogEntrace();
-            AdvancedSettingsForm ad = new AdvancedSettingsForm();
-            ad.ShowDialog();
+            AdvancedSettingsForm settingsForm = new AdvancedSettingsForm();
+            settingsForm.ShowDialog();
             Tracer.LogExit();
         }
 
@@ -1637,8 +1637,8 @@ namespace PasswordExpirationNotifierGUI
         private void SettingstoolStripButton7_Click(object sender, EventArgs e)
         {
             Tracer.LogEntrace();
-            AdvancedSettingsForm ad = new AdvancedSettingsForm();
-            ad.ShowDialog();
+            AdvancedSettingsForm settingsForm = new AdvancedSettingsForm();
+            settingsForm.ShowDialog();
             Tracer.LogExit();
         }
 

@@ -88,25 +88,25 @@ namespace PasswordExpirationNotifierGUI
         /// The text doubles as the item key, so the setter and getter must build it the same way; 1
         /// gives the singular form.
         /// </summary>
-        private string GetDisplayString(int i)
+        private string GetDisplayString(int day)
         {
             #region Tracer
 
-            Tracer.LogEntrace(i);
+            Tracer.LogEntrace(day);
             #endregion
 
-            string s = string.Empty;
-            if (i == 1)
-                s = i + " day before expiration";
+            string displayString = string.Empty;
+            if (day == 1)
+                displayString = day + " day before expiration";
             else
-                s = i + " days before expiration";
+                displayString = day + " days before expiration";
 
             #region Tracer
 
-            Tracer.LogExit(s);
+            Tracer.LogExit(displayString);
             #endregion
 
-            return s;
+            return displayString;
         } 
         #endregion
 
@@ -174,10 +174,10 @@ namespace PasswordExpirationNotifierGUI
 
                     foreach (int day in days)
                     {
-                        string displayString1 = GetDisplayString(day);
-                        ListViewItem item1 = (this.lstVwDays.Items[displayString1] as ListViewItem);
-                        if (item1 != null)
-                            item1.Checked = true;
+                        string displayString = GetDisplayString(day);
+                        ListViewItem item = (this.lstVwDays.Items[displayString] as ListViewItem);
+                        if (item != null)
+                            item.Checked = true;
                     }
                 }
                 else

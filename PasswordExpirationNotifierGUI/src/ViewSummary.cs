@@ -360,7 +360,7 @@ namespace PasswordExpirationNotifierGUI
             Tracer.LogEntrace();
             dgvSummary.Rows.Clear();
             List<PolicyDetail> policyDetailList =
-                SummaryViewer.Load().policyDetail_List.Where(nd => nd.policyID == policyID).ToList();
+                SummaryViewer.Load().policyDetail_List.Where(entry => entry.policyID == policyID).ToList();
             DateTime fromDateTime = dtpFrom.Value;
             DateTime toDateTime = dtpTo.Value;
             DateTime runTime;
@@ -411,11 +411,11 @@ namespace PasswordExpirationNotifierGUI
             viewSummary.HeaderText = "View Summary";
             viewSummary.ToolTipText = "Click on the icon to View Summary";
             dgvSummary.Columns.Insert(1, viewSummary);
-            DataGridViewTextBoxColumn configured = new DataGridViewTextBoxColumn();
-            configured.Name = "PolicyID";
-            configured.HeaderText = "HTML File";
-            configured.Visible = false;
-            dgvSummary.Columns.Insert(2, configured);
+            DataGridViewTextBoxColumn policyIDColumn = new DataGridViewTextBoxColumn();
+            policyIDColumn.Name = "PolicyID";
+            policyIDColumn.HeaderText = "HTML File";
+            policyIDColumn.Visible = false;
+            dgvSummary.Columns.Insert(2, policyIDColumn);
 
             DataGridViewTextBoxColumn fileName = new DataGridViewTextBoxColumn();
             fileName.Name = "FileName";
@@ -434,7 +434,7 @@ namespace PasswordExpirationNotifierGUI
             Tracer.LogEntrace();
             dgvSummary.Rows.Clear();
             List<PolicyDetail> policyDetailList =
-                SummaryViewer.Load().policyDetail_List.Where(nd => nd.policyID == policyID).ToList();
+                SummaryViewer.Load().policyDetail_List.Where(entry => entry.policyID == policyID).ToList();
             DateTime runTime;
             if (!policyDetailList.Count.Equals(0))
             {
@@ -494,7 +494,7 @@ namespace PasswordExpirationNotifierGUI
             Tracer.LogEntrace();
             dgvSummary.Rows.Clear();
             List<PolicyDetail> policyDetailList =
-                SummaryViewer.Load().policyDetail_List.Where(nd => nd.policyID == policyID).ToList();
+                SummaryViewer.Load().policyDetail_List.Where(entry => entry.policyID == policyID).ToList();
             DateTime fromDateTime = new DateTime();
             fromDateTime = dtpTo.Value.Subtract(TimeSpan.FromDays(7));
             dtpFrom.Value = fromDateTime;
