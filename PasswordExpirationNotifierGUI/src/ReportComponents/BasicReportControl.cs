@@ -889,22 +889,22 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
 
                 // Converts PWBaseColumn Objects into DataGridColumns
                 // and Adds to DataGridView
-                foreach (GridViewColumn x in dataGridColumnCollections)
+                foreach (GridViewColumn column in dataGridColumnCollections)
                 {
                     // The cast assumes every column from GetDataGridColumns is a
                     // GridViewDataColumn; a column of another type would throw inside Invoke and
                     // end DoWork with an error.
-                    GridViewDataColumn obj = (GridViewDataColumn)x;
-                    dataGridView2.Columns.Add(obj);
-                    dataGridView2.Columns[obj.Name].ReadOnly = true;
-                    dataGridView2.Columns[obj.Name].AllowSort = false;
+                    GridViewDataColumn dataColumn = (GridViewDataColumn)column;
+                    dataGridView2.Columns.Add(dataColumn);
+                    dataGridView2.Columns[dataColumn.Name].ReadOnly = true;
+                    dataGridView2.Columns[dataColumn.Name].AllowSort = false;
 
-                    dataGridView2.Columns[obj.Name].AllowFiltering = false;
+                    dataGridView2.Columns[dataColumn.Name].AllowFiltering = false;
 
                     // Check-box columns keep their own width; every other column starts at 120
                     // pixels.
-                    if (!(obj is GridViewCheckBoxColumn))
-                    dataGridView2.Columns[obj.Name].Width = 120;
+                    if (!(dataColumn is GridViewCheckBoxColumn))
+                    dataGridView2.Columns[dataColumn.Name].Width = 120;
                 }
                 // The field now points at the columns the grid actually holds, so Print and Export
                 // pass the live column objects.
@@ -961,20 +961,20 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
 
                 // The cells are filled on a separate thread, so the UI thread stays free to run
                 // each Invoke'd row update and repaint between rows.
-                Thread _tempThread = new Thread(new ThreadStart(
+                Thread fillingThread = new Thread(new ThreadStart(
                 ConvertCellWrapperToString));
-                _tempThread.Start();
-                allthreads.Add(_tempThread);
+                fillingThread.Start();
+                allthreads.Add(fillingThread);
             }
             else
             {
-                EventHandler LicenseHandler = delegate
+                EventHandler noRecordsHandler = delegate
                 {
                     myProgressBar.Visible = false;
                     tsStatus.Text = @"No reports matched!";
                     Initialize(true);
                 };
-                this.Invoke(LicenseHandler);
+                this.Invoke(noRecordsHandler);
             }
 
 
@@ -1004,12 +1004,12 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 EventHandler handler = delegate
                 {
                     dataGridView2.BeginEdit();
-                    foreach (KeyValuePair<string, DataGridViewCellWrapper> objdict in records[i])
+                    foreach (KeyValuePair<string, DataGridViewCellWrapper> cellEntry in records[i])
                     {
-                        string rowStringValue = objdict.Value.ToString();
-                        string attributeType = objdict.Value.attributeInfo.AttrType.ToString();
+                        string rowStringValue = cellEntry.Value.ToString();
+                        string attributeType = cellEntry.Value.attributeInfo.AttrType.ToString();
 
-                        string colName = objdict.Key;
+                        string colName = cellEntry.Key;
                         // The index is read before any swap so the replacement column goes back at
                         // the same position.
                         int colIndex = dataGridView2.Columns[colName].Index;
@@ -1099,7 +1099,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                         }
                         // Each cell keeps its wrapper in the Tag next to the display value, and
                         // every cell is locked individually as well.
-                        dataGridView2.Rows[i].Cells[colName].Tag = objdict.Value;
+                        dataGridView2.Rows[i].Cells[colName].Tag = cellEntry.Value;
                         dataGridView2.Rows[i].Cells[colName].ReadOnly = true;
                     }
                     dataGridView2.EndEdit();
@@ -1137,9 +1137,9 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             // grid refresh once, on the UI thread through Invoke.
             Tracer.LogEntrace(new object[] { "Updated Rows Count:", updatedRowsCount });
             
-            bool flag = false;
+            bool done = false;
             
-            while (!flag)
+            while (!done)
             {
                 try
                 {
@@ -1154,14 +1154,14 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                             LicenseValidation();
                             dataGridView2.MasterTemplate.Refresh(null);
                         }));
-                        flag = true;
+                        done = true;
                         Tracer.Log(@"Update Done Through while Loop", new object[] { });
                     }
                 }
                 catch (Exception e)
                 {
                     Tracer.LogException(e);
-                    flag = true;
+                    done = true;
                 }
             }
             Tracer.LogExit();

@@ -130,36 +130,36 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         private void ExportReport_Load(object sender, EventArgs e)
         {
             Tracer.LogEntrace();
-            // Integer division: 10 rows give divid 2, so the chunks are [0,2), [2,4), [4,6) and
-            // [6,10). With 3 rows divid is 0, so the first three chunks are empty and the last
+            // Integer division: 10 rows give chunkSize 2, so the chunks are [0,2), [2,4), [4,6) and
+            // [6,10). With 3 rows chunkSize is 0, so the first three chunks are empty and the last
             // holds every row.
-            int divid = (dataGridRowList.Count / noOfThreads);
-            int i = 0;
-            int m = divid;
+            int chunkSize = (dataGridRowList.Count / noOfThreads);
+            int start = 0;
+            int end = chunkSize;
             for (int j = 1; j <= noOfThreads; j++)
             {
                 // Forcing the last upper bound to Count keeps the rows left over by the integer
                 // division from being dropped.
                 if (j == noOfThreads)
-                    m = dataGridRowList.Count;
+                    end = dataGridRowList.Count;
 
                 List<GridViewRowInfo> localdatagridRowList = new List<GridViewRowInfo>();
-                int k = 0;
+                int index = 0;
 
-                // Each pass scans the full list and keeps the indices in [i, m), so row order is
+                // Each pass scans the full list and keeps the indices in [start, end), so row order is
                 // kept inside and across chunks.
                 foreach (GridViewRowInfo row in dataGridRowList)
                 {
-                    if (k >= i && k < m)
+                    if (index >= start && index < end)
                         localdatagridRowList.Add(row);
-                    k++;
+                    index++;
                 }
                 DataGridViewHelper datagridviewhelper = new DataGridViewHelper(localdatagridRowList, dataGridColumnCollection);
                 datagridviewHelperList.Add(datagridviewhelper);
                 // The next chunk starts where this one ended, so chunks never overlap or leave
                 // gaps.
-                i = m;
-                m = m + divid;
+                start = end;
+                end = end + chunkSize;
             }
             // Starts DoWork off the UI thread only after all helpers exist; datagridviewHelperList
             // is not changed afterwards.
@@ -189,12 +189,12 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 newThread.Start();
             }
 
-            foreach (Thread newthreadMethod in threadList)
+            foreach (Thread thread in threadList)
             {
                 // Polls each thread once a second until it leaves the Running and WaitSleepJoin
                 // states. The threads are checked in list order, so the loop ends only after all
                 // of them have stopped.
-                while (newthreadMethod.ThreadState == ThreadState.Running | newthreadMethod.ThreadState == ThreadState.WaitSleepJoin)
+                while (thread.ThreadState == ThreadState.Running | thread.ThreadState == ThreadState.WaitSleepJoin)
                     Thread.Sleep(1000);
             }
             List<Dictionary<string, object>> ItemDataCollection = new List<Dictionary<string, object>>();
@@ -224,12 +224,12 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                         // Each row dictionary is copied key by key into a new dictionary, so the
                         // stream is built from objects separate from those the helpers hold.
                         List<Dictionary<string, object>> newdatascollection = new List<Dictionary<string, object>>();
-                        foreach (Dictionary<string, object> ItemData in ItemDataCollection)
+                        foreach (Dictionary<string, object> rowData in ItemDataCollection)
                         {
                             Dictionary<string, object> dictionaryObject = new Dictionary<string, object>();
 
-                            foreach (KeyValuePair<string, object> itemData in ItemData)
-                                dictionaryObject.Add(itemData.Key, itemData.Value);
+                            foreach (KeyValuePair<string, object> cell in rowData)
+                                dictionaryObject.Add(cell.Key, cell.Value);
                             newdatascollection.Add(dictionaryObject);
                         }
                         // columnNames supplies the column list used to build the stream.

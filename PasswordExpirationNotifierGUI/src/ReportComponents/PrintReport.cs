@@ -66,33 +66,31 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         {
             Tracer.LogEntrace();
             // Example with 10 rows: chunkrows is 2, so the chunks cover rows 0-1, 2-3 and 4-5, and
-            // the last pass sets loopcount to the full count and takes rows 6-9. With 3 rows
+            // the last pass sets end to the full count and takes rows 6-9. With 3 rows
             // chunkrows is 0, so the first three passes select nothing and get no helper, and the
             // last pass takes all rows.
             var chunkrows = dataGridRowList.Count / noOfThreads;
             int start = 0;
-            int loopcount = chunkrows;
+            int end = chunkrows;
             for (int i = 1; i <= noOfThreads; i++)
             {
                 if (i == noOfThreads)
-                    loopcount = dataGridRowList.Count;
-                // Within this method, this local list of rows hides the threadList field that
-                // holds Thread objects.
-                List<GridViewRowInfo> threadList = new List<GridViewRowInfo>();
-                int cnt = 0;
+                    end = dataGridRowList.Count;
+                List<GridViewRowInfo> chunk = new List<GridViewRowInfo>();
+                int index = 0;
                 foreach (GridViewRowInfo row in dataGridRowList)
                 {
-                    if (cnt >= start && cnt < loopcount)
-                        threadList.Add(row);
-                    cnt = cnt + 1;
+                    if (index >= start && index < end)
+                        chunk.Add(row);
+                    index = index + 1;
                 }
-                if (threadList.Count > 0)
+                if (chunk.Count > 0)
                 {
-                    DataGridViewHelper dgHelper = new DataGridViewHelper(threadList, dataGridColumnCollection);
+                    DataGridViewHelper dgHelper = new DataGridViewHelper(chunk, dataGridColumnCollection);
                     datagridviewHelperList.Add(dgHelper);
                 }
-                start = loopcount;
-                loopcount = loopcount + chunkrows;
+                start = end;
+                end = end + chunkrows;
             }            
             // Started only after all helpers exist, since DoWork reads datagridviewHelperList.
             backgroundWorker1.RunWorkerAsync();
@@ -113,11 +111,11 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 threadList.Add(threaddgHelper);
                 threaddgHelper.Start();
             }
-            foreach (Thread co in threadList)
+            foreach (Thread thread in threadList)
             {
                 // Polls once a second; a thread counts as done once it is neither running nor
                 // blocked.
-                while (co.ThreadState == ThreadState.Running || co.ThreadState == ThreadState.WaitSleepJoin)
+                while (thread.ThreadState == ThreadState.Running || thread.ThreadState == ThreadState.WaitSleepJoin)
                 {
                     Thread.Sleep(1000);
                 }
@@ -146,12 +144,12 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
 
                 // Each row dictionary is copied key by key into a new dictionary before it is
                 // handed to the report.
-                foreach (Dictionary<string, object> dictdatacollection in dataCollection)
+                foreach (Dictionary<string, object> row in dataCollection)
                 {
-                    Dictionary<string, object> listdictdatacollection = new Dictionary<string, object>();
-                    foreach (KeyValuePair<string, object> kvp in dictdatacollection)
-                        listdictdatacollection.Add(kvp.Key, kvp.Value);
-                    listOfobjectData.Add(listdictdatacollection);
+                    Dictionary<string, object> rowCopy = new Dictionary<string, object>();
+                    foreach (KeyValuePair<string, object> kvp in row)
+                        rowCopy.Add(kvp.Key, kvp.Value);
+                    listOfobjectData.Add(rowCopy);
                 }
 
                 reportData = ReportUtil.GetDataAsStream(listOfobjectData, columnNames.ToArray());
