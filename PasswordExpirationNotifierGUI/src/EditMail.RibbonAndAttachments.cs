@@ -111,11 +111,10 @@ namespace PasswordExpirationNotifierGUI
 			Tracer.LogEntrace(radDropDownListFontSize.SelectedItem != null ? radDropDownListFontSize.SelectedItem.Text : null);
 			if (radDropDownListFontSize.SelectedItem != null)
 			{
-				string temp = radDropDownListFontSize.SelectedItem.Text;
 				// The list items are point sizes, but ChangeFontSize takes device-independent
 				// pixels; PointToDip scales by 96/72, so 12 pt becomes 16.0 and 11 pt becomes
 				// 14.666…, which rounds to 14.7.
-				float fontSize = float.Parse(temp);
+				float fontSize = float.Parse(radDropDownListFontSize.SelectedItem.Text);
 				fontSize = (float)Math.Round(Unit.PointToDip(fontSize), 1);
 				radRichTextBox1.ChangeFontSize(fontSize);
 				radDropDownListFontSize.ClosePopup();

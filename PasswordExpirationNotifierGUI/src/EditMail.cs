@@ -309,8 +309,7 @@ namespace PasswordExpirationNotifierGUI
                         TxtFormatProvider fp = new TxtFormatProvider();
                         this.radRichTextBox1.Document = fp.Import(this.MailBody);
                         // コンバートしたときにとった　\r\n <br />はドキュメント矛盾していないか検証するため削除する。
-                        var input = this.MailBody;
-                        var replaced = Regex.Replace(input, @"\r|\n|<br />", "");
+                        var replaced = Regex.Replace(this.MailBody, @"\r|\n|<br />", "");
                         Dictionary<string, RadDocument> documents = new Dictionary<string, RadDocument>();
                         documents.Add("HTML", fp.Import(replaced));
                         radRichTextBox1.Tag = documents;
@@ -375,8 +374,7 @@ namespace PasswordExpirationNotifierGUI
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            Keys key = Keys.S | Keys.Control;
-            if (keyData == key)
+            if (keyData == (Keys.S | Keys.Control))
             {
                 return true;
             }
@@ -475,7 +473,7 @@ namespace PasswordExpirationNotifierGUI
             // to one decimal before matching. For example, 16 DIPs at 96 per inch become 12 points
             // and match the item "12".
             float fontSize = (float)styleDefinition.GetPropertyValue(Span.FontSizeProperty);
-            fontSize = (float)Math.Round((double)Unit.DipToPoint(fontSize), 1);
+            fontSize = (float)Math.Round(Unit.DipToPoint(fontSize), 1);
             EnsureFontSize(fontSize.ToString());
 
             TextStyle fontStyle = (TextStyle)styleDefinition.GetPropertyValue(Span.FontStyleProperty);

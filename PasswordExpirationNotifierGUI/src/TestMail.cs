@@ -212,14 +212,14 @@ namespace PasswordExpirationNotifierGUI
             // The credentials, server, port and flags come from this loaded settings object.
             SMTPServerSetting setting = SMTPServerSetting.Load();
             string info = string.Empty;
-            // Any failure, including a non-numeric Port or TimeOut in Convert.ToInt32, is caught
-            // and logged, and its message is returned instead of the success text.
+            // Any failure is caught and logged, and its message is returned instead of the success
+            // text.
             try
             {
                 SMTPServerSetting serverSetting = SMTPServerSetting.Load();
                 if (!serverSetting.IsOpenRelay)
                 {
-                    ElreVan.Utilities.SMTPMailClient mailClient = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, Convert.ToInt32(setting.Port), subject, mailText, setting.UseSSL, true, Convert.ToInt32(setting.TimeOut), setting.isHighPriority);
+                    ElreVan.Utilities.SMTPMailClient mailClient = new ElreVan.Utilities.SMTPMailClient(setting.UserName, setting.Password, setting.ServerName, setting.Port, subject, mailText, setting.UseSSL, true, setting.TimeOut, setting.isHighPriority);
 
                     try
                     {

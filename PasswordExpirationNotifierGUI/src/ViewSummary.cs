@@ -495,8 +495,7 @@ namespace PasswordExpirationNotifierGUI
             dgvSummary.Rows.Clear();
             List<PolicyDetail> policyDetailList =
                 SummaryViewer.Load().policyDetail_List.Where(entry => entry.policyID == policyID).ToList();
-            DateTime fromDateTime = new DateTime();
-            fromDateTime = dtpTo.Value.Subtract(TimeSpan.FromDays(7));
+            DateTime fromDateTime = dtpTo.Value.Subtract(TimeSpan.FromDays(7));
             dtpFrom.Value = fromDateTime;
             DateTime toDateTime = dtpTo.Value;
             DateTime runTime;

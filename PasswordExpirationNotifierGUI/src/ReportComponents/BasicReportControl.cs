@@ -1710,11 +1710,10 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 {
                     if (DateTime.TryParse(e.CellElement.Value.ToString(), out dt))
                     {
-                        DateTime tempDate = DateTime.MinValue;
                         // These values come from ConvertCellWrapperToString: unparseable ">=" text
                         // becomes MinValue plus one day and other unparseable date text stays
                         // MinValue.
-                        if (dt.Equals(tempDate.AddDays(1)))
+                        if (dt.Equals(DateTime.MinValue.AddDays(1)))
                         {
                             // one day after the minimum date represents a password that never expires
                             GridDataCellElement dataGridCell = (GridDataCellElement)e.CellElement;

@@ -207,8 +207,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                 this.BeginInvoke(this.disableCancelButton);
                 foreach (DataGridViewHelper datagridviewHelper in datagridviewHelperList)
                 {
-                    List<Dictionary<string, object>> tempListData = datagridviewHelper.Data;
-                    listDataCollection.Add(tempListData);
+                    listDataCollection.Add(datagridviewHelper.Data);
                 }
                 // Concatenating in helper order rebuilds the grid's original row order.
                 foreach (List<Dictionary<string, object>> data in listDataCollection)

@@ -129,8 +129,7 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
             {
                 foreach (DataGridViewHelper dgHelper in datagridviewHelperList)
                 {
-                    var data = dgHelper.Data;
-                    listDataCollection.Add(data);
+                    listDataCollection.Add(dgHelper.Data);
                 }
                 foreach (List<Dictionary<string, object>> listofdictionary in listDataCollection)
                 {
