@@ -634,9 +634,8 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
         public void LoadReport()
         {
             Tracer.LogEntrace();
-            // The state is cast to int and compared with 0, the value of ThreadState.Running; only
-            // in that state is the conversion thread aborted before the worker starts.
-            if ((int)cellWrapperToStringConversionThread.ThreadState == 0)
+            // Only in the Running state is the conversion thread aborted before the worker starts.
+            if (cellWrapperToStringConversionThread.ThreadState == ThreadState.Running)
                 cellWrapperToStringConversionThread.Abort();
             
                 // RunWorkerAsync throws when the worker is still busy, so this relies on Generate
