@@ -242,10 +242,10 @@ namespace PasswordExpirationNotifierGUI
         private void radBtnBackColor_Click(object sender, EventArgs e)
         {
             ElreVan.Utilities.Tracer.LogEntrace();
-            using (RadColorDialog button = new RadColorDialog())
-            if (button.ShowDialog(this) == DialogResult.OK)
+            using (RadColorDialog colordlg = new RadColorDialog())
+            if (colordlg.ShowDialog(this) == DialogResult.OK)
             {
-                this.radRichTextBox1.ChangeParagraphBackground(button.SelectedColor);
+                this.radRichTextBox1.ChangeParagraphBackground(colordlg.SelectedColor);
             }
             this.radRichTextBox1.Focus();
             ElreVan.Utilities.Tracer.LogExit();
