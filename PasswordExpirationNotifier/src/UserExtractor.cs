@@ -203,7 +203,7 @@ namespace PasswordExpirationNotifier
                     }
                 }
 
-                ///Step 6.0 Searching the requierd user between the selected scope in the license 
+                ///Searching the requierd user between the selected scope in the license 
                 else
                 {
                     // This is the same list instance as objectGuidList, so the group expansion
