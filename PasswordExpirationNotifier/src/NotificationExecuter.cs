@@ -227,22 +227,22 @@ namespace PasswordExpirationNotifier
 
                         #region PasswordExpiration Users & License
 
-                        var FailedEmails = usersFilter.GetAllUsers;
+                        var passwordUsers = usersFilter.GetAllUsers;
                         // The cap applies separately to each recipient list below: -1 means no
                         // limit, 1 means no valid licence was found, and any other value is the
                         // number of recipients allowed.
-                        int licenseObjectCount = this.GetLicenseObjectCount(out licenseMessage, FailedEmails.Count);
+                        int licenseObjectCount = this.GetLicenseObjectCount(out licenseMessage, passwordUsers.Count);
 
-                        Tracer.Log(@"Total number of users after filter applied is :" + FailedEmails.Count);
+                        Tracer.Log(@"Total number of users after filter applied is :" + passwordUsers.Count);
 
                         PasswordExpirationResult passwordExpirationResult;
 
                         // With the max password age override enabled, the configured age is passed
                         // in. Otherwise the result is built from the users alone.
                         if (advancedSettings.IsMaxPwdAgeEnabled)
-                            passwordExpirationResult = new PasswordExpirationResult(FailedEmails, advancedSettings.MaxPasswordAge);
+                            passwordExpirationResult = new PasswordExpirationResult(passwordUsers, advancedSettings.MaxPasswordAge);
                         else
-                            passwordExpirationResult = new PasswordExpirationResult(FailedEmails);
+                            passwordExpirationResult = new PasswordExpirationResult(passwordUsers);
 
                         #endregion
 
@@ -273,7 +273,7 @@ namespace PasswordExpirationNotifier
                                 // PasswordExpirationExactly for each configured day.
                                 List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
 
-                                tempUsers.AddRange(FailedEmails);
+                                tempUsers.AddRange(passwordUsers);
 
                                 foreach (int day in notificationDetails.UserSpecificDays)
                                 {
@@ -321,7 +321,7 @@ namespace PasswordExpirationNotifier
                                 else
                                 {
                                     List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
-                                    tempUsers.AddRange(FailedEmails);
+                                    tempUsers.AddRange(passwordUsers);
 
                                     // All specific days are merged into one list and sent in a
                                     // single call. The target section instead calls once per day.
@@ -378,7 +378,7 @@ namespace PasswordExpirationNotifier
                                 else
                                 {
                                     List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
-                                    tempUsers.AddRange(FailedEmails);
+                                    tempUsers.AddRange(passwordUsers);
 
                                     List<PwdNAccExpDetail> tempExactUsers = new List<PwdNAccExpDetail>();
                                     foreach (int day in notificationDetails.ManagerSpecificDays)
@@ -658,21 +658,21 @@ namespace PasswordExpirationNotifier
 
                             #region PasswordExpiration Users
 
-                           var FaildMailDetails  = usersFilter.GetAllUsers;
+                           var passwordUsers  = usersFilter.GetAllUsers;
 
-                            Tracer.Log(@"Total number of users after filter applied is :" + FaildMailDetails.Count);
+                            Tracer.Log(@"Total number of users after filter applied is :" + passwordUsers.Count);
 
                             string licenseMessage;
                             // The cap counts against all extracted users, just as in the regular
                             // password branch.
-                            int licenseObjectCount = this.GetLicenseObjectCount(out licenseMessage, FaildMailDetails.Count);
+                            int licenseObjectCount = this.GetLicenseObjectCount(out licenseMessage, passwordUsers.Count);
 
                             PasswordExpirationResult passwordExpirationResult;
 
                             if (advancedSettings.IsMaxPwdAgeEnabled)
-                                passwordExpirationResult = new PasswordExpirationResult(FaildMailDetails, advancedSettings.MaxPasswordAge);
+                                passwordExpirationResult = new PasswordExpirationResult(passwordUsers, advancedSettings.MaxPasswordAge);
                             else
-                                passwordExpirationResult = new PasswordExpirationResult(FaildMailDetails);
+                                passwordExpirationResult = new PasswordExpirationResult(passwordUsers);
 
                             #endregion
 
@@ -685,16 +685,16 @@ namespace PasswordExpirationNotifier
                                 mailBody = notificationDetails.IntervelReportHtmlText;
 
                                     List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
-                                    tempUsers.AddRange(FaildMailDetails);
-                                    List<PwdNAccExpDetail> tempFaildMailDetails = new List<PwdNAccExpDetail>();
+                                    tempUsers.AddRange(passwordUsers);
+                                    List<PwdNAccExpDetail> intervalUsers = new List<PwdNAccExpDetail>();
                                     // Only the users that PasswordExpirationInterval places
                                     // between the cycle date and toDate go into the managers'
                                     // reports.
-                                    tempFaildMailDetails.AddRange(passwordExpirationResult.PasswordExpirationInterval(notificationDetails.NextCycleDate, toDate, tempUsers));
+                                    intervalUsers.AddRange(passwordExpirationResult.PasswordExpirationInterval(notificationDetails.NextCycleDate, toDate, tempUsers));
 
                                     // Grouped per manager, using the interval subject, body and
                                     // attachments rather than the regular manager settings.
-                                    List<SummaryDetails> tempUser = PwdOrAccExpReport_ManagerAsReport(tempFaildMailDetails, notificationDetails.IntervelReportSubject, "Manager Consolidated Email Notification",
+                                    List<SummaryDetails> tempUser = PwdOrAccExpReport_ManagerAsReport(intervalUsers, notificationDetails.IntervelReportSubject, "Manager Consolidated Email Notification",
                                                                                                                                                 mailBody, notificationDetails.IntervelAttachments_Manager, licenseObjectCount, licenseMessage);
 
                                     // The summary is new for this run, so the list is created here
@@ -719,24 +719,24 @@ namespace PasswordExpirationNotifier
 
                             Tracer.Log(@"Is Sending Notification To Manager ? : {0}", notificationDetails.IsIntervelReport);
 
-                            String mailBody2 = String.Empty;
+                            String accountMailBody = String.Empty;
 
-                            mailBody2 = notificationDetails.IntervelReportHtmlText;
+                            accountMailBody = notificationDetails.IntervelReportHtmlText;
 
-                            List<PwdNAccExpDetail> FaildedMailID = new List<PwdNAccExpDetail>();
+                            List<PwdNAccExpDetail> accountUsers = new List<PwdNAccExpDetail>();
                             // Account interval users come from a direct directory query on
                             // account expiry, not from the extractor. That call also sets
                             // targetGuidList and targetType, which the licence check just below
                             // relies on.
-                            FaildedMailID = GetAllAccountExpiredUsers(notificationDetails);
+                            accountUsers = GetAllAccountExpiredUsers(notificationDetails);
 
                             string licenseMessage2;
 
                             // The cap is worked out from the number of objects the query returned.
-                            int licenseObjectCount2 = GetLicenseObjectCount(out licenseMessage2, FaildedMailID.Count);
+                            int licenseObjectCount2 = GetLicenseObjectCount(out licenseMessage2, accountUsers.Count);
 
-                            List<SummaryDetails> tempAcc = PwdOrAccExpReport_ManagerAsReport(FaildedMailID, notificationDetails.IntervelReportSubject, "Accounts About to Expire",
-                                                                                                                                mailBody2, notificationDetails.IntervelAttachments_Manager, licenseObjectCount2, licenseMessage2);
+                            List<SummaryDetails> tempAcc = PwdOrAccExpReport_ManagerAsReport(accountUsers, notificationDetails.IntervelReportSubject, "Accounts About to Expire",
+                                                                                                                                accountMailBody, notificationDetails.IntervelAttachments_Manager, licenseObjectCount2, licenseMessage2);
                             
                             if (summary.AccExpNotificationDetail_IntervalManager == null)
                             {
@@ -1758,9 +1758,9 @@ namespace PasswordExpirationNotifier
 
                         // The PDF header includes the full current date and time, unlike the short
                         // date used for Excel.
-                        String _header = currentReportType + " list to export - " + DateTime.Now.ToString() + " Account List ";
+                        String pdfHeader = currentReportType + " list to export - " + DateTime.Now.ToString() + " Account List ";
 
-                        ReportUtil.SaveReportToFile(excelorPDFdata, filePath, currentReportType, _header, data.Count);
+                        ReportUtil.SaveReportToFile(excelorPDFdata, filePath, currentReportType, pdfHeader, data.Count);
 
                         break;
 
