@@ -132,7 +132,7 @@ namespace PasswordExpirationNotifier
                     // When this bit is set, the text reports a password that never expires and no
                     // date is computed. For example, a value of 66048 contains 65536 and takes
                     // this branch, while 512 does not.
-                    if (65536 == (65536 & userAccountControl.Value))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userAccountControl.Value))
                         retVal = "Password has been marked as never expires";
                     else
                     {
@@ -174,7 +174,7 @@ namespace PasswordExpirationNotifier
                 {
                     int? userAccountControl = DirectoryEntryUtility.GetInteger(SearchResult, "userAccountControl");
 
-                    if (65536 == (65536 & userAccountControl.Value))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userAccountControl.Value))
                         retVal = "Password has been marked as never expires";
                     else
                     {

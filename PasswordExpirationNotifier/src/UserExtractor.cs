@@ -287,7 +287,7 @@ namespace PasswordExpirationNotifier
             int userFlag = Convert.ToInt32(objectEntry.Properties["userAccountControl"].Value);
             bool isPasswordExpired = false;
             // An account with a never-expiring password is never reported as expired.
-            if (65536 != (65536 & userFlag))
+            if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD != ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userFlag))
             {
                 // If pwdLastSet cannot be turned into a date, the method returns false.
                 DateTime? pwdLastSetDateTime = DirectoryEntryUtility.GetLocalTime(DirectoryEntryUtility.GetDateTimeFromInterger8(objectEntry, "pwdLastSet", false));
@@ -408,7 +408,7 @@ namespace PasswordExpirationNotifier
                 // Excludes accounts with the password-never-expires bit 65536 set.
                 if (this.advancedSettings.IgnorePasswordNeverExpires)
                 {
-                    if (65536 == (65536 & userFlag))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userFlag))
                     {
                         result = false;
                     }
