@@ -298,11 +298,11 @@ namespace PasswordExpirationNotifier
                 if (pwdLastSetDateTime != null)
                 {
                     DirectoryEntry rootDSE = new DirectoryEntry("LDAP://RootDSE");
-                    int ohValue = int.Parse(rootDSE.Properties["ForestFunctionality"][0].ToString());
+                    int forestFunctionality = int.Parse(rootDSE.Properties["ForestFunctionality"][0].ToString());
 
                     // When the forest functionality read from RootDSE is above 2, a resultant PSO
                     // is looked for; otherwise the domain maxPwdAge is used.
-                    if (ohValue > 2)
+                    if (forestFunctionality > 2)
                     {
                         // msDS-ResultantPSO is constructed, so the directory returns it only when
                         // it is asked for by name.
