@@ -302,7 +302,7 @@ namespace PasswordExpirationNotifier
 
                     // When the forest functionality read from RootDSE is above 2, a resultant PSO
                     // is looked for; otherwise the domain maxPwdAge is used.
-                    if (forestFunctionality > 2)
+                    if (forestFunctionality > Common.functionallevel_2003)
                     {
                         // msDS-ResultantPSO is constructed, so the directory returns it only when
                         // it is asked for by name.
