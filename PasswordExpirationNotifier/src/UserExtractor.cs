@@ -493,7 +493,7 @@ namespace PasswordExpirationNotifier
         private List<PwdNAccExpDetail> GetAllUsersFromLicensedScope(List<DirectoryEntry> entryList, List<string> expiredUsers , string filter)
         {
             Tracer.LogEntrace();
-            var filter2 = string.Empty;
+            var searchFilter = string.Empty;
             // Filter clauses are added only when advanced settings are off and account-expiry
             // exclusion is on; in every other case the filter passes through unchanged.
             if(!this.useAdvancedSettings && this.advancedSettings.IgnoreAccountExpired)
@@ -503,12 +503,12 @@ namespace PasswordExpirationNotifier
                     // accountExpires, optional mail=* and non-computer clauses are appended before
                     // it is closed again.
                     if (this.advancedSettings.IgnoreUserWithoutMailID)
-                        filter2 =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(mail=*)(!(objectCategory=computer)))");
+                        searchFilter =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(mail=*)(!(objectCategory=computer)))");
                     else
-                        filter2 = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(!(objectCategory=computer)))");
+                        searchFilter = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(!(objectCategory=computer)))");
             }
             else
-                filter2 = filter;
+                searchFilter = filter;
 
             List<PwdNAccExpDetail> users = new List<PwdNAccExpDetail>();
             
@@ -518,7 +518,7 @@ namespace PasswordExpirationNotifier
               // roots is added twice.
               foreach(var entry in entryList)
                 {                
-                        DirectorySearcher searcher = new DirectorySearcher(entry, filter2);
+                        DirectorySearcher searcher = new DirectorySearcher(entry, searchFilter);
                         searcher.PageSize = 1000;
                         // Results are not cached, which keeps memory flat over large paged result
                         // sets.
