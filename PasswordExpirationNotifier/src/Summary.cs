@@ -326,11 +326,10 @@ namespace PasswordExpirationNotifier
                                     // To try and get the value from AMS
                                     try
                                     {
-                                        // The as cast yields null when Manager does not hold a
-                                        // string, so the cell can end up null rather than empty;
+                                        // A null Manager leaves the cell null rather than empty;
                                         // the try catches a failure while reading the value, such
                                         // as a null userDetail.
-                                        managerFromAMS = summaryDetails.userDetail.Manager as string;
+                                        managerFromAMS = summaryDetails.userDetail.Manager;
                                     }
                                     catch(Exception exception) 
                                     {
@@ -354,9 +353,9 @@ namespace PasswordExpirationNotifier
                                     try
                                     {
                                         // This follows the same pattern as the manager column: the
-                                        // cell is null when the value is not a string and stays
-                                        // empty when reading the value throws.
-                                        managerMailIDFromAMS = summaryDetails.userDetail.ManagerMailID as string;
+                                        // cell is null when the value is null and stays empty when
+                                        // reading the value throws.
+                                        managerMailIDFromAMS = summaryDetails.userDetail.ManagerMailID;
                                     }
                                     catch (Exception exception)
                                     {
@@ -387,7 +386,7 @@ namespace PasswordExpirationNotifier
                                         // UserName case just above has no try, so an exception
                                         // there, such as from a null userDetail, goes to the outer
                                         // catch and the whole table comes back empty.
-                                        userMailIDFromAMS = summaryDetails.userDetail.EmailID as string;
+                                        userMailIDFromAMS = summaryDetails.userDetail.EmailID;
                                     }
                                     catch (Exception exception)
                                     {
