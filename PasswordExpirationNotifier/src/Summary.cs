@@ -570,10 +570,10 @@ namespace PasswordExpirationNotifier
         /// <summary>
         /// Gets the account expire date value
         /// </summary>
-        /// <param name="obj">the object that needs to be converted</param>
+        /// <param name="timeSpanToExpire">the object that needs to be converted</param>
         /// <returns>the timespan</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private string GetAccountExpireDaysValue(object obj)
+        private string GetAccountExpireDaysValue(object timeSpanToExpire)
         {
             // Formats a remaining time span like GetPasswordExpireDays, but it starts from a boxed
             // TimeSpan rather than a date text and has no try. A wrong type therefore throws to
@@ -582,30 +582,30 @@ namespace PasswordExpirationNotifier
 
             // A null input leaves this empty, so users with no account expiry value get a blank
             // cell.
-            string retvalString = string.Empty;
+            string accountExpireDays = string.Empty;
             
             // To Convert the Time span 
             // Note : the no value to Account Never Expires is consider as TimeSpan.MaxValue but for the 
             // purpose of sending out as summary the message would be blank
-            if (obj != null)
+            if (timeSpanToExpire != null)
             {
                 // Unboxing needs an object that really is a boxed TimeSpan; any other type throws
                 // InvalidCastException here.
-                TimeSpan timeSpan = (TimeSpan)obj;
+                TimeSpan timeSpan = (TimeSpan)timeSpanToExpire;
                 // Example: 10 days 4 hours 30 minutes gives Days 10 and Hours 4, so the text is
                 // 10, the DAYS text, 4, the HOURS text. For negative spans the Days and Hours
                 // parts carry their own minus signs.
-                retvalString = timeSpan.Days + Loc.I("DAYS") + timeSpan.Hours + Loc.I("HOURS");
+                accountExpireDays = timeSpan.Days + Loc.I("DAYS") + timeSpan.Hours + Loc.I("HOURS");
 
                 // The expired case is chosen by finding the DAYS_NEG text inside the formatted
                 // string, not by testing the span's sign, so it depends on that text appearing in
                 // the output.
-                if (retvalString.Contains(Loc.I("DAYS_NEG")))
-                    retvalString = Loc.I("ACCOUNT_EXPIRED");
+                if (accountExpireDays.Contains(Loc.I("DAYS_NEG")))
+                    accountExpireDays = Loc.I("ACCOUNT_EXPIRED");
             }
 
-            Tracer.LogExit(retvalString);
-            return retvalString;
+            Tracer.LogExit(accountExpireDays);
+            return accountExpireDays;
         }
 
         #endregion Private methods
