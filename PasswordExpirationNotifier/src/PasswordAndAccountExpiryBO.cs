@@ -565,7 +565,7 @@ namespace PasswordExpirationNotifier
             if (!notificationUsers_List.Count.Equals(0))
             {
                 List<PwdNAccExpDetail> tmp_List = new List<PwdNAccExpDetail>();
-                DateTime getDateTime;
+                DateTime accountExpiryDate;
 
                 tmp_List.AddRange(notificationUsers_List);
                 try
@@ -574,10 +574,10 @@ namespace PasswordExpirationNotifier
                     {
                         // The short date has no time, so it compares as midnight. A todate of 30
                         // June at 00:00 still includes 30 June. When parsing fails, as for " does
-                        // not expire", getDateTime becomes DateTime.MinValue and is selected only
-                        // if fromdate is MinValue.
-                        DateTime.TryParse(detail.AccountExpiryDate, out getDateTime);
-                        if (getDateTime >= fromdate && getDateTime <= todate)
+                        // not expire", accountExpiryDate becomes DateTime.MinValue and is selected
+                        // only if fromdate is MinValue.
+                        DateTime.TryParse(detail.AccountExpiryDate, out accountExpiryDate);
+                        if (accountExpiryDate >= fromdate && accountExpiryDate <= todate)
                         {
                             results.Add(detail);
                             notificationUsers_List.Remove(detail);
