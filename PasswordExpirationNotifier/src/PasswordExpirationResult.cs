@@ -167,8 +167,8 @@ namespace PasswordExpirationNotifier
                             maxPwdAge = detail.MaxPasswordAge;
 
                         if (maxPwdAge.HasValue && detail.PasswordLastSet.HasValue)
-                            if (detail.PasswordLastSet.Value.AddDays((double)maxPwdAge.Value) >= fromdate)
-                                if (detail.PasswordLastSet.Value.AddDays((double)maxPwdAge.Value) <= todate)
+                            if (detail.PasswordLastSet.Value.AddDays(maxPwdAge.Value) >= fromdate)
+                                if (detail.PasswordLastSet.Value.AddDays(maxPwdAge.Value) <= todate)
                                 {
                                     resList.Add(detail);
                                     notificationUsers_List.Remove(detail);

@@ -181,7 +181,7 @@ namespace PasswordExpirationNotifier
 
                     // Converts seconds to whole days with integer division, for example 1209600 /
                     // 86400 = 14, and 100000 seconds gives 1.
-                    return (int)(deletedObjectLifetime.Value / 86400);
+                    return deletedObjectLifetime.Value / 86400;
                 }
                 else
                 {
@@ -544,7 +544,7 @@ namespace PasswordExpirationNotifier
         {
             // Seconds and smaller units are dropped, for example 1 day, 2 hours, 30 minutes and 45
             // seconds gives 1440 + 120 + 30 = 1590.
-            return (int)(timeSpan.Value.Days * 24 * 60 + timeSpan.Value.Hours * 60 + timeSpan.Value.Minutes);
+            return timeSpan.Value.Days * 24 * 60 + timeSpan.Value.Hours * 60 + timeSpan.Value.Minutes;
         }
 
         public int? LockoutThreshold
