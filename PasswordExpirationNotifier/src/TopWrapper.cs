@@ -57,11 +57,11 @@ namespace PasswordExpirationNotifier
         /// </summary>
         public Object This { get { return this; } }
 
-        private bool bk;
+        private bool column1;
         /// <summary>
-        /// Plain read-write flag backed by bk; nothing in this class reads it.
+        /// Plain read-write flag backed by column1; nothing in this class reads it.
         /// </summary>
-        public bool Column1 { get { return bk; } set { this.bk = value; } }
+        public bool Column1 { get { return column1; } set { this.column1 = value; } }
 
         /// <summary>
         /// When a caller assigns a value here, LastLogon returns it instead of reading the
@@ -216,15 +216,15 @@ namespace PasswordExpirationNotifier
         {
             get
             {
-                List<string> otherTasopSettings = searchResult.GetMultiString("msExchPop3Enabled");
+                List<string> protocolSettings = searchResult.GetMultiString("msExchPop3Enabled");
 
                 // The first value that contains either word decides the result, and "false" is
                 // tested before "true"; an empty list or values without either word give true.
-                foreach (string otherSetting in otherTasopSettings)
+                foreach (string protocolSetting in protocolSettings)
                 {
-                    if (otherSetting.ToLower().Contains("false"))
+                    if (protocolSetting.ToLower().Contains("false"))
                         return false;
-                    if (otherSetting.ToLower().Contains("true"))
+                    if (protocolSetting.ToLower().Contains("true"))
                         return true;
                 }
 
@@ -236,13 +236,13 @@ namespace PasswordExpirationNotifier
         {
             get
             {
-                List<string> otherTasopSettings = searchResult.GetMultiString("msExchImap4Enabled");
+                List<string> protocolSettings = searchResult.GetMultiString("msExchImap4Enabled");
 
-                foreach (string otherSetting in otherTasopSettings)
+                foreach (string protocolSetting in protocolSettings)
                 {
-                    if (otherSetting.ToLower().Contains("false"))
+                    if (protocolSetting.ToLower().Contains("false"))
                         return false;
-                    if (otherSetting.ToLower().Contains("true"))
+                    if (protocolSetting.ToLower().Contains("true"))
                         return true;
                 }
 
@@ -254,13 +254,13 @@ namespace PasswordExpirationNotifier
         {
             get
             {
-                List<string> otherTasopSettings = searchResult.GetMultiString("msExchMailboxAllowProtocols");
+                List<string> protocolSettings = searchResult.GetMultiString("msExchMailboxAllowProtocols");
 
-                foreach (string otherSetting in otherTasopSettings)
+                foreach (string protocolSetting in protocolSettings)
                 {
-                    if (otherSetting.ToLower().Contains("false"))
+                    if (protocolSetting.ToLower().Contains("false"))
                         return false;
-                    if (otherSetting.ToLower().Contains("true"))
+                    if (protocolSetting.ToLower().Contains("true"))
                         return true;
                 }
 
@@ -272,19 +272,19 @@ namespace PasswordExpirationNotifier
         {
             get
             {
-                List<string> otherTasopSettings = searchResult.GetMultiString("msExchProtocolSettingsFlags");
+                List<string> protocolSettings = searchResult.GetMultiString("msExchProtocolSettingsFlags");
 
                 bool disabled = true;
                 bool enabled = true;
 
-                foreach (string otherSetting in otherTasopSettings)
-                    if (otherSetting.ToLower().Contains("uDisabled=0".ToLower()))
+                foreach (string protocolSetting in protocolSettings)
+                    if (protocolSetting.ToLower().Contains("uDisabled=0".ToLower()))
                         disabled = false;
-                    else if (otherSetting.ToLower().Contains("uDisabled".ToLower()))
+                    else if (protocolSetting.ToLower().Contains("uDisabled".ToLower()))
                         disabled = true;
-                    else if (otherSetting.ToLower().Contains("uEnabled=0".ToLower()))
+                    else if (protocolSetting.ToLower().Contains("uEnabled=0".ToLower()))
                         enabled = false;
-                    else if (otherSetting.ToLower().Contains("uEnabled".ToLower()))
+                    else if (protocolSetting.ToLower().Contains("uEnabled".ToLower()))
                         enabled = true;
 
                 // return false explicitly
@@ -655,9 +655,9 @@ namespace PasswordExpirationNotifier
                     // "FALSE".
                     if (intValue.HasValue)
                     {
-                        PasswordProperties pp = (PasswordProperties)intValue.Value;
+                        PasswordProperties passwordProperties = (PasswordProperties)intValue.Value;
 
-                        if ((pp & PasswordProperties.DOMAIN_PASSWORD_COMPLEX) == PasswordProperties.DOMAIN_PASSWORD_COMPLEX)
+                        if ((passwordProperties & PasswordProperties.DOMAIN_PASSWORD_COMPLEX) == PasswordProperties.DOMAIN_PASSWORD_COMPLEX)
                             stringValue = "TRUE";
                         else
                             stringValue = "FALSE";
@@ -676,25 +676,25 @@ namespace PasswordExpirationNotifier
         /// </summary>
         private static ReaderWriterLock rwthreadlocker = new ReaderWriterLock();
 
-        public static string ProcessTokenAttributes(string attribute, object searchResultOrDire)
+        public static string ProcessTokenAttributes(string attribute, object searchResultOrEntry)
         {
             Tracer.LogEntrace();
             string tokengroupsAsGUID = string.Empty;
             // Stays an unbound entry when the argument is neither a SearchResult nor a
             // DirectoryEntry; the type checks use exact type equality, so subclasses do not match.
-            DirectoryEntry searchResult = new DirectoryEntry();
+            DirectoryEntry directoryEntry = new DirectoryEntry();
 
             // If record is from SearchResult Colleciton 
-            if (searchResultOrDire.GetType().Equals(typeof(SearchResult)))
+            if (searchResultOrEntry.GetType().Equals(typeof(SearchResult)))
             {
-                SearchResult sr = searchResultOrDire as SearchResult;
+                SearchResult sr = searchResultOrEntry as SearchResult;
                 string path = sr.Path;
                 // A search hit carries no live binding, so a new entry is opened on its path
                 // before the attribute can be refreshed.
-                searchResult = new DirectoryEntry(path);
+                directoryEntry = new DirectoryEntry(path);
             }
-            else if (searchResultOrDire.GetType().Equals(typeof(DirectoryEntry)))
-                searchResult = searchResultOrDire as DirectoryEntry;
+            else if (searchResultOrEntry.GetType().Equals(typeof(DirectoryEntry)))
+                directoryEntry = searchResultOrEntry as DirectoryEntry;
 
             // Passing -1 waits with no timeout until the writer lock is free.
             rwthreadlocker.AcquireWriterLock(-1);
@@ -702,10 +702,10 @@ namespace PasswordExpirationNotifier
             try
             {
                 // Reload
-                searchResult.RefreshCache(new string[] { attribute });
+                directoryEntry.RefreshCache(new string[] { attribute });
 
                 // Get 
-                tokengroupsAsGUID = DirectoryEntryUtility.GetActiveDirectoryValueAsString(attribute, searchResult.Properties[attribute].Value);
+                tokengroupsAsGUID = DirectoryEntryUtility.GetActiveDirectoryValueAsString(attribute, directoryEntry.Properties[attribute].Value);
             }
             finally
             {
