@@ -687,11 +687,9 @@ namespace PasswordExpirationNotifier
             // If record is from SearchResult Colleciton 
             if (searchResultOrEntry.GetType().Equals(typeof(SearchResult)))
             {
-                SearchResult sr = searchResultOrEntry as SearchResult;
-                string path = sr.Path;
                 // A search hit carries no live binding, so a new entry is opened on its path
                 // before the attribute can be refreshed.
-                directoryEntry = new DirectoryEntry(path);
+                directoryEntry = new DirectoryEntry((searchResultOrEntry as SearchResult).Path);
             }
             else if (searchResultOrEntry.GetType().Equals(typeof(DirectoryEntry)))
                 directoryEntry = searchResultOrEntry as DirectoryEntry;
