@@ -113,10 +113,9 @@ namespace PasswordExpirationNotifier
         public static Dictionary<string, AttributeInformation> AttributesWithInformation()
         {
             ElreVan.Utilities.Tracer.LogEntrace();
-            Dictionary<string, AttributeInformation> attributeCollection = new Dictionary<string, AttributeInformation>();
             // The caller receives the shared cached dictionary itself, so adding or removing
             // entries here would change the table for every later call.
-            attributeCollection = UserAttrWithInfo;
+            Dictionary<string, AttributeInformation> attributeCollection = UserAttrWithInfo;
             ElreVan.Utilities.Tracer.LogExit(attributeCollection.Count);
             return attributeCollection;
         }
@@ -425,9 +424,7 @@ new AttributeInformation(TF5ifVHxM4C7QaT6nI.N0Mc7o8KMxkA8qxE8i.IBW85uNwv(1086)))
         public static Dictionary<string, AttributeInformation> GetAttributesReadInfo()
         {
             ElreVan.Utilities.Tracer.LogEntrace();
-            // The empty list created here is replaced by the stored selection on the next line.
-            List<string> attributes = new List<string>();
-            attributes = UserAttributesSetting.GetSelectedColumns().ToList();
+            List<string> attributes = UserAttributesSetting.GetSelectedColumns().ToList();
             // An empty stored selection is treated as "show everything".
             if (attributes.Count == 0)
             {
