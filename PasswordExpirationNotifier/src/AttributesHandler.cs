@@ -64,19 +64,19 @@ namespace PasswordExpirationNotifier
                         // NativeObject exposes the underlying ADSI COM object. Its
                         // MandatoryProperties and OptionalProperties give the attribute names that
                         // the class requires and allows.
-                        ActiveDs.IADsClass iads = (ActiveDs.IADsClass)dse.NativeObject;
+                        ActiveDs.IADsClass schemaClass = (ActiveDs.IADsClass)dse.NativeObject;
                         usersSchemaAttributes = new List<string>();
                         // Names are lowercased as they are added. List.Contains compares
                         // case-sensitively, so later lookups only match lowercase strings.
-                        foreach (object oc in (object[])iads.MandatoryProperties)
+                        foreach (object mandatoryProperty in (object[])schemaClass.MandatoryProperties)
                         {
-                            usersSchemaAttributes.Add(oc.ToString().ToLower());
+                            usersSchemaAttributes.Add(mandatoryProperty.ToString().ToLower());
                         }
                         // Optional names are appended after the mandatory ones. A name that appears
                         // in both arrays would be listed twice.
-                        foreach (object oo in (object[])iads.OptionalProperties)
+                        foreach (object optionalProperty in (object[])schemaClass.OptionalProperties)
                         {
-                            usersSchemaAttributes.Add(oo.ToString().ToLower());
+                            usersSchemaAttributes.Add(optionalProperty.ToString().ToLower());
                         }
                     }
                     // Each of these four checks tests the list for one looked-up name and then
@@ -346,12 +346,12 @@ new AttributeInformation(TF5ifVHxM4C7QaT6nI.N0Mc7o8KMxkA8qxE8i.IBW85uNwv(1086)))
             {
                 if (userAttributes.Keys.Contains(att))
                 {
-                    foreach (string ta in userAttributes[att].AttributesToLoad)
+                    foreach (string loadName in userAttributes[att].AttributesToLoad)
                     {
                         // Empty strings are skipped so that entries without a load name add
                         // nothing to the directory request.
-                        if (ta != string.Empty)
-                            attributesToLoad.Add(ta);
+                        if (loadName != string.Empty)
+                            attributesToLoad.Add(loadName);
                     }
                 }
                 else
@@ -384,10 +384,10 @@ new AttributeInformation(TF5ifVHxM4C7QaT6nI.N0Mc7o8KMxkA8qxE8i.IBW85uNwv(1086)))
             {
                 foreach (var att in AttributesWithInformation())
                 {
-                    foreach (var ta in att.Value.AttributesToLoad)
+                    foreach (var loadName in att.Value.AttributesToLoad)
                     {
-                        if (ta != string.Empty)
-                            attributes.Add(ta);
+                        if (loadName != string.Empty)
+                            attributes.Add(loadName);
                     }
                 }
             }
