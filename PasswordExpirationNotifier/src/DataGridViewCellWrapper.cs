@@ -84,7 +84,7 @@ namespace PasswordExpirationNotifier
             // Builds the text that an Integer8 value of zero shows as once converted to local
             // time. A lastLogon string equal to it returns "never", and any other string is
             // returned unchanged.
-            DateTime? tempDateTime = DirectoryEntryUtility.GetLocalTime(DirectoryEntryUtility.GetDateTimeFromInterger8(Convert.ToInt64(0)));
+            DateTime? tempDateTime = DirectoryEntryUtility.GetLocalTime(DirectoryEntryUtility.GetDateTimeFromInterger8(0));
             tempLastLogon = tempDateTime.ToString();
             if (tempLastLogon.Equals(lastLogon))
                 lastLogOnValue = "never";

@@ -379,8 +379,7 @@ namespace PasswordExpirationNotifier
             AlternateView plainView = SetImagesInMail(mailBody);
             message.AlternateViews.Add(plainView);
             message.IsBodyHtml = true;
-            // Port is already an int; the round trip through text yields the same number.
-            SmtpClient smtp = new SmtpClient(ss.ServerName, int.Parse(ss.Port.ToString()));
+            SmtpClient smtp = new SmtpClient(ss.ServerName, ss.Port);
             try
             {
                 smtp.Send(message);

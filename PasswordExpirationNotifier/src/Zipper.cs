@@ -30,7 +30,7 @@ namespace PasswordExpirationNotifier
             // The extra character skips the separator after the directory. For dirToZip "C:\Logs"
             // the offset is 8, so "C:\Logs\a\b.xml" is stored as "a\b.xml". This requires a
             // dirToZip without a trailing backslash.
-            int folderOffset = dirToZip.ToString().Length;
+            int folderOffset = dirToZip.Length;
             folderOffset++;
 
             FileStream fileStreamIn;
