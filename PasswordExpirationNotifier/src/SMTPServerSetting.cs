@@ -376,8 +376,8 @@ namespace PasswordExpirationNotifier
             }
             // The HTML view carries the rewritten body together with the inline images as linked
             // resources.
-            AlternateView plainView = SetImagesInMail(mailBody);
-            message.AlternateViews.Add(plainView);
+            AlternateView htmlView = SetImagesInMail(mailBody);
+            message.AlternateViews.Add(htmlView);
             message.IsBodyHtml = true;
             SmtpClient smtp = new SmtpClient(ss.ServerName, ss.Port);
             try
@@ -429,10 +429,10 @@ namespace PasswordExpirationNotifier
             // pass and missing files are left as they are, and the counter does not move for them.
             string pattern = @"src=['""][^'""]*""";
             Regex myRegex = new Regex(pattern, RegexOptions.IgnoreCase);
-            MatchCollection ss = myRegex.Matches(mailBody);
-            for (int i = 0, j = ss.Count; i < j; i++)
+            MatchCollection sourceMatches = myRegex.Matches(mailBody);
+            for (int i = 0, j = sourceMatches.Count; i < j; i++)
             {
-                string filepath = ss[i].Value.Replace(@"""", "");
+                string filepath = sourceMatches[i].Value.Replace(@"""", "");
                 filepath = filepath.Replace("src=", "");
                 filepath = filepath.Replace("file:///", "");
                 if (!filepath.StartsWith("http") && File.Exists(filepath) && !inlineFiles.Contains(filepath))
@@ -445,7 +445,7 @@ namespace PasswordExpirationNotifier
             }
 
            
-            AlternateView plainView = AlternateView.CreateAlternateViewFromString(mailBody, null, "text/html");
+            AlternateView htmlView = AlternateView.CreateAlternateViewFromString(mailBody, null, "text/html");
             imageCounter = 0;
             // Content IDs restart at zero and follow the order in which the distinct paths were
             // first collected, the same numbers the two passes wrote into the body.
@@ -454,11 +454,11 @@ namespace PasswordExpirationNotifier
                 LinkedResource inline = new LinkedResource(imagepath, GetContentTypeByExtension(Path.GetExtension(imagepath)));
                 inline.TransferEncoding = TransferEncoding.Base64;
                 inline.ContentId = "image" + imageCounter.ToString();
-                plainView.LinkedResources.Add(inline);
+                htmlView.LinkedResources.Add(inline);
                 imageCounter++;
             }
             Tracer.LogExit(inlineFiles.Count);
-            return plainView;
+            return htmlView;
         }
 
         /// <summary>
