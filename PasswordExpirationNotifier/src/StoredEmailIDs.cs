@@ -36,58 +36,58 @@ namespace PasswordExpirationNotifier
 		public static List<string> LoadEMailIDs()
 		{
 			Tracer.LogEntrace();
-			List<string> list = new List<string>();
+			List<string> mailIds = new List<string>();
 			if (File.Exists(MailIdXmlPath))
 			{
-				XElement xElement = XElement.Load(MailIdXmlPath);
-				foreach (XElement xElement2 in xElement.Elements())
+				XElement root = XElement.Load(MailIdXmlPath);
+				foreach (XElement mailIdElement in root.Elements())
 				{
-					string item = (string)xElement2;
-					list.Add(item);
+					string item = (string)mailIdElement;
+					mailIds.Add(item);
 				}
 			}
-			Tracer.LogExit(list.Count);
-			return list;
+			Tracer.LogExit(mailIds.Count);
+			return mailIds;
 		}
 
-		public static void SaveEmailID(string EmailId)
+		public static void SaveEmailID(string emailId)
 		{
-			Tracer.LogEntrace(EmailId);
+			Tracer.LogEntrace(emailId);
 			if (!File.Exists(MailIdXmlPath))
 			{
-				XElement xElement = new XElement("E-mailIds");
-				xElement.Add(new XElement("mailId", EmailId));
-				xElement.Save(MailIdXmlPath);
+				XElement root = new XElement("E-mailIds");
+				root.Add(new XElement("mailId", emailId));
+				root.Save(MailIdXmlPath);
 			}
 			else
 			{
-				XElement content = new XElement("mailId", EmailId);
-				XElement xElement2 = XElement.Load(MailIdXmlPath);
-				IEnumerable<XElement> enumerable = xElement2.Elements();
+				XElement newMailId = new XElement("mailId", emailId);
+				XElement root = XElement.Load(MailIdXmlPath);
+				IEnumerable<XElement> storedElements = root.Elements();
 				// This reads the same file a second time to check for duplicates. The match is
 				// exact, so addresses that differ only in case are both kept.
-				List<string> list = StoredEmailIDs.LoadEMailIDs();
-				if (!list.Contains(EmailId))
+				List<string> storedMailIds = StoredEmailIDs.LoadEMailIDs();
+				if (!storedMailIds.Contains(emailId))
 				{
-					int num = enumerable.Count<XElement>();
+					int storedCount = storedElements.Count<XElement>();
 					// At the limit the first, oldest element is removed before appending, so with
 					// 20 stored a new address still leaves 20.
-					if (num >= 20)
+					if (storedCount >= 20)
 					{
-						foreach (XElement xElement3 in xElement2.Elements())
+						foreach (XElement oldest in root.Elements())
 						{
-							xElement3.Remove();
+							oldest.Remove();
 							break;
 						}
-						xElement2.Add(content);
+						root.Add(newMailId);
 					}
 					else
 					{
-						xElement2.Add(content);
+						root.Add(newMailId);
 					}
 				}
 				// Runs even for a duplicate, rewriting unchanged content.
-				xElement2.Save(MailIdXmlPath);
+				root.Save(MailIdXmlPath);
 			}
 			Tracer.LogExit();
 		}
