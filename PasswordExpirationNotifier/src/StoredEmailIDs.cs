@@ -42,8 +42,7 @@ namespace PasswordExpirationNotifier
 				XElement root = XElement.Load(MailIdXmlPath);
 				foreach (XElement mailIdElement in root.Elements())
 				{
-					string item = (string)mailIdElement;
-					mailIds.Add(item);
+					mailIds.Add((string)mailIdElement);
 				}
 			}
 			Tracer.LogExit(mailIds.Count);
