@@ -28,7 +28,7 @@ namespace PasswordExpirationNotifier
 			get
 			{
 				if (mailIdXmlPath == null)
-					mailIdXmlPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "MailIds.xml");
+					mailIdXmlPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), mailIdsXmlFileName);
 				return mailIdXmlPath;
 			}
 		}
@@ -54,13 +54,13 @@ namespace PasswordExpirationNotifier
 			Tracer.LogEntrace(emailId);
 			if (!File.Exists(MailIdXmlPath))
 			{
-				XElement root = new XElement("E-mailIds");
-				root.Add(new XElement("mailId", emailId));
+				XElement root = new XElement(emailAddress);
+				root.Add(new XElement(mailId, emailId));
 				root.Save(MailIdXmlPath);
 			}
 			else
 			{
-				XElement newMailId = new XElement("mailId", emailId);
+				XElement newMailId = new XElement(mailId, emailId);
 				XElement root = XElement.Load(MailIdXmlPath);
 				IEnumerable<XElement> storedElements = root.Elements();
 				// This reads the same file a second time to check for duplicates. The match is
