@@ -58,17 +58,17 @@ namespace PasswordExpirationNotifier
 		public static List<string> GetSelectedFilterColumns(string filter)
 		{
 			Tracer.LogEntrace(filter);
-			List<string> list = new List<string>();
+			List<string> selectedColumns = new List<string>();
 			if (settingXElement != null)
 			{
-				foreach (XElement xElement in settingXElement.Elements())
+				foreach (XElement filterCols in settingXElement.Elements())
 				{
-						XAttribute xAttribute = xElement.Attribute("filter");
-						if (xAttribute.Value == filter)
+						XAttribute filterAttribute = filterCols.Attribute("filter");
+						if (filterAttribute.Value == filter)
 						{
-							XAttribute xAttribute2 = xElement.Attribute("selectedCols");
-							string input = xAttribute2.Value;
-							list = input.Split(new char[]
+							XAttribute selectedColsAttribute = filterCols.Attribute("selectedCols");
+							string selectedCols = selectedColsAttribute.Value;
+							selectedColumns = selectedCols.Split(new char[]
 							{
 								','
 							}).ToList<string>();
@@ -76,8 +76,8 @@ namespace PasswordExpirationNotifier
 						}
 					}
 				}
-			Tracer.LogExit(list.Count);
-			return list;
+			Tracer.LogExit(selectedColumns.Count);
+			return selectedColumns;
 		}
 
 		/// <summary>
@@ -87,34 +87,34 @@ namespace PasswordExpirationNotifier
 		public static void SetSelectedFilterColumns(string filter, List<string> selectedCols)
 		{
 			Tracer.LogEntrace(filter, selectedCols.Count);
-			XElement xElement = null;
+			XElement root = null;
 			if (settingXElement != null)
 			{
-				xElement = settingXElement;
+				root = settingXElement;
 			}
 			else
 			{
-				xElement = new XElement("LastAccessedFields");
-				settingXElement = xElement;
+				root = new XElement("LastAccessedFields");
+				settingXElement = root;
 			}
-			foreach (XElement xElement2 in xElement.Elements())
+			foreach (XElement filterCols in root.Elements())
 			{
-				XAttribute xAttribute = xElement2.Attribute("filter");
-				if (xAttribute.Value == filter)
+				XAttribute filterAttribute = filterCols.Attribute("filter");
+				if (filterAttribute.Value == filter)
 				{
-					xElement2.Remove();
+					filterCols.Remove();
 					// Stopping right after Remove means the loop never keeps enumerating a
 					// collection it has just changed.
 					break;
 				}
 			}
-			XElement content = new XElement("FilterCols", new object[]
+			XElement newFilterCols = new XElement("FilterCols", new object[]
 			{
 				new XAttribute("filter", filter),
 				new XAttribute("selectedCols", string.Join(",", selectedCols.ToArray()))
 			});
-			settingXElement.Add(content);
-			xElement.Save(SettingsXMLPath);
+			settingXElement.Add(newFilterCols);
+			root.Save(SettingsXMLPath);
 			Tracer.LogExit();
 		}
 	}
