@@ -59,10 +59,10 @@ namespace RuntimeSupport
 						{
 							BinaryReader binaryReader = new BinaryReader(manifestResourceStream);
 							binaryReader.BaseStream.Position = 0L;
-							byte[] array = new byte[manifestResourceStream.Length];
-							binaryReader.Read(array, 0, array.Length);
+							byte[] assemblyBytes = new byte[manifestResourceStream.Length];
+							binaryReader.Read(assemblyBytes, 0, assemblyBytes.Length);
 							binaryReader.Close();
-							Assembly assembly = Assembly.Load(array);
+							Assembly assembly = Assembly.Load(assemblyBytes);
 							// The assembly is cached under its own short name. If that differs
 							// from the requested one, the lookup below misses and null is
 							// returned.
@@ -77,16 +77,16 @@ namespace RuntimeSupport
 				{
 				}
 			}
-			string text = "";
-			string text2 = "";
+			string requestedName = "";
+			string shortName = "";
 			Assembly result = null;
 			try
 			{
-				text = args.Name.Trim();
-				text2 = this.GetShortName(text);
-				if (this.loadedAssemblies[text2] != null)
+				requestedName = args.Name.Trim();
+				shortName = this.GetShortName(requestedName);
+				if (this.loadedAssemblies[shortName] != null)
 				{
-					result = (Assembly)this.loadedAssemblies[text2];
+					result = (Assembly)this.loadedAssemblies[shortName];
 				}
 			}
 			catch
@@ -96,15 +96,15 @@ namespace RuntimeSupport
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal string GetShortName(string x)
+		internal string GetShortName(string assemblyName)
 		{
-			string text = x.Trim();
-			int num = text.IndexOf(',');
-			if (num >= 0)
+			string shortName = assemblyName.Trim();
+			int commaIndex = shortName.IndexOf(',');
+			if (commaIndex >= 0)
 			{
-				text = text.Substring(0, num);
+				shortName = shortName.Substring(0, commaIndex);
 			}
-			return text;
+			return shortName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
