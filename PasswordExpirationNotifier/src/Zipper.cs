@@ -66,16 +66,16 @@ namespace PasswordExpirationNotifier
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void GetAllFiles(string Dir, List<string> allFiles)
+        private static void GetAllFiles(string directory, List<string> allFiles)
         {
             // Adds a directory's own files before recursing into its subdirectories. Every path
-            // starts with the Dir string passed in, which the offset in CompressDirectoryAndFiles
-            // relies on.
-            foreach (string fil in Directory.GetFiles(Dir)) 
-                allFiles.Add(fil);
+            // starts with the directory string passed in, which the offset in
+            // CompressDirectoryAndFiles relies on.
+            foreach (string file in Directory.GetFiles(directory)) 
+                allFiles.Add(file);
 
-            foreach (string dirs in Directory.GetDirectories(Dir)) 
-                GetAllFiles(dirs, allFiles);
+            foreach (string subDirectory in Directory.GetDirectories(directory)) 
+                GetAllFiles(subDirectory, allFiles);
         }
 
         /// <summary>
@@ -85,12 +85,12 @@ namespace PasswordExpirationNotifier
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void UnZipFiles(string zipPathAndFile, string outputFolder, bool deleteZipFile)
         {
-            using (ZipInputStream s = new ZipInputStream(System.IO.File.OpenRead(zipPathAndFile)))
+            using (ZipInputStream zipInputStream = new ZipInputStream(System.IO.File.OpenRead(zipPathAndFile)))
             {
                 string directoryName = string.Empty;
                 ZipEntry theEntry;
 
-                while ((theEntry = s.GetNextEntry()) != null)
+                while ((theEntry = zipInputStream.GetNextEntry()) != null)
                 {
 
                     directoryName = outputFolder;
@@ -125,7 +125,7 @@ namespace PasswordExpirationNotifier
                             // which marks the end of that entry.
                             while (true)
                             {
-                                size = s.Read(data, 0, data.Length);
+                                size = zipInputStream.Read(data, 0, data.Length);
                                 if (size > 0)
                                 {
                                     streamWriter.Write(data, 0, size);
@@ -140,7 +140,7 @@ namespace PasswordExpirationNotifier
                         }
                     }
                 }
-                s.Close();
+                zipInputStream.Close();
             }
 
             if (deleteZipFile)
