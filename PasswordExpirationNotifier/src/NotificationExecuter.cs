@@ -370,8 +370,7 @@ namespace PasswordExpirationNotifier
                                 // of ManagerSpecificDays are merged into one list.
                                 if (notificationDetails.IsNotifyManagerEveryDay)
                                 {
-                                    List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
-                                     tempUsers= passwordExpirationResult.PasswordExpirationBefore(notificationDetails.ManagerDaysBefore);
+                                    List<PwdNAccExpDetail> tempUsers = passwordExpirationResult.PasswordExpirationBefore(notificationDetails.ManagerDaysBefore);
                                     summary.PwdExpNotificationDetail_ManagerReport.AddRange(PwdOrAccExpReport_ManagerAsReport(tempUsers,notificationDetails.ManagerAccountConsolidatedReportSubject, "Manager Consolidated Email Notification",
                                                                                                                                                 mailBody, notificationDetails.Attachments_ManagerConsolidatedReport, licenseObjectCount, licenseMessage));
                                 }
@@ -554,8 +553,7 @@ namespace PasswordExpirationNotifier
 
                                 if (notificationDetails.IsNotifyManagerEveryDay)
                                 {
-                                    List<PwdNAccExpDetail> tempUsers = new List<PwdNAccExpDetail>();
-                                    tempUsers = accountExpirationResults.AccountExpirationBefore(notificationDetails.ManagerDaysBefore);
+                                    List<PwdNAccExpDetail> tempUsers = accountExpirationResults.AccountExpirationBefore(notificationDetails.ManagerDaysBefore);
                                     summary.AccExpNotificationDetail_ManagerReport.AddRange(PwdOrAccExpReport_ManagerAsReport(tempUsers, notificationDetails.ManagerAccountConsolidatedReportSubject, "Accounts About to Expire",
                                                                                                                                                 mailBody, notificationDetails.Attachments_ManagerConsolidatedReport, accountLicenseObjectCount, licenseMessage));
                                 }
@@ -723,12 +721,11 @@ namespace PasswordExpirationNotifier
 
                             accountMailBody = notificationDetails.IntervelReportHtmlText;
 
-                            List<PwdNAccExpDetail> accountUsers = new List<PwdNAccExpDetail>();
                             // Account interval users come from a direct directory query on
                             // account expiry, not from the extractor. That call also sets
                             // targetGuidList and targetType, which the licence check just below
                             // relies on.
-                            accountUsers = GetAllAccountExpiredUsers(notificationDetails);
+                            List<PwdNAccExpDetail> accountUsers = GetAllAccountExpiredUsers(notificationDetails);
 
                             string licenseMessage2;
 
