@@ -67,10 +67,10 @@ namespace PasswordExpirationNotifier
                 XElement rootEle = XElement.Load(SettingsXMLPath);
                 if (rootEle != null)
                 {
-                    XElement Att = rootEle.Element("selectedAttributes");
-                    if (Att != null)
+                    XElement selectedAttributes = rootEle.Element("selectedAttributes");
+                    if (selectedAttributes != null)
                     {
-                        string selAttVal = Att.Value;
+                        string selAttVal = selectedAttributes.Value;
                         // An element that is present but empty gives an empty array, not the
                         // defaults.
                         if (!string.IsNullOrEmpty(selAttVal))
