@@ -56,8 +56,8 @@ namespace PasswordExpirationNotifier
         public const int functionallevel_2003 = 2;
 
         /// <summary>
-        /// Same value as the literal page size given to the Exchange search in SMTPServerSetting;
-        /// any nonzero size turns on paged directory results.
+        /// Page size of the directory searches; any nonzero size turns on paged directory
+        /// results.
         /// </summary>
         public const int searcherPageSize = 1000;
 

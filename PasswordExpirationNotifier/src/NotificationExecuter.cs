@@ -796,7 +796,7 @@ namespace PasswordExpirationNotifier
                     ds.Filter = filter;
                     // A non-zero PageSize makes DirectorySearcher page the results, so large
                     // result sets are not cut off at the server's size limit.
-                    ds.PageSize = 1000;
+                    ds.PageSize = Common.searcherPageSize;
                     ds.PropertiesToLoad.AddRange(AttributesToLoad);
                     SearchResult result = ds.FindOne();
                     if (result != null)
@@ -824,7 +824,7 @@ namespace PasswordExpirationNotifier
                     DirectoryEntry de = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                     DirectorySearcher ds = new DirectorySearcher(de, filter);
                     ds.PropertiesToLoad.AddRange(AttributesToLoad);
-                    ds.PageSize = 1000;
+                    ds.PageSize = Common.searcherPageSize;
                     SearchResultCollection resultsToExport = ds.FindAll();
 
                     foreach (SearchResult result in resultsToExport)

@@ -290,7 +290,7 @@ namespace PasswordExpirationNotifier
                 DirectorySearcher searcher = new DirectorySearcher(entry, filter);
                 // A nonzero page size makes FindAll fetch results page by page instead of stopping
                 // at a single server response.
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.AddRange(new string[] { "distinguishedName", "name", "msExchCurrentServerRoles" });
                 foreach (SearchResult exchSearchResult in searcher.FindAll())
                 {

@@ -161,7 +161,7 @@ namespace PasswordExpirationNotifier
 
                         DirectorySearcher searcher = new DirectorySearcher(objectEntry);
                         searcher.Filter = filter;
-                        searcher.PageSize = 1000;
+                        searcher.PageSize = Common.searcherPageSize;
                         searcher.PropertiesToLoad.AddRange(AttributesToLoad);
                         // FindOne searches from the bound user itself, so the result is that
                         // user's own record with the attributes from AttributesToLoad.
@@ -252,7 +252,7 @@ namespace PasswordExpirationNotifier
             // The search covers the whole current domain, not the selected scope.
             DirectorySearcher searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry());
             searcher.Filter = accountExpiredFilter;
-            searcher.PageSize = 1000;
+            searcher.PageSize = Common.searcherPageSize;
             searcher.PropertiesToLoad.AddRange(AttributesToLoad);
 
 
@@ -519,7 +519,7 @@ namespace PasswordExpirationNotifier
               foreach(var entry in entryList)
                 {                
                         DirectorySearcher searcher = new DirectorySearcher(entry, searchFilter);
-                        searcher.PageSize = 1000;
+                        searcher.PageSize = Common.searcherPageSize;
                         // Results are not cached, which keeps memory flat over large paged result
                         // sets.
                         searcher.CacheResults = false;
@@ -676,7 +676,7 @@ namespace PasswordExpirationNotifier
                 string groupFilter = this.GetGroupFilter(lstCurrentGroupEntries);
                 searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry(), groupFilter);
                 searcher.CacheResults = false;
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.Add("objectGUID");
                 var searchResult = searcher.FindAll();
                 if (searchResult.Count > 0)
@@ -757,7 +757,7 @@ namespace PasswordExpirationNotifier
 
             List<SearchResult> users = new List<SearchResult>();
             DirectorySearcher searcher = new DirectorySearcher(entry, filter);
-            searcher.PageSize = 1000;
+            searcher.PageSize = Common.searcherPageSize;
             searcher.CacheResults = false;
 
             searcher.PropertiesToLoad.AddRange(attributesToLoad);
@@ -793,7 +793,7 @@ namespace PasswordExpirationNotifier
                     DirectoryEntry entry = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                     DirectorySearcher searcher = new DirectorySearcher(entry, filter);
                     searcher.PropertiesToLoad.AddRange(attributesToLoad);
-                    searcher.PageSize = 1000;
+                    searcher.PageSize = Common.searcherPageSize;
                     // FindOne returns null when nothing matches, and that null is added to the
                     // list as it is.
                     SearchResult result = searcher.FindOne();
@@ -864,7 +864,7 @@ namespace PasswordExpirationNotifier
                 string groupFilter = this.GetGroupFilter(lstCurrentGroupEntries);
                 searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry(), groupFilter);
                 searcher.CacheResults = false;
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.Add("objectGUID");
                 var searchResult = searcher.FindAll();
                 if (searchResult.Count > 0)
