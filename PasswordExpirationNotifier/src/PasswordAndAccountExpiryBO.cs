@@ -132,7 +132,7 @@ namespace PasswordExpirationNotifier
                     // When this bit is set, the text reports a password that never expires and no
                     // date is computed. For example, a value of 66048 contains 65536 and takes
                     // this branch, while 512 does not.
-                    if (65536 == (65536 & userAccountControl.Value))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userAccountControl.Value))
                         retVal = "Password has been marked as never expires";
                     else
                     {
@@ -174,7 +174,7 @@ namespace PasswordExpirationNotifier
                 {
                     int? userAccountControl = DirectoryEntryUtility.GetInteger(SearchResult, "userAccountControl");
 
-                    if (65536 == (65536 & userAccountControl.Value))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userAccountControl.Value))
                         retVal = "Password has been marked as never expires";
                     else
                     {
@@ -565,7 +565,7 @@ namespace PasswordExpirationNotifier
             if (!notificationUsers_List.Count.Equals(0))
             {
                 List<PwdNAccExpDetail> tmp_List = new List<PwdNAccExpDetail>();
-                DateTime getDateTime;
+                DateTime accountExpiryDate;
 
                 tmp_List.AddRange(notificationUsers_List);
                 try
@@ -574,10 +574,10 @@ namespace PasswordExpirationNotifier
                     {
                         // The short date has no time, so it compares as midnight. A todate of 30
                         // June at 00:00 still includes 30 June. When parsing fails, as for " does
-                        // not expire", getDateTime becomes DateTime.MinValue and is selected only
-                        // if fromdate is MinValue.
-                        DateTime.TryParse(detail.AccountExpiryDate, out getDateTime);
-                        if (getDateTime >= fromdate && getDateTime <= todate)
+                        // not expire", accountExpiryDate becomes DateTime.MinValue and is selected
+                        // only if fromdate is MinValue.
+                        DateTime.TryParse(detail.AccountExpiryDate, out accountExpiryDate);
+                        if (accountExpiryDate >= fromdate && accountExpiryDate <= todate)
                         {
                             results.Add(detail);
                             notificationUsers_List.Remove(detail);

@@ -290,7 +290,7 @@ namespace PasswordExpirationNotifier
                 DirectorySearcher searcher = new DirectorySearcher(entry, filter);
                 // A nonzero page size makes FindAll fetch results page by page instead of stopping
                 // at a single server response.
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.AddRange(new string[] { "distinguishedName", "name", "msExchCurrentServerRoles" });
                 foreach (SearchResult exchSearchResult in searcher.FindAll())
                 {
@@ -376,11 +376,10 @@ namespace PasswordExpirationNotifier
             }
             // The HTML view carries the rewritten body together with the inline images as linked
             // resources.
-            AlternateView plainView = SetImagesInMail(mailBody);
-            message.AlternateViews.Add(plainView);
+            AlternateView htmlView = SetImagesInMail(mailBody);
+            message.AlternateViews.Add(htmlView);
             message.IsBodyHtml = true;
-            // Port is already an int; the round trip through text yields the same number.
-            SmtpClient smtp = new SmtpClient(ss.ServerName, int.Parse(ss.Port.ToString()));
+            SmtpClient smtp = new SmtpClient(ss.ServerName, ss.Port);
             try
             {
                 smtp.Send(message);
@@ -430,10 +429,10 @@ namespace PasswordExpirationNotifier
             // pass and missing files are left as they are, and the counter does not move for them.
             string pattern = @"src=['""][^'""]*""";
             Regex myRegex = new Regex(pattern, RegexOptions.IgnoreCase);
-            MatchCollection ss = myRegex.Matches(mailBody);
-            for (int i = 0, j = ss.Count; i < j; i++)
+            MatchCollection sourceMatches = myRegex.Matches(mailBody);
+            for (int i = 0, j = sourceMatches.Count; i < j; i++)
             {
-                string filepath = ss[i].Value.Replace(@"""", "");
+                string filepath = sourceMatches[i].Value.Replace(@"""", "");
                 filepath = filepath.Replace("src=", "");
                 filepath = filepath.Replace("file:///", "");
                 if (!filepath.StartsWith("http") && File.Exists(filepath) && !inlineFiles.Contains(filepath))
@@ -446,7 +445,7 @@ namespace PasswordExpirationNotifier
             }
 
            
-            AlternateView plainView = AlternateView.CreateAlternateViewFromString(mailBody, null, "text/html");
+            AlternateView htmlView = AlternateView.CreateAlternateViewFromString(mailBody, null, "text/html");
             imageCounter = 0;
             // Content IDs restart at zero and follow the order in which the distinct paths were
             // first collected, the same numbers the two passes wrote into the body.
@@ -455,11 +454,11 @@ namespace PasswordExpirationNotifier
                 LinkedResource inline = new LinkedResource(imagepath, GetContentTypeByExtension(Path.GetExtension(imagepath)));
                 inline.TransferEncoding = TransferEncoding.Base64;
                 inline.ContentId = "image" + imageCounter.ToString();
-                plainView.LinkedResources.Add(inline);
+                htmlView.LinkedResources.Add(inline);
                 imageCounter++;
             }
             Tracer.LogExit(inlineFiles.Count);
-            return plainView;
+            return htmlView;
         }
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace PasswordExpirationNotifier
 
                         DirectorySearcher searcher = new DirectorySearcher(objectEntry);
                         searcher.Filter = filter;
-                        searcher.PageSize = 1000;
+                        searcher.PageSize = Common.searcherPageSize;
                         searcher.PropertiesToLoad.AddRange(AttributesToLoad);
                         // FindOne searches from the bound user itself, so the result is that
                         // user's own record with the attributes from AttributesToLoad.
@@ -203,7 +203,7 @@ namespace PasswordExpirationNotifier
                     }
                 }
 
-                ///Step 6.0 Searching the requierd user between the selected scope in the license 
+                ///Searching the requierd user between the selected scope in the license 
                 else
                 {
                     // This is the same list instance as objectGuidList, so the group expansion
@@ -252,7 +252,7 @@ namespace PasswordExpirationNotifier
             // The search covers the whole current domain, not the selected scope.
             DirectorySearcher searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry());
             searcher.Filter = accountExpiredFilter;
-            searcher.PageSize = 1000;
+            searcher.PageSize = Common.searcherPageSize;
             searcher.PropertiesToLoad.AddRange(AttributesToLoad);
 
 
@@ -287,7 +287,7 @@ namespace PasswordExpirationNotifier
             int userFlag = Convert.ToInt32(objectEntry.Properties["userAccountControl"].Value);
             bool isPasswordExpired = false;
             // An account with a never-expiring password is never reported as expired.
-            if (65536 != (65536 & userFlag))
+            if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD != ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userFlag))
             {
                 // If pwdLastSet cannot be turned into a date, the method returns false.
                 DateTime? pwdLastSetDateTime = DirectoryEntryUtility.GetLocalTime(DirectoryEntryUtility.GetDateTimeFromInterger8(objectEntry, "pwdLastSet", false));
@@ -298,11 +298,11 @@ namespace PasswordExpirationNotifier
                 if (pwdLastSetDateTime != null)
                 {
                     DirectoryEntry rootDSE = new DirectoryEntry("LDAP://RootDSE");
-                    int ohValue = int.Parse(rootDSE.Properties["ForestFunctionality"][0].ToString());
+                    int forestFunctionality = int.Parse(rootDSE.Properties["ForestFunctionality"][0].ToString());
 
                     // When the forest functionality read from RootDSE is above 2, a resultant PSO
                     // is looked for; otherwise the domain maxPwdAge is used.
-                    if (ohValue > 2)
+                    if (forestFunctionality > Common.functionallevel_2003)
                     {
                         // msDS-ResultantPSO is constructed, so the directory returns it only when
                         // it is asked for by name.
@@ -408,7 +408,7 @@ namespace PasswordExpirationNotifier
                 // Excludes accounts with the password-never-expires bit 65536 set.
                 if (this.advancedSettings.IgnorePasswordNeverExpires)
                 {
-                    if (65536 == (65536 & userFlag))
+                    if ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD == ((int)AccountControlStatusType.UF_DONT_EXPIRE_PASSWD & userFlag))
                     {
                         result = false;
                     }
@@ -493,7 +493,7 @@ namespace PasswordExpirationNotifier
         private List<PwdNAccExpDetail> GetAllUsersFromLicensedScope(List<DirectoryEntry> entryList, List<string> expiredUsers , string filter)
         {
             Tracer.LogEntrace();
-            var filter2 = string.Empty;
+            var searchFilter = string.Empty;
             // Filter clauses are added only when advanced settings are off and account-expiry
             // exclusion is on; in every other case the filter passes through unchanged.
             if(!this.useAdvancedSettings && this.advancedSettings.IgnoreAccountExpired)
@@ -503,12 +503,12 @@ namespace PasswordExpirationNotifier
                     // accountExpires, optional mail=* and non-computer clauses are appended before
                     // it is closed again.
                     if (this.advancedSettings.IgnoreUserWithoutMailID)
-                        filter2 =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(mail=*)(!(objectCategory=computer)))");
+                        searchFilter =string.Format( filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(mail=*)(!(objectCategory=computer)))");
                     else
-                        filter2 = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(!(objectCategory=computer)))");
+                        searchFilter = string.Format(filter.Remove(filter.Length - 1, 1) + "(&(!(accountExpires=0))(!(accountExpires=9223372036854775807)))(!(objectCategory=computer)))");
             }
             else
-                filter2 = filter;
+                searchFilter = filter;
 
             List<PwdNAccExpDetail> users = new List<PwdNAccExpDetail>();
             
@@ -518,8 +518,8 @@ namespace PasswordExpirationNotifier
               // roots is added twice.
               foreach(var entry in entryList)
                 {                
-                        DirectorySearcher searcher = new DirectorySearcher(entry, filter2);
-                        searcher.PageSize = 1000;
+                        DirectorySearcher searcher = new DirectorySearcher(entry, searchFilter);
+                        searcher.PageSize = Common.searcherPageSize;
                         // Results are not cached, which keeps memory flat over large paged result
                         // sets.
                         searcher.CacheResults = false;
@@ -676,7 +676,7 @@ namespace PasswordExpirationNotifier
                 string groupFilter = this.GetGroupFilter(lstCurrentGroupEntries);
                 searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry(), groupFilter);
                 searcher.CacheResults = false;
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.Add("objectGUID");
                 var searchResult = searcher.FindAll();
                 if (searchResult.Count > 0)
@@ -757,7 +757,7 @@ namespace PasswordExpirationNotifier
 
             List<SearchResult> users = new List<SearchResult>();
             DirectorySearcher searcher = new DirectorySearcher(entry, filter);
-            searcher.PageSize = 1000;
+            searcher.PageSize = Common.searcherPageSize;
             searcher.CacheResults = false;
 
             searcher.PropertiesToLoad.AddRange(attributesToLoad);
@@ -793,7 +793,7 @@ namespace PasswordExpirationNotifier
                     DirectoryEntry entry = new DirectoryEntry("LDAP://<GUID=" + guid + ">");
                     DirectorySearcher searcher = new DirectorySearcher(entry, filter);
                     searcher.PropertiesToLoad.AddRange(attributesToLoad);
-                    searcher.PageSize = 1000;
+                    searcher.PageSize = Common.searcherPageSize;
                     // FindOne returns null when nothing matches, and that null is added to the
                     // list as it is.
                     SearchResult result = searcher.FindOne();
@@ -864,7 +864,7 @@ namespace PasswordExpirationNotifier
                 string groupFilter = this.GetGroupFilter(lstCurrentGroupEntries);
                 searcher = new DirectorySearcher(Domain.GetCurrentDomain().GetDirectoryEntry(), groupFilter);
                 searcher.CacheResults = false;
-                searcher.PageSize = 1000;
+                searcher.PageSize = Common.searcherPageSize;
                 searcher.PropertiesToLoad.Add("objectGUID");
                 var searchResult = searcher.FindAll();
                 if (searchResult.Count > 0)
