@@ -841,10 +841,12 @@ namespace PasswordExpirationNotifierGUI.ReportComponents
                             string limitCheckMsg = string.Format(
                                 @"Reached {0} Objects the limit of LICENSE!", objectsCount);
 
-                            MessageBox.Show(limitCheckMsg,
+                            // Shown on the UI thread: a message box on this worker thread can
+                            // deadlock the screen under Mono's X11 driver.
+                            Invoke(new Action(() => MessageBox.Show(limitCheckMsg,
                                 @"License Validation",
                                 MessageBoxButtons.OK,
-                                MessageBoxIcon.Information);
+                                MessageBoxIcon.Information)));
                             break;
                         }
                     }
