@@ -60,8 +60,12 @@ namespace PasswordExpirationNotifier.Tests
             return thread;
         });
 
+        /// <summary>Set when a test did not finish: the UI thread is still held, so no later GUI test can run.</summary>
+        private static bool uiThreadHeld;
+
         public static void Run(Action<GuiHarness> body)
         {
+            Assert.False(uiThreadHeld, "An earlier GUI test still holds the UI thread.");
             Exception error = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
             Thread ui = uiThread.Value;
@@ -95,7 +99,8 @@ namespace PasswordExpirationNotifier.Tests
                     done.Set();
                 }
             });
-            Assert.True(done.Wait(TimeSpan.FromMinutes(3)), "The GUI test did not finish.");
+            uiThreadHeld = !done.Wait(TimeSpan.FromMinutes(3));
+            Assert.False(uiThreadHeld, "The GUI test did not finish.");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
